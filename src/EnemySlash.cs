@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EnemySlash : MonoBehaviour
+{
+    void OnEnable()
+    {
+    }
+}

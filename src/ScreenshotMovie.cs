@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// An empty component.
+/// </summary>
+public class ScreenshotMovie : MonoBehaviour
+{
+}

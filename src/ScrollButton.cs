@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ScrollButton : MonoBehaviour {
+	
+	public ScrollButton()
+	{
+	}
+}

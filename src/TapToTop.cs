@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class TapToTop : MonoBehaviour {
+	
+	
+	public TapToTop () {
+		
+	}
+
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+}

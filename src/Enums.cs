@@ -2,7 +2,8 @@ public enum AdsZone {
 	Default,
 	Revive,
 	Sakura,
-	DoubleRubies
+	DoubleRubies,
+	Generic
 }
 
 public enum AlertIcon {
@@ -18,6 +19,7 @@ public enum AlertIcon {
 
 public enum AlertState {
 	None,
+	Default = None,
 	JumpAnywhere,
 	SlideAnywhere,
 	Drift,
@@ -63,7 +65,8 @@ public enum BuffSkills {
 	/// <summary>
 	/// Equals 17, one past Sprint.
 	/// </summary>
-	SkillsCount
+	SkillsCount,
+	Dummy
 }
 
 public enum Buyables {
@@ -101,7 +104,8 @@ public enum ControlScheme {
 	SwipeToWalk,
 	InvisibleKeys,
 	InvisibleKeysWithSwipe,
-	TapToWalk
+	TapToWalk,
+	SmartphoneAccelerometer
 }
 
 public enum CurrencyType {
@@ -225,7 +229,8 @@ public enum OverlayMenu {
 public enum PlatformState {
 	None,
 	Jump,
-	Slide
+	Slide,
+	Normal = None
 }
 
 /// <summary>

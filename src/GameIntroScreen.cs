@@ -11,6 +11,8 @@ public class GameIntroScreen : MonoBehaviour
 	public bool forceNoQuick;
 	public CharacterLoader characterLoader;
 
+	public enum GameState { SequenceTutorial_0 }
+
 	/// <summary>
 	/// A first launch is detected by the missing TimesAppOpened key; that key is only incremented
 	/// here, never created.

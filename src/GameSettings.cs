@@ -81,16 +81,16 @@ public static class GameSettings
 	}
 
 	/// <summary>
-	/// The field is read before Init runs, so the very first getter call returns the field's
-	/// starting value.
+	/// The field is passed by reference and read after Init runs, so the very first getter call
+	/// returns the saved value.
 	/// </summary>
-	private static bool GetObj(bool obj)
+	private static bool GetObj(ref bool obj)
 	{
 		GameSettings.Init();
 		return obj;
 	}
 
-	private static int GetObj(int obj)
+	private static int GetObj(ref int obj)
 	{
 		GameSettings.Init();
 		return obj;
@@ -98,27 +98,27 @@ public static class GameSettings
 
 	public static bool GetMusic()
 	{
-		return GameSettings.GetObj(GameSettings.Music);
+		return GameSettings.GetObj(ref GameSettings.Music);
 	}
 
 	public static bool GetSound()
 	{
-		return GameSettings.GetObj(GameSettings.Sound);
+		return GameSettings.GetObj(ref GameSettings.Sound);
 	}
 
 	public static bool GetVibrate()
 	{
-		return GameSettings.GetObj(GameSettings.Vibrate);
+		return GameSettings.GetObj(ref GameSettings.Vibrate);
 	}
 
 	public static bool GetGodMode()
 	{
-		return GameSettings.GetObj(GameSettings.GodMode);
+		return GameSettings.GetObj(ref GameSettings.GodMode);
 	}
 
 	public static int GetSensitivity()
 	{
-		return GameSettings.GetObj(GameSettings.Sensitivity);
+		return GameSettings.GetObj(ref GameSettings.Sensitivity);
 	}
 
 	public static void SetMusic(bool value)

@@ -20,4 +20,6 @@ public class PlayerSoundLibrary : UnityEngine.MonoBehaviour
 	public UnityEngine.AudioClip[] voiceThrowShuriken;
 
 	public UnityEngine.AudioClip[] voiceRevive;
+
+	public UnityEngine.AudioClip[] hitConfirm;
 }

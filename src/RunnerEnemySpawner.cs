@@ -114,3 +114,164 @@ public class EnemySpawn
 	public int left;
 	public int leftCurrent;
 }
+
+/// <summary>
+/// One spawner of the run: its waves (EnemySpawn) come out ahead of the hero once the hero picks
+/// it, at its level (a spawner is open from its level on). A wave takes spawn folders from its
+/// pool, puts them on its lanes facing the hero and plays its pattern on them, amount of them rate
+/// seconds apart; a wave withNext starts with the next one, a wave dontSpawnTillDeath waits until
+/// no enemy is left. The level's settings say what comes besides the waves (a generic enemy,
+/// traps, rubies, a buff) and how fast the hero runs. The spawner is done when its waves are out
+/// and no live enemy holds the end back (AllowEnd).
+/// </summary>
+public class RunnerEnemySpawner : MonoBehaviour
+{
+	public static bool tileJustEnded = false;
+	public static float spawnLag = 0f;
+	private static bool allowEnd = true;
+
+	public int level;
+	public LevelSettings levelSettings = new LevelSettings();
+	public EnemySpawn[] enemySpawn = new EnemySpawn[0];
+	public float spawnDistance = 80f;
+
+	private int wave;
+	private bool running;
+	private float nextSpawn;
+
+	/// <summary>
+	/// Every live enemy votes each frame: false while it lives, true once it dies or goes.
+	/// </summary>
+	public static void AllowEnd(bool allow)
+	{
+		allowEnd = allow;
+	}
+
+	public LevelSettings GetLevelSettings()
+	{
+		return levelSettings;
+	}
+
+	public bool IsRunning()
+	{
+		return running;
+	}
+
+	public void StartSpawning(int spawnCount)
+	{
+		running = true;
+		wave = 0;
+		nextSpawn = Time.time + spawnLag;
+		spawnLag = 0f;
+		foreach (EnemySpawn e in enemySpawn)
+		{
+			e.leftCurrent = e.left = e.amount;
+			e.spawn = 0f;
+		}
+		TileCanvas tiles = RunnerHero.current.tileCanvas;
+		if (levelSettings.genericEnemies && tiles.genericEnemySpawn.spawnObject != null)
+		{
+			Place(tiles.genericEnemySpawn.GetSpawn(), UnityEngine.Random.Range(0, 3), spawnDistance);
+		}
+		if (levelSettings.collectables)
+		{
+			int lane = UnityEngine.Random.Range(0, 3);
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject ruby = tiles.GetCollectableSpawn(false).GetSpawn();
+				if (ruby != null)
+					Place(ruby, lane, spawnDistance * 0.5f + i * 4f);
+			}
+		}
+		if (levelSettings.buffs && RunnerHero.current.hudSystem.currentScore.distanceCount >= tiles.NextCollectableBuffDistance())
+		{
+			tiles.RandomizeNextBuffDistance();
+			SpawnableData rare = tiles.GetRareCollectable();
+			if (rare != null)
+				Place(rare.GetSpawn(), UnityEngine.Random.Range(0, 3), spawnDistance * 0.75f);
+		}
+	}
+
+	private void Update()
+	{
+		if (!running || RunnerHero.current.isDying)
+			return;
+		if (wave >= enemySpawn.Length)
+		{
+			if (allowEnd)
+				running = false;
+			return;
+		}
+		if (Time.time < nextSpawn)
+			return;
+		EnemySpawn e = enemySpawn[wave];
+		if (e.dontSpawnTillDeath && e.leftCurrent == e.amount && !allowEnd)
+			return;
+		SpawnWave(e);
+		if (e.withNext && wave + 1 < enemySpawn.Length && enemySpawn[wave + 1].leftCurrent == enemySpawn[wave + 1].amount)
+			SpawnWave(enemySpawn[wave + 1]);
+		nextSpawn = Time.time + e.rate + spawnLag;
+		spawnLag = 0f;
+		while (wave < enemySpawn.Length && enemySpawn[wave].leftCurrent <= 0)
+		{
+			nextSpawn = Time.time + enemySpawn[wave].nextSpawn;
+			wave++;
+		}
+	}
+
+	private void SpawnWave(EnemySpawn e)
+	{
+		if (e.leftCurrent <= 0)
+			return;
+		e.leftCurrent--;
+		e.spawn = Time.time;
+		bool trap = e.spawnData.spawnObject.GetComponentInChildren<RunnerEnemy>(true) == null;
+		if (trap ? !levelSettings.doodads : false)
+			return;
+		for (int lane = 0; lane < 3; lane++)
+		{
+			if (!OnLane(e.position, lane))
+				continue;
+			GameObject folder = e.spawnData.GetSpawn();
+			if (folder == null)
+				return;
+			foreach (RunnerEnemy enemy in folder.GetComponentsInChildren<RunnerEnemy>())
+				enemy.specialEnemy = e.specialEnemy;
+			Place(folder, lane, spawnDistance);
+			if (e.pattern != null)
+			{
+				Animation patternAnimation = folder.GetComponent<Animation>();
+				if (patternAnimation.GetClip(e.pattern.name) == null)
+					patternAnimation.AddClip(e.pattern, e.pattern.name);
+				patternAnimation.Play(e.pattern.name);
+			}
+		}
+	}
+
+	private static bool OnLane(EnemySpawn.SpawnPosition position, int lane)
+	{
+		switch (position)
+		{
+			case EnemySpawn.SpawnPosition.Left: return lane == 0;
+			case EnemySpawn.SpawnPosition.Middle: return lane == 1;
+			case EnemySpawn.SpawnPosition.Right: return lane == 2;
+			case EnemySpawn.SpawnPosition.NoLeft: return lane != 0;
+			case EnemySpawn.SpawnPosition.NoMiddle: return lane != 1;
+			case EnemySpawn.SpawnPosition.NoRight: return lane != 2;
+		}
+		return true;
+	}
+
+	/// <summary>Puts a spawned object ahead of the hero on a lane, turned to face the hero.</summary>
+	private static void Place(GameObject spawned, int lane, float ahead)
+	{
+		if (spawned == null)
+			return;
+		Transform hero = RunnerHero.current.transform;
+		if (RunnerHero.current.BackwardScene())
+			ahead = -ahead;
+		spawned.transform.position = hero.position + hero.rotation * new Vector3((lane - 1) * RunnerHero.laneWidth, 0f, ahead);
+		spawned.transform.rotation = hero.rotation * Quaternion.Euler(0f, 180f, 0f);
+		spawned.SetActive(true);
+	}
+}

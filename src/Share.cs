@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.IO;
 
-using Prime31;
 
 public class Share : MonoBehaviour {
 

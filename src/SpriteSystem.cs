@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using JsonFx.Json;
 
 [RequireComponent(typeof(GridLayoutGroup))]
 public class SpriteSystem : MonoBehaviour {

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum SlotMachineRewardType
-{
-	Keys, RandomCharacter,Rubies,Revive,Sakura
-}
-
 [System.Serializable]
 public class SlotMachineReward
 {

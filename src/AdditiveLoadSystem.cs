@@ -1,0 +1,40 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The chapter scene's loader. It names the area scenes of its chapter (three areas a chapter) and,
+/// while the hero waits, loads the mission's area additively; loadStart is true until it is in.
+/// Then the run's intro plays, unless this is the first play, whose tutorial brings its own.
+/// </summary>
+public class AdditiveLoadSystem : MonoBehaviour {
+
+	public static bool loadStart = false;
+	public static bool isIntroLoad = true;
+	private static int chapter;
+
+	public int chapterNumber;
+	public GameObject intro;
+
+	public static string GetAreaWithChapter(int area){
+		return "Area " + (chapter * 3 + area + 1);
+	}
+
+	void Awake(){
+		chapter = chapterNumber;
+		loadStart = true;
+		RunnerHero.current.transform.parent.gameObject.SetActive(false);
+		StartCoroutine(LoadArea());
+	}
+
+	IEnumerator LoadArea(){
+		AsyncOperation async = SceneManager.LoadSceneAsync(GetAreaWithChapter(RunnerHero.current.GetMission().GetAreaNumber() % 3), LoadSceneMode.Additive);
+		while(!async.isDone){
+			yield return null;
+		}
+		loadStart = false;
+		if(isIntroLoad){
+			intro.SetActive(true);
+		}
+	}
+}

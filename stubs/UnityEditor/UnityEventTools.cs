@@ -1,0 +1,34 @@
+// Stand-in for UnityEditor.Events.UnityEventTools (headless engine stand-in: how the start wires persistent listeners, as the editor's scene files would).
+using System;
+using UnityEngine.Events;
+using Object = UnityEngine.Object;
+
+namespace UnityEditor.Events
+{
+    public static class UnityEventTools
+    {
+        static Object Target(Delegate call)
+        {
+            if (call == null) throw new ArgumentNullException("call");
+            if (!(call.Target is Object target))
+                throw new ArgumentException("Could not register callback " + call.Method.Name + ": its target is not a UnityEngine.Object (a lambda or a static method can't be a persistent listener).");
+            return target;
+        }
+
+        static void Add(UnityEventBase ev, Delegate call, PersistentListenerMode mode, object argument)
+        {
+            ev.AddPersistent(Target(call), call.Method.Name, mode, argument);
+        }
+
+        public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) { Add(unityEvent, call, PersistentListenerMode.EventDefined, null); }
+        public static void AddPersistentListener<T0>(UnityEvent<T0> unityEvent, UnityAction<T0> call) { Add(unityEvent, call, PersistentListenerMode.EventDefined, null); }
+        public static void AddPersistentListener<T0, T1>(UnityEvent<T0, T1> unityEvent, UnityAction<T0, T1> call) { Add(unityEvent, call, PersistentListenerMode.EventDefined, null); }
+        public static void AddVoidPersistentListener(UnityEventBase unityEvent, UnityAction call) { Add(unityEvent, call, PersistentListenerMode.Void, null); }
+        public static void AddIntPersistentListener(UnityEventBase unityEvent, UnityAction<int> call, int argument) { Add(unityEvent, call, PersistentListenerMode.Int, argument); }
+        public static void AddFloatPersistentListener(UnityEventBase unityEvent, UnityAction<float> call, float argument) { Add(unityEvent, call, PersistentListenerMode.Float, argument); }
+        public static void AddStringPersistentListener(UnityEventBase unityEvent, UnityAction<string> call, string argument) { Add(unityEvent, call, PersistentListenerMode.String, argument); }
+        public static void AddBoolPersistentListener(UnityEventBase unityEvent, UnityAction<bool> call, bool argument) { Add(unityEvent, call, PersistentListenerMode.Bool, argument); }
+        public static void AddObjectPersistentListener<T>(UnityEventBase unityEvent, UnityAction<T> call, T argument) where T : Object { Add(unityEvent, call, PersistentListenerMode.Object, argument); }
+        public static void RemovePersistentListener(UnityEventBase unityEvent, int index) { unityEvent.RemovePersistent(index); }
+    }
+}

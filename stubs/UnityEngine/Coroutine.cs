@@ -1,0 +1,145 @@
+// Stand-in for UnityEngine's coroutine types (Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
+// AsyncOperation, CustomYieldInstruction); the frame loop (Headless/Engine.cs) resumes them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Headless;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        readonly float m_Until;
+        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
+        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current { get { return null; } }
+        public bool MoveNext() { return keepWaiting; }
+        public void Reset() { }
+    }
+
+    public class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> m_Predicate;
+        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting { get { return !m_Predicate(); } }
+    }
+
+    public class WaitWhile : CustomYieldInstruction
+    {
+        readonly Func<bool> m_Predicate;
+        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting { get { return m_Predicate(); } }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        internal bool m_IsDone;
+        internal Action m_Finish;
+        public bool isDone { get { return m_IsDone; } }
+        public float progress { get { return m_IsDone ? 1f : 0f; } }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+        public event Action<AsyncOperation> completed;
+        internal void Complete()
+        {
+            m_IsDone = true;
+            completed?.Invoke(this);
+        }
+    }
+
+    /// <summary>A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested) and what it waits for.</summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour m_Owner;
+        internal readonly IEnumerator m_Root;
+        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+        internal string m_MethodName;
+        internal bool m_Done;
+        object m_Wait;
+        float m_WaitUntil;
+        int m_YieldFrame;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            m_Owner = owner;
+            m_Root = routine;
+            m_Stack.Push(routine);
+        }
+
+        internal bool IsDone { get { return m_Done; } }
+
+        internal void Stop()
+        {
+            m_Done = true;
+            m_Stack.Clear();
+            m_Owner.m_Coroutines.Remove(this);
+        }
+
+        /// <summary>Whether the coroutine may resume in the given phase of the frame.</summary>
+        internal bool Ready(Engine.Phase phase)
+        {
+            if (m_Done) return false;
+            if (phase == Engine.Phase.AfterUpdate && Time.frameCount <= m_YieldFrame) return false;
+            switch (m_Wait)
+            {
+                case null: return phase == Engine.Phase.AfterUpdate;
+                case WaitForSeconds _: return phase == Engine.Phase.AfterUpdate && Time.time >= m_WaitUntil;
+                case WaitForEndOfFrame _: return phase == Engine.Phase.EndOfFrame;
+                case WaitForFixedUpdate _: return phase == Engine.Phase.AfterFixedUpdate;
+                case Coroutine c: return phase == Engine.Phase.AfterUpdate && c.m_Done;
+                case AsyncOperation a: return phase == Engine.Phase.AfterUpdate && a.isDone;
+                case CustomYieldInstruction y: return phase == Engine.Phase.AfterUpdate && !y.keepWaiting;
+                default: return phase == Engine.Phase.AfterUpdate;
+            }
+        }
+
+        /// <summary>Runs the coroutine until its next yield.</summary>
+        internal void Advance()
+        {
+            while (!m_Done)
+            {
+                if (m_Stack.Count == 0) { Stop(); return; }
+                IEnumerator top = m_Stack.Peek();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception ex)
+                {
+                    Debug.LogException(ex);
+                    Stop();
+                    return;
+                }
+                if (m_Done) return;
+                if (!more) { m_Stack.Pop(); continue; }
+                object y = top.Current;
+                if (y is IEnumerator nested && !(y is CustomYieldInstruction))
+                {
+                    m_Stack.Push(nested);
+                    continue;
+                }
+                m_Wait = y;
+                m_YieldFrame = Time.frameCount;
+                if (y is WaitForSeconds w) m_WaitUntil = Time.time + w.m_Seconds;
+                return;
+            }
+        }
+    }
+}

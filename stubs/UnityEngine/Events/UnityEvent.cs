@@ -1,0 +1,153 @@
+// Stand-in for UnityEngine.Events.UnityAction/UnityEvent (headless engine stand-in: persistent calls by name via reflection, then runtime listeners).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
+    public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
+
+    /// <summary>One inspector-wired call: a target object, a method name and, by mode, a fixed argument.</summary>
+    [Serializable]
+    internal class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+        public PersistentListenerMode mode;
+        public object argument;
+        public UnityEventCallState callState = UnityEventCallState.RuntimeOnly;
+
+        public PersistentCall() { }
+
+        internal MethodInfo Find(Type[] eventArgs)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == methodName && !m.IsGenericMethodDefinition && Fits(m.GetParameters(), eventArgs)) return m;
+            return null;
+        }
+
+        bool Fits(ParameterInfo[] ps, Type[] eventArgs)
+        {
+            switch (mode)
+            {
+                case PersistentListenerMode.Void: return ps.Length == 0;
+                case PersistentListenerMode.Int: return ps.Length == 1 && ps[0].ParameterType == typeof(int);
+                case PersistentListenerMode.Float: return ps.Length == 1 && ps[0].ParameterType == typeof(float);
+                case PersistentListenerMode.String: return ps.Length == 1 && ps[0].ParameterType == typeof(string);
+                case PersistentListenerMode.Bool: return ps.Length == 1 && ps[0].ParameterType == typeof(bool);
+                case PersistentListenerMode.Object:
+                    return ps.Length == 1 && typeof(Object).IsAssignableFrom(ps[0].ParameterType)
+                        && (argument == null || ps[0].ParameterType.IsInstanceOfType(argument));
+                default:
+                    if (ps.Length != eventArgs.Length) return false;
+                    for (int i = 0; i < ps.Length; i++)
+                        if (!ps[i].ParameterType.IsAssignableFrom(eventArgs[i])) return false;
+                    return true;
+            }
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+        [NonSerialized] internal List<Delegate> m_Calls = new List<Delegate>();
+
+        protected UnityEventBase() { }
+
+        /// <summary>The types of the arguments that Invoke passes.</summary>
+        internal abstract Type[] ArgumentTypes { get; }
+
+        List<Delegate> Calls { get { return m_Calls ?? (m_Calls = new List<Delegate>()); } }
+
+        protected void AddCall(Delegate d) { if (d != null) Calls.Add(d); }
+        protected void RemoveCall(Delegate d) { int i = Calls.FindLastIndex(x => x.Equals(d)); if (i >= 0) Calls.RemoveAt(i); }
+
+        public void RemoveAllListeners() { Calls.Clear(); }
+
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
+        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].target; }
+        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }
+        public void SetPersistentListenerState(int index, UnityEventCallState state) { m_PersistentCalls[index].callState = state; }
+
+        internal void AddPersistent(Object target, string methodName, PersistentListenerMode mode, object argument)
+        {
+            m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, mode = mode, argument = argument });
+        }
+
+        internal void RemovePersistent(int index) { m_PersistentCalls.RemoveAt(index); }
+
+        /// <summary>Persistent calls first (by name on their target), then the runtime listeners, as Unity does.</summary>
+        protected void InvokeAll(object[] args, Action<Delegate> callRuntime)
+        {
+            foreach (PersistentCall pc in m_PersistentCalls.ToList())
+            {
+                if (pc.callState == UnityEventCallState.Off || pc.target == null || string.IsNullOrEmpty(pc.methodName)) continue;
+                MethodInfo m = pc.Find(ArgumentTypes);
+                if (m == null)
+                {
+                    Debug.LogWarning("UnityEvent: no method " + pc.methodName + " on " + pc.target.GetType().Name);
+                    continue;
+                }
+                object[] callArgs = m.GetParameters().Length == 0 ? null
+                    : pc.mode == PersistentListenerMode.EventDefined ? args
+                    : new[] { pc.argument };
+                try { m.Invoke(m.IsStatic ? null : pc.target, callArgs); }
+                catch (TargetInvocationException ex) when (ex.InnerException != null)
+                {
+                    ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                }
+            }
+            foreach (Delegate d in Calls.ToArray()) callRuntime(d);
+        }
+
+        public override string ToString() { return base.ToString() + " " + GetType().FullName; }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public UnityEvent() { }
+        internal override Type[] ArgumentTypes { get { return Type.EmptyTypes; } }
+        public void AddListener(UnityAction call) { AddCall(call); }
+        public void RemoveListener(UnityAction call) { RemoveCall(call); }
+        public void Invoke() { InvokeAll(new object[0], d => ((UnityAction)d)()); }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0> : UnityEventBase
+    {
+        internal override Type[] ArgumentTypes { get { return new[] { typeof(T0) }; } }
+        public void AddListener(UnityAction<T0> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }, d => ((UnityAction<T0>)d)(arg0)); }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1> : UnityEventBase
+    {
+        internal override Type[] ArgumentTypes { get { return new[] { typeof(T0), typeof(T1) }; } }
+        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1) { InvokeAll(new object[] { arg0, arg1 }, d => ((UnityAction<T0, T1>)d)(arg0, arg1)); }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        internal override Type[] ArgumentTypes { get { return new[] { typeof(T0), typeof(T1), typeof(T2) }; } }
+        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { InvokeAll(new object[] { arg0, arg1, arg2 }, d => ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2)); }
+    }
+}

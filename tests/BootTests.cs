@@ -1,0 +1,57 @@
+// The expansion-file check at boot (DownloadOBB on the boot scene "Download OBB").
+using System.IO;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class BootTests
+    {
+        const string Ask = "Message: We recommend downloading\\nthe game using a wi-fi\\nconnection\\n\\nwould you like to continue?";
+
+        [Fact]
+        public void WithTheExpansionFileItGoesOnToFirstScene()
+        {
+            Phone phone = Fresh.Phone();
+            string main = GooglePlayDownloader.GetMainOBBPath_ifNoExist(GooglePlayDownloader.GetExpansionFilePath());
+            Directory.CreateDirectory(Path.GetDirectoryName(main));
+            File.WriteAllBytes(main, new byte[] { 1 });
+            phone.Boot();
+            phone.Execute("wait 0.05");
+
+            Assert.StartsWith("scenes: First Scene\n", phone.Execute("show") + "\n");
+        }
+
+        [Fact]
+        public void WithoutItItAsksAndYesTriesTheServerThenOffersToRetry()
+        {
+            Phone phone = Fresh.Boot();
+            string asked = phone.Execute("show");
+            Assert.StartsWith("scenes: Download OBB\n", asked);
+            Assert.Contains(Ask, asked);
+            Assert.Contains("Text: Yes", asked);
+            Assert.Contains("Text: No", asked);
+
+            using (var output = new Output())
+            {
+                Assert.Equal("", phone.Execute("tap Yes"));
+                Assert.Contains("downloading https://", output.Text);
+            }
+            string failed = phone.Execute("show");
+            Assert.Contains("Message: There has been an error, Please check your internet connection.\\nWould you like to try again?", failed);
+            Assert.Contains("Text: Yes", failed);
+            Assert.Contains("Text: No", failed);
+            Assert.StartsWith("scenes: Download OBB\n", failed);
+            Assert.False(phone.Quit);
+        }
+
+        [Fact]
+        public void NoQuitsTheGame()
+        {
+            Phone phone = Fresh.Boot();
+            Assert.Equal("[the game quit]", phone.Execute("tap No"));
+            Assert.True(phone.Quit);
+        }
+    }
+}

@@ -12,6 +12,8 @@ namespace Player
         /// <summary>Registers every scene of the build with the engine.</summary>
         public static void Register()
         {
+            // The assets that the game loads from Resources.
+            Store.RegisterItems();
             // LoadingScreen.LoadScene(0) is the menu.
             Engine.RegisterScene(0, "Title Screen", TitleScene.Build);
             // DownloadOBB loads it by name; GameIntroScreen and IntroAPI run there.

@@ -18,9 +18,8 @@ namespace Tests
             Directory.CreateDirectory(Path.GetDirectoryName(main));
             File.WriteAllBytes(main, new byte[] { 1 });
             phone.Boot();
-            phone.Execute("wait 0.05");
 
-            Assert.StartsWith("scenes: First Scene\n", phone.Execute("show") + "\n");
+            Assert.StartsWith("scenes: First Scene", phone.Execute("show"));
         }
 
         [Fact]

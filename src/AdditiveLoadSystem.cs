@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The chapter scene's loader. It names the area scenes of its chapter (three areas a chapter) and,
 /// while the hero waits, loads the mission's area additively; loadStart is true until it is in.
-/// Then the run's intro plays, unless this is the first play, whose tutorial brings its own.
+/// Then the hero comes in, unless this is the first play, whose intro brings the hero in at its end.
 /// </summary>
 public class AdditiveLoadSystem : MonoBehaviour {
 
@@ -14,7 +14,6 @@ public class AdditiveLoadSystem : MonoBehaviour {
 	private static int chapter;
 
 	public int chapterNumber;
-	public GameObject intro;
 
 	public static string GetAreaWithChapter(int area){
 		return "Area " + (chapter * 3 + area + 1);
@@ -34,7 +33,9 @@ public class AdditiveLoadSystem : MonoBehaviour {
 		}
 		loadStart = false;
 		if(isIntroLoad){
-			intro.SetActive(true);
+			RunnerHero.current.transform.parent.gameObject.SetActive(true);
 		}
+		// Only the first play's load leaves the hero to its intro; the runs after it bring the hero in again.
+		isIntroLoad = true;
 	}
 }

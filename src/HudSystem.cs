@@ -566,6 +566,7 @@ public class HudSystem : MonoBehaviour
 	public void SetTileName(PivotTileSets tileSet)
 	{
 		hasMapName = true;
+		Alert(tileSet.tileName);
 	}
 
 	public void StopPauseScreen()
@@ -1339,6 +1340,9 @@ public class HudSystem : MonoBehaviour
 
 	private void Alert(string message)
 	{
+		alertHud.text = message;
+		alertHud.gameObject.SetActive(true);
+		displayDefeatedFor = 3f;
 	}
 
 	private void BeatLeader()

@@ -12,5 +12,6 @@ public class IAPUpdate : MonoBehaviour {
     }
 
     public void RestorePurchases() {
+        IAPManager.Instance.RestorePurchases();
     }
 }

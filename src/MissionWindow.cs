@@ -197,14 +197,14 @@ public class MissionWindow : MonoBehaviour
 		{
 			textStars[i].text = goals[i].ToString("n0");
 
-			// All star sliders show the same fill from the saved star count, capped at 1.
-			if (stars >= 1f)
+			// Each star slider takes one of the saved stars, as GameIntroSplash does: 1 star fills only the first.
+			if (stars - i >= 1f)
 			{
 				sliderStars[i].value = 1f;
 			}
-			else if (stars > 0f)
+			else if (stars - i > 0f)
 			{
-				sliderStars[i].value = stars;
+				sliderStars[i].value = stars - i;
 			}
 			else
 			{

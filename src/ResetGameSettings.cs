@@ -4,8 +4,10 @@ public class ResetGameSettings : MonoBehaviour
 {
     public void ResetData()
     {
-        // This erases all saved progress, unlocks and purchase flags before quitting.
+        // This erases all saved progress, unlocks and purchase flags before quitting; the totals in memory are
+        // reloaded from the emptied prefs, or the save on quit would write them back.
         PlayerPrefs.DeleteAll();
+        ScoreTable.LoadData();
         Application.Quit();
     }
 }

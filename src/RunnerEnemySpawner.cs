@@ -121,8 +121,8 @@ public class EnemySpawn
 /// pool, puts them on its lanes facing the hero and plays its pattern on them, amount of them rate
 /// seconds apart; a wave withNext starts with the next one, a wave dontSpawnTillDeath waits until
 /// no enemy is left. The level's settings say what comes besides the waves (a generic enemy,
-/// traps, rubies, a buff) and how fast the hero runs. The spawner is done when its waves are out
-/// and no live enemy holds the end back (AllowEnd).
+/// traps, rows of rubies, a buff) and how fast the hero runs. The spawner is done when its waves
+/// are out and no live enemy holds the end back (AllowEnd).
 /// </summary>
 public class RunnerEnemySpawner : MonoBehaviour
 {
@@ -173,16 +173,7 @@ public class RunnerEnemySpawner : MonoBehaviour
 		{
 			Place(tiles.genericEnemySpawn.GetSpawn(), UnityEngine.Random.Range(0, 3), spawnDistance);
 		}
-		if (levelSettings.collectables)
-		{
-			int lane = UnityEngine.Random.Range(0, 3);
-			for (int i = 0; i < 5; i++)
-			{
-				GameObject ruby = tiles.GetCollectableSpawn(false).GetSpawn();
-				if (ruby != null)
-					Place(ruby, lane, spawnDistance * 0.5f + i * 4f);
-			}
-		}
+		Rubies();
 		if (levelSettings.buffs && RunnerHero.current.hudSystem.currentScore.distanceCount >= tiles.NextCollectableBuffDistance())
 		{
 			tiles.RandomizeNextBuffDistance();
@@ -208,6 +199,7 @@ public class RunnerEnemySpawner : MonoBehaviour
 		if (e.dontSpawnTillDeath && e.leftCurrent == e.amount && !allowEnd)
 			return;
 		SpawnWave(e);
+		Rubies();
 		if (e.withNext && wave + 1 < enemySpawn.Length && enemySpawn[wave + 1].leftCurrent == enemySpawn[wave + 1].amount)
 			SpawnWave(enemySpawn[wave + 1]);
 		nextSpawn = Time.time + e.rate + spawnLag;
@@ -216,6 +208,20 @@ public class RunnerEnemySpawner : MonoBehaviour
 		{
 			nextSpawn = Time.time + enemySpawn[wave].nextSpawn;
 			wave++;
+		}
+	}
+
+	/// <summary>A row of rubies on a lane, with the spawner's start and with each wave.</summary>
+	private void Rubies()
+	{
+		if (!levelSettings.collectables)
+			return;
+		int lane = UnityEngine.Random.Range(0, 3);
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject ruby = RunnerHero.current.tileCanvas.GetCollectableSpawn(false).GetSpawn();
+			if (ruby != null)
+				Place(ruby, lane, spawnDistance * 0.5f + i * 4f);
 		}
 	}
 

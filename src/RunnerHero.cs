@@ -128,6 +128,12 @@ public class RunnerHero : MonoBehaviour {
 	// ---- start and frame ----
 
 	void Start(){
+		// A quick start (a returning launch) skips the map's MissionPlay.LoadMission, which opens the play's record.
+		if(quickStartGame){
+			quickStartGame = false;
+			AnalyticsSystem.currentGamePlay = new GamePlayAnalytics();
+			AnalyticsSystem.currentGamePlay.MissionNumber = GetMission().missionId;
+		}
 		godMode = GameSettings.GetGodMode();
 		slotMachineBonus = NextSlotMachineBonus;
 		NextSlotMachineBonus = SlotMachineRewardType.None;
@@ -191,7 +197,7 @@ public class RunnerHero : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Time stands still while the pause screen is up or the revive screen waits for an answer.
+	/// Time stands still while the pause screen is up (the revive screen's opening clip needs it running).
 	/// </summary>
 	void UpdatePause(){
 		bool pause = hudSystem.IsPaused() && !endScreenWindowActive;
@@ -320,6 +326,10 @@ public class RunnerHero : MonoBehaviour {
 	/// Puts the hero back on the route where it stands, at the height of the pivot it left.
 	/// </summary>
 	public void TeleportToGround(){
+		// The intro's end brings the rig back before its first Start has laid out a route.
+		if(route == null){
+			return;
+		}
 		Vector3 position = transform.position;
 		position.y = route[routeIndex].position.y;
 		transform.position = position;
@@ -381,7 +391,7 @@ public class RunnerHero : MonoBehaviour {
 
 	/// <summary>The run's speed against the base speed: 1 at the start, more as the run goes on.</summary>
 	public float GetSpeedValue(){
-		return Mathf.Max(currentSpeed, 1f) / baseRunSpeed;
+		return GetRunSpeed() / baseRunSpeed;
 	}
 
 	/// <summary>How fast things that travel toward the hero move: with the hero's own speed.</summary>
@@ -1200,7 +1210,6 @@ public class RunnerHero : MonoBehaviour {
 	IEnumerator ShowGameOver(){
 		yield return new WaitForSeconds(deathTime);
 		gameOverHud.SetActive(true);
-		Time.timeScale = 0f;
 	}
 
 	/// <summary>Pays the revive price (0 after a rewarded ad); on success the run goes on.</summary>

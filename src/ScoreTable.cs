@@ -331,6 +331,7 @@ public class ScoreTable
 
     public void AddKeys()
     {
+        keysAddCount += 1;
     }
 
 

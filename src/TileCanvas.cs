@@ -482,7 +482,7 @@ public class TileCanvas : MonoBehaviour {
 			if(queueTurnTile){
 				if(i == candidates.Length - 1){
 					if(gameTiles[i].tile.rotationY == 0 && newId == 0){
-						i = 0;
+						i = -1;
 						queueTurnTile = false;
 						continue;
 					}
@@ -715,7 +715,7 @@ public class TileCanvas : MonoBehaviour {
 		Debug.DrawLine(movePath.position, toPath2.position, Color.red);
 
 		//MAIN
-		currentLoop[moveId].transform.Translate(toPath2.position - movePath.position);
+		currentLoop[moveId].transform.Translate(toPath2.position - movePath.position, Space.World);
 	}
 
 	int addTo = 0;

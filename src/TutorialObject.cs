@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class TutorialObject : MonoBehaviour {
 
-	public static bool tutorialSkip = false;
+	public static bool tutorialSkip = true;
 
 	public TutorialAction tutorialAction;
 	public GameObject nextTutorial;

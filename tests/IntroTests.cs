@@ -25,7 +25,7 @@ namespace Tests
             Phone phone = Installed();
             phone.Execute("wait 0.1");
             string shown = phone.Execute("show");
-            Assert.StartsWith("scenes: Encampment, DontDestroyOnLoad\n", shown);
+            Assert.StartsWith("scenes: Encampment, Area 1, DontDestroyOnLoad\n", shown);
             Assert.Contains("Logo: LOGO", shown);
             Assert.True(RunnerHero.FirstPlay);
             Assert.False(TutorialObject.tutorialSkip);

@@ -40,6 +40,13 @@ namespace EnhancedUI.EnhancedScroller
 
         void Awake() { EnsureContainer(); }
 
+        // A finger dragged on the screen scrolls the list, as the plug-in's ScrollRect does (nothing is laid out headless, so
+        // any drag while the list shows): dragged up, it shows the later cells.
+        void Update()
+        {
+            if (Input.touchCount > 0 && Input.GetTouch(0).deltaPosition.y != 0f) ScrollPosition += Input.GetTouch(0).deltaPosition.y;
+        }
+
         public void ReloadData(float scrollPositionFactor = 0f)
         {
             EnsureContainer();

@@ -442,6 +442,7 @@ namespace UnityEngine.Headless
             while (Time.s_FixedAccumulator >= Time.fixedDeltaTime && Time.timeScale > 0)
             {
                 Time.s_FixedAccumulator -= Time.fixedDeltaTime;
+                Time.FixedStep();
                 Time.s_InFixed = true;
                 Broadcast("FixedUpdate", mb => mb.m_Started && mb.m_Enabled);
                 Physics.Simulate();

@@ -353,6 +353,38 @@ namespace UnityEngine
         {
             m_States[stateName] = new AnimatorStateDef { length = length, loop = loop, tag = tag ?? "" };
         }
+
+        // The controller's state machine, as its asset holds it: the clip a state plays (whose events fire on the
+        // Animator's object) and the transitions between states.
+        internal Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
+        internal List<AnimatorTransitionDef> m_Transitions = new List<AnimatorTransitionDef>();
+
+        public void SetStateClip(string stateName, AnimationClip clip, bool loop = false)
+        {
+            m_Clips[stateName] = clip;
+            SetStateLength(stateName, clip.length, loop);
+        }
+
+        /// <summary>From a state (null: any state) to another when the parameter (bool, int, trigger) equals the value.</summary>
+        public void AddTransition(string fromState, string toState, string parameter, float value, int layer = 0)
+        {
+            m_Transitions.Add(new AnimatorTransitionDef { from = fromState, to = toState, parameter = Animator.StringToHash(parameter), value = value, layer = layer });
+        }
+
+        /// <summary>From a state to another once the state has played to its end.</summary>
+        public void AddExitTransition(string fromState, string toState, int layer = 0)
+        {
+            m_Transitions.Add(new AnimatorTransitionDef { from = fromState, to = toState, exit = true, layer = layer });
+        }
+    }
+
+    [Serializable]
+    internal class AnimatorTransitionDef
+    {
+        public string from, to;
+        public int parameter, layer;
+        public float value;
+        public bool exit;
     }
 
     public struct AnimatorStateInfo
@@ -573,7 +605,26 @@ namespace UnityEngine
         public void Update(float deltaTime)
         {
             if (m_Playback || m_Layers == null) return;
-            foreach (LayerState s in m_Layers.Values) s.time += deltaTime * speed;
+            foreach (KeyValuePair<int, LayerState> layer in m_Layers.ToList())
+            {
+                LayerState s = layer.Value;
+                float before = s.time;
+                s.time += deltaTime * speed;
+                if (m_Controller == null) continue;
+                if (m_Controller.m_Clips.TryGetValue(s.name, out AnimationClip clip))
+                    foreach (AnimationEvent e in clip.m_Events)
+                        if (e.time > before && e.time <= s.time || before == 0 && e.time == 0)
+                            e.Send(gameObject);
+                if (m_Layers == null || m_Layers[layer.Key] != s) continue;
+                foreach (AnimatorTransitionDef t in m_Controller.m_Transitions)
+                {
+                    if (t.layer != layer.Key || t.to == s.name || (t.from != null && t.from != s.name)) continue;
+                    bool go = t.exit ? s.time >= Def(s.name).length : Ints.TryGetValue(t.parameter, out int i) ? i == (int)t.value : GetBool(t.parameter) == (t.value != 0);
+                    if (!go) continue;
+                    Enter(t.to, StringToHash(t.to), layer.Key, 0f);
+                    break;
+                }
+            }
         }
 
         public void Rebind() { }

@@ -32,10 +32,11 @@ public class AdditiveLoadSystem : MonoBehaviour {
 			yield return null;
 		}
 		loadStart = false;
-		if(isIntroLoad){
+		// The first play's load (and the dojo's replay of it, FirstPlay again) leaves the hero to its intro.
+		if(isIntroLoad && !RunnerHero.FirstPlay){
 			RunnerHero.current.transform.parent.gameObject.SetActive(true);
 		}
-		// Only the first play's load leaves the hero to its intro; the runs after it bring the hero in again.
+		// The runs after the first play bring the hero in again.
 		isIntroLoad = true;
 	}
 }

@@ -30,6 +30,8 @@ public class EndScreen : MonoBehaviour {
     
     void MissionSetActive(bool active)
     {
+        MissionsOn.gameObject.SetActive(active);
+        MissionsOff.gameObject.SetActive(!active);
     }
     /// <summary>
     /// Copies the HUD score so that GetAddNumber can zero fields without touching the HUD.

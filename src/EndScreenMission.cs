@@ -92,6 +92,7 @@ public class EndScreenMission : MonoBehaviour {
 
 		endScore.currentScore = RunnerHero.current.hudSystem.currentScore.currentScore;
 		endScore.killCount = RunnerHero.current.hudSystem.currentScore.killCount;
+		endScore.killShurikenCount = RunnerHero.current.hudSystem.currentScore.killShurikenCount;
 		endScore.bossCount = RunnerHero.current.hudSystem.currentScore.bossCount;
 		endScore.jumpCount = RunnerHero.current.hudSystem.currentScore.jumpCount;
 		endScore.distanceCount = RunnerHero.current.hudSystem.currentScore.distanceCount;

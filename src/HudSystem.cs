@@ -346,9 +346,9 @@ public class HudSystem : MonoBehaviour
 
 	public bool UseRevive(int price)
 	{
-		// The run's own sakura pays the price when it covers it in full. Otherwise the whole price
-		// comes from the saved overall balance, which is clamped at 0 and written to storage. The
-		// affordability check uses both balances added together.
+		// The run's own sakura pays the price when it covers it in full. Otherwise the run's sakura
+		// is spent and the rest comes from the saved overall balance, which is written to storage.
+		// The affordability check uses both balances added together.
 		if (RunnerHero.DebugMode)
 		{
 			Debug.Log("revive price" + price);
@@ -370,7 +370,8 @@ public class HudSystem : MonoBehaviour
 			}
 			else
 			{
-				ScoreTable.GetOverallScore().sakuraCount -= (int)price;
+				ScoreTable.GetOverallScore().sakuraCount -= price - currentScore.sakuraCount;
+				currentScore.sakuraCount = 0;
 				if (ScoreTable.GetOverallScore().sakuraCount < 0)
 				{
 					ScoreTable.GetOverallScore().sakuraCount = 0;

@@ -128,8 +128,8 @@ public class RunnerHero : MonoBehaviour {
 	// ---- start and frame ----
 
 	void Start(){
-		// A quick start (a returning launch) skips the map's MissionPlay.LoadMission, which opens the play's record.
-		if(quickStartGame){
+		// A quick start (a returning launch) and the first play skip the map's MissionPlay.LoadMission, which opens the play's record.
+		if(quickStartGame || AnalyticsSystem.currentGamePlay == null){
 			quickStartGame = false;
 			AnalyticsSystem.currentGamePlay = new GamePlayAnalytics();
 			AnalyticsSystem.currentGamePlay.MissionNumber = GetMission().missionId;
@@ -424,8 +424,9 @@ public class RunnerHero : MonoBehaviour {
 
 	/// <summary>
 	/// One spawner runs at a time. When it is done the next one is picked: the tutorial's queue in
-	/// order, else the mission's first spawner, then its only-spawners or the spawners open at the
-	/// current level plus the mission's added ones.
+	/// order, else the mission's first spawner, then its only-spawners, the chapter boss (every
+	/// bossInterval spawns, or every boss-spawner level spawns in a regular mission) or the spawners
+	/// open at the current level plus the mission's added ones.
 	/// </summary>
 	void UpdateSpawner(){
 		if(runningSpawner != null && runningSpawner.IsRunning()){
@@ -462,6 +463,10 @@ public class RunnerHero : MonoBehaviour {
 			if(special.bossInterval > 0 && spawnCount > 0 && spawnCount % special.bossInterval == 0 && RunnerEnemySpawnerChapterBoss.current != null){
 				return RunnerEnemySpawnerChapterBoss.current.transform;
 			}
+		}
+		RunnerEnemySpawnerChapterBoss boss = RunnerEnemySpawnerChapterBoss.current;
+		if(special == null && boss != null && boss.level > 0 && spawnCount > 0 && spawnCount % boss.level == 0){
+			return boss.transform;
 		}
 		int level = GetMission().levelStart + spawnCount + (special != null ? special.spawnStart + special.enemyLevelOffset : 0);
 		System.Collections.Generic.List<Transform> open = new System.Collections.Generic.List<Transform>();

@@ -58,6 +58,8 @@ namespace Tests
             {
                 Component pickup = Ahead<Component>(2, 40, c => c is CollectableObject || c is CollectableBuffObject);
                 if (pickup != null && Lane(Local(pickup)) != HeroLane) phone.Execute("tap " + s_Lanes[Lane(Local(pickup))]);
+                RunnerEnemyBoss boss = UnityEngine.Object.FindObjectOfType<RunnerEnemyBoss>();
+                if (boss != null && boss.runnerEnemy.attackableTransform.activeSelf) phone.Execute("tap " + s_Lanes[HeroLane]); // the boss (issue 6), when open
                 phone.Execute("wait 0.1");
             }
         }
@@ -81,12 +83,13 @@ namespace Tests
             Assert.True(Score.distanceCount > 100 && Score.currentScore > Score.distanceCount);
             Assert.Contains("Score: " + Score.GetScore(true), phone.Execute("show"));
 
-            // A boss's death (issue 6) ends the area: the next one loads and the route goes on in it.
-            Hero.tileCanvas.EndCurrentTile();
-            phone.Execute("wait 6");
-            shown = phone.Execute("show");
-            Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, Area 2, DontDestroyOnLoad\n", shown);
-            Assert.Contains("Alert: Encampment", shown);
+            // The boss (issue 6) comes; its death ends the area: the next one loads and the route goes on in it.
+            Assert.True(WaitFor(phone, () => Hero.IsBossBattle(), 30));
+            Collect(phone, 40, () => !Hero.IsBossBattle()); // its slashes meet the boss when it opens up
+            Assert.Equal(1, Score.bossCount);
+            Assert.True(WaitFor(phone, () => Hero.hudSystem.alertHud.text == "Encampment", 10));
+            phone.Execute("wait 3");
+            Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, Area 2, DontDestroyOnLoad\n", phone.Execute("show"));
             Assert.All(UnityEngine.Object.FindObjectsOfType<TileLoop>(), t => Assert.Equal("Area 2", t.gameObject.scene.name));
         }
 
@@ -169,7 +172,7 @@ namespace Tests
             Assert.Contains("Score: " + Score.GetScore(true), shown);
             int gap = int.Parse(shown.Split('\n').First(l => l.StartsWith("Leader: ")).Substring(8), System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
             // What is left to the next leader; past the last one, the run's own score.
-            Assert.True(new[] { 3000, 8000 }.Any(l => Math.Abs(l - gap - Score.currentScore) < 10) || Math.Abs(gap - Score.currentScore) < 10);
+            Assert.True(new[] { 3000, 8000, 20000 }.Any(l => Math.Abs(l - gap - Score.currentScore) < 10) || Math.Abs(gap - Score.currentScore) < 10);
             Assert.True(Hero.hudSystem.missionSliders[0].progress > 0);
             Assert.Contains("Sakura: " + Score.sakuraCount, shown);
         }

@@ -20,6 +20,7 @@ namespace Player
             set.tileAmbience.ambienceMainCharacter = Add<AmbienceMainCharacter>(Obj("Ambience Hero", set.tileAmbience.transform));
             set.tileAmbience.ambiencePlayer = Add<AmbiencePlayer>(Obj("Ambience Model", set.tileAmbience.transform));
             set.tileAmbience.gameObject.SetActive(false);
+            if (area == 1) RunScene.TutorialIntro(root.transform);
             Vector3[] straight = Enumerable.Range(0, 5).Select(i => new Vector3(0, 0, i * 10)).ToArray();
             // A turn ends heading 90 degrees to the left, where the next tile goes on; TileCanvas mirrors half of them
             // (FlipX), which makes rotationY -90 and the turn a right one.

@@ -127,8 +127,6 @@ namespace Player
                 typeof(HudSystem).GetField(field).SetValue(hud, Clip(clip, 0.2f));
             hud.pauseScreen = PauseScreen("Pause Screen");
             hud.pauseMissionScreen = PauseScreen("Pause Mission Screen");
-            // Issue 7 ("After the run") builds the end screen itself.
-            hud.endScreen = Prefab("End Screen").transform;
             return hud;
         }
 
@@ -164,6 +162,7 @@ namespace Player
             resume.startCountDown = new[] { BlankSprite("1"), BlankSprite("2"), BlankSprite("3") };
             resume.countDownSound = new[] { Clip("1", 0.2f), Clip("2", 0.2f), Clip("3", 0.2f) };
             OnClick(Button("Resume", resume.menu.transform, "RESUME"), resume.ResumeGame);
+            Add<GotoMenuButton>(Text("Quit", resume.menu.transform, "MENU").gameObject);
             return prefab.transform;
         }
     }

@@ -1,8 +1,6 @@
-// What the run spawns: TileCanvas's pickups, the enemy spawners with their spawn folders (enemies and traps), and the
-// screens that a pause, a death or the run's end opens (the revive screen, the slot machine, the end window).
+// What the run spawns: TileCanvas's pickups and the enemy spawners with their spawn folders (enemies and traps).
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using static Player.SceneKit;
 
 namespace Player
@@ -128,60 +126,6 @@ namespace Player
                 spawner.enemySpawn = s.waves;
             }
             return root;
-        }
-
-        // ---- the screens ----
-
-        static void Screens(RunnerHero hero)
-        {
-            Canvas canvas = Canvas("Run Canvas");
-            hero.gameOverHud = GameOver(canvas.transform);
-            SlotMachine slot = Add<SlotMachine>(UiObj("Slot Machine", canvas.transform));
-            Add<AudioSource>(slot.gameObject);
-            slot.reward = new[] { SlotMachineRewardType.Rubies, SlotMachineRewardType.Sakura, SlotMachineRewardType.Keys }
-                .Select(r => new SlotMachineReward { rewardType = r, rewardAmount = 1, rewardSprite = BlankSprite(r.ToString()) }).ToArray();
-            slot.bonusScreen = UiObj("Bonus Screen", slot.transform);
-            slot.spriteRenderer = Image("Slot", slot.bonusScreen.transform);
-            slot.rewardText = Text("Reward", slot.bonusScreen.transform, "BONUS!").gameObject;
-            slot.gameObject.SetActive(false);
-            hero.slotMachine = slot;
-            hero.endScreenWindow = New<EndScreenWindow>("End Screen Window", null, false);
-            hero.endScreenWindow.levelUpParticle = Obj("Level Up Particle", hero.endScreenWindow.transform);
-            hero.moveList = New<MoveList>("Move List", canvas.transform, false);
-        }
-
-        /// <summary>The revive screen: the tip for the death, the price, Revive and Skip; its opening clip starts the
-        /// countdown (the clip's event), after which it moves on.</summary>
-        static GameObject GameOver(Transform parent)
-        {
-            GameOverHud screen = Add<GameOverHud>(UiObj("Game Over", parent));
-            Add<AudioSource>(screen.gameObject);
-            Transform t = screen.transform;
-            screen.progress = Slider("Revive Time", t);
-            screen.textPrice = Text("Revive Price", t);
-            screen.textInfo = Text("Revive Info", t);
-            screen.countDown = Image("Revive Count Down", t);
-            screen.backgroundFlash = Image("Flash", t);
-            screen.darkenImage = new[] { Image("Darken", t) };
-            screen.startCountDown = new[] { BlankSprite("1"), BlankSprite("2"), BlankSprite("3") };
-            screen.countDownSound = new[] { Clip("1", 0.2f), Clip("2", 0.2f), Clip("3", 0.2f) };
-            screen.reviveButton = Button("Revive", t, "REVIVE");
-            OnClick(screen.reviveButton, screen.Revive);
-            OnClick(Button("Skip", t, "SKIP"), screen.Skip);
-            screen.tipPanel = Add<TipPanel>(UiObj("Tip", t));
-            screen.tipPanel.playerDeath = Text("Death", screen.tipPanel.transform);
-            screen.tipPanel.gameTip = Text("Tip Text", screen.tipPanel.transform);
-            TipDatabase tips = Add<TipDatabase>(screen.tipPanel.gameObject);
-            foreach (var f in typeof(TipDatabase).GetFields().Where(f => f.FieldType == typeof(GameTip[])))
-                f.SetValue(tips, new[] { new GameTip { tip = "Tip: " + f.Name.Substring(7) } });
-            screen.tipPanel.database = tips;
-            screen.sakuraIcon = Image("Sakura Icon", t).gameObject;
-            screen.sakuraToolTip = Text("Sakura Tool Tip", t, "Pay with sakura").gameObject;
-            screen.sakuraUpdate = Add<SakuraText>(UiObj("Sakura Balance", t));
-            screen.sakuraUpdate.textUI = Add<Text>(screen.sakuraUpdate.gameObject);
-            Clips(screen.gameObject, 1f, "Game Over").clip.AddEvent(new AnimationEvent { time = 1f, functionName = "EnableCountdown" });
-            screen.gameObject.SetActive(false);
-            return screen.gameObject;
         }
     }
 }

@@ -18,7 +18,9 @@ namespace Player
             hero.hudSystem = Hud(hero);
             hero.tileCanvas = Tiles();
             hero.spawners = Spawners().transform;
+            Boss(hero, chapter);
             Screens(hero);
+            Tutorial(hero, chapter);
             GameObject loader = Obj("Additive Load System");
             AdditiveLoadSystem load = Add<AdditiveLoadSystem>(loader);
             load.chapterNumber = chapter - 1;

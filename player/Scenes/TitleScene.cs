@@ -112,6 +112,7 @@ namespace Player
             stage.confirmParticle.playOnAwake = false;
             Label<TitleScreenMapName>("Stage Name", corner);
             Label<TitleScreenMapDescription>("Stage Description", corner);
+            Solid<TutorialPlay>("Tutorial", corner, new Vector3(4, -4, 0));
             GuiSlideable scroll = Solid<GuiSlideable>("Scroll Panel", corner, Vector3.zero);
             scroll.GetComponent<BoxCollider>().size = new Vector3(4, 9, 0.2f);
             scroll.interfaceGui = Obj("Scroll Content", scroll.transform).transform;

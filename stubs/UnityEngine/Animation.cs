@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's AnimationClip, legacy Animation/AnimationState and Animator (headless engine stand-in: no curves; states keep a time the frame loop advances).
+// Stand-in for UnityEngine's AnimationClip, legacy Animation/AnimationState and Animator (headless engine stand-in: no transform curves, only SetCurve on a script's field or property; states keep a time the frame loop advances).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,8 +29,30 @@ namespace UnityEngine
         internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
         public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events = new List<AnimationEvent>(value); } }
         public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
+        internal List<(string path, Type type, string name, AnimationCurve curve)> m_Curves = new List<(string, Type, string, AnimationCurve)>();
+        /// <summary>Animates a field or property of a component on the object at relativePath (bools: value above 0.5).</summary>
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            m_Curves.RemoveAll(c => c.path == relativePath && c.type == type && c.name == propertyName);
+            if (curve != null) m_Curves.Add((relativePath, type, propertyName, curve));
+        }
+        internal void Sample(GameObject go, float time)
+        {
+            foreach (var c in m_Curves)
+            {
+                Transform t = string.IsNullOrEmpty(c.path) ? go.transform : go.transform.Find(c.path);
+                Component target = t != null ? t.GetComponent(c.type) : null;
+                if (target == null) continue;
+                float v = c.curve.Evaluate(time);
+                var f = c.type.GetField(c.name);
+                var p = f == null ? c.type.GetProperty(c.name) : null;
+                Type vt = f != null ? f.FieldType : p?.PropertyType;
+                object value = vt == typeof(bool) ? v > 0.5f : vt == typeof(int) ? (object)(int)v : v;
+                if (f != null) f.SetValue(target, value); else p?.SetValue(target, value);
+            }
+        }
         public void EnsureQuaternionContinuity() { }
-        public void ClearCurves() { }
+        public void ClearCurves() { m_Curves.Clear(); }
     }
 
     /// <summary>A function that a clip calls on its object at a time of its playback.</summary>
@@ -312,6 +334,7 @@ namespace UnityEngine
                         if (e.time > before && e.time <= s.m_Time || before == 0 && e.time == 0)
                             e.Send(gameObject);
                 WrapMode wrap = s.EffectiveWrap;
+                s.clip?.Sample(gameObject, wrap == WrapMode.Loop && s.length > 0 ? s.m_Time % s.length : Mathf.Min(s.m_Time, s.length));
                 if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong || wrap == WrapMode.ClampForever) continue;
                 if ((s.speed >= 0 && s.m_Time >= s.length) || (s.speed < 0 && s.m_Time <= 0)) StopState(s);
             }
@@ -358,6 +381,10 @@ namespace UnityEngine
         // Animator's object) and the transitions between states.
         internal Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
         internal List<AnimatorTransitionDef> m_Transitions = new List<AnimatorTransitionDef>();
+        internal Dictionary<int, string> m_Defaults = new Dictionary<int, string>();
+
+        /// <summary>The state that the layer enters when the Animator starts (its entry).</summary>
+        public void SetDefaultState(string stateName, int layer = 0) { m_Defaults[layer] = stateName; }
 
         public void SetStateClip(string stateName, AnimationClip clip, bool loop = false)
         {
@@ -604,6 +631,9 @@ namespace UnityEngine
         /// <summary>Advances the current states by that much time (times speed).</summary>
         public void Update(float deltaTime)
         {
+            if (!m_Playback && m_Controller != null)
+                foreach (KeyValuePair<int, string> entry in m_Controller.m_Defaults)
+                    if (!Layers.ContainsKey(entry.Key)) Enter(entry.Value, StringToHash(entry.Value), entry.Key, 0f);
             if (m_Playback || m_Layers == null) return;
             foreach (KeyValuePair<int, LayerState> layer in m_Layers.ToList())
             {

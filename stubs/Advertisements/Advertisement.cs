@@ -31,12 +31,7 @@ namespace UnityEngine.Advertisements
             isInitialized = true;
             Console.WriteLine("[Ads] Initialize gameId=" + gameId + (testMode ? " (test mode)" : ""));
         }
-
-        public static bool IsReady() { return isInitialized; }
         public static bool IsReady(string placementId) { return isInitialized; }
-
-        public static void Show() { Show(null, null); }
-        public static void Show(string placementId) { Show(placementId, null); }
 
         public static void Show(string placementId, ShowOptions options)
         {

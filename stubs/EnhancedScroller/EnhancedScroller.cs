@@ -35,8 +35,6 @@ namespace EnhancedUI.EnhancedScroller
         internal float ViewportSize { get { return transform is RectTransform rt ? Mathf.Max(0f, rt.sizeDelta.y) : 0f; } }
         internal float ContentSize { get { int n = m_Sizes.Length; return n == 0 ? 0f : m_Starts[n - 1] + m_Sizes[n - 1]; } }
         internal float ScrollSize { get { return Mathf.Max(0f, ContentSize - ViewportSize); } }
-        internal IReadOnlyList<EnhancedScrollerCellView> ActiveCellViews { get { return m_Active; } }
-        internal Transform Container { get { EnsureContainer(); return m_Container; } }
 
         void Awake() { EnsureContainer(); }
 

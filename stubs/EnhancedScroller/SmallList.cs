@@ -22,36 +22,6 @@ namespace EnhancedUI
             data[Count++] = item;
         }
 
-        public void RemoveAt(int index)
-        {
-            Check(index);
-            Array.Copy(data, index + 1, data, index, Count - index - 1);
-            data[--Count] = default(T);
-        }
-
-        public bool Remove(T item)
-        {
-            int i = IndexOf(item);
-            if (i < 0) return false;
-            RemoveAt(i);
-            return true;
-        }
-
-        public bool Contains(T item) { return IndexOf(item) >= 0; }
-
-        public void Clear()
-        {
-            Array.Clear(data, 0, data.Length);
-            Count = 0;
-        }
-
-        int IndexOf(T item)
-        {
-            var eq = EqualityComparer<T>.Default;
-            for (int i = 0; i < Count; i++) if (eq.Equals(data[i], item)) return i;
-            return -1;
-        }
-
         void Check(int i)
         {
             if (i < 0 || i >= Count) throw new ArgumentOutOfRangeException(nameof(i), i, "SmallList index out of range (Count " + Count + ")");

@@ -77,9 +77,7 @@ namespace GooglePlayGames
         sealed class LocalPlayer : ILocalUser
         {
             public bool authenticated { get; set; }
-            public bool underage { get { return false; } }
             public string userName { get { return authenticated ? "Local Player" : ""; } }
-            public string id { get { return authenticated ? "local-player" : ""; } }
 
             public void Authenticate(Action<bool> callback)
             {

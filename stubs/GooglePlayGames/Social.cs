@@ -8,14 +8,12 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string userName { get; }
-        string id { get; }
     }
 
     public interface ILocalUser : IUserProfile
     {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
-        bool underage { get; }
     }
 
     public interface ISocialPlatform
@@ -32,9 +30,7 @@ namespace UnityEngine.SocialPlatforms
     {
         public ILocalUser localUser { get { return this; } }
         public string userName { get { return authenticated ? "Local Player" : ""; } }
-        public string id { get { return authenticated ? "local-player" : ""; } }
         public bool authenticated { get; private set; }
-        public bool underage { get { return false; } }
 
         public void Authenticate(Action<bool> callback)
         {

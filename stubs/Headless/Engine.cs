@@ -106,8 +106,6 @@ namespace UnityEngine.Headless
             s_ScenesByIndex[buildIndex] = info;
         }
 
-        public static int SceneCountInBuild { get { return s_ScenesByIndex.Count; } }
-
         internal static AsyncOperation RequestLoad(string name, int index, LoadSceneMode mode)
         {
             SceneInfo info = null;
@@ -163,11 +161,6 @@ namespace UnityEngine.Headless
                 SceneManager.RaiseSceneLoaded(scene.Handle, load.mode);
                 load.op.Complete();
             }
-        }
-
-        internal static SceneData FindLoadedScene(string name)
-        {
-            return s_Scenes.FirstOrDefault(s => s.name == name);
         }
 
         // ---- objects ----

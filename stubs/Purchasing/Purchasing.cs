@@ -57,8 +57,6 @@ namespace UnityEngine.Purchasing
         /// <summary>The product definitions so far (a product id added twice keeps its first definition).</summary>
         public IReadOnlyList<ProductDefinition> products { get { return m_Products; } }
 
-        public ConfigurationBuilder AddProduct(string id, ProductType type) { return AddProduct(id, type, null); }
-
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
             if (string.IsNullOrEmpty(id)) throw new ArgumentException("A product needs an id.");
@@ -78,7 +76,6 @@ namespace UnityEngine.Purchasing
             this.storeSpecificId = storeSpecificId;
             this.type = type;
         }
-        public ProductDefinition(string id, ProductType type) : this(id, id, type) { }
 
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
@@ -124,10 +121,7 @@ namespace UnityEngine.Purchasing
     {
         readonly Product[] m_Products;
         internal ProductCollection(Product[] products) { m_Products = products; }
-        public Product[] all { get { return m_Products; } }
-        public HashSet<Product> set { get { return new HashSet<Product>(m_Products); } }
         public Product WithID(string id) { return m_Products.FirstOrDefault(p => p.definition.id == id); }
-        public Product WithStoreSpecificID(string id) { return m_Products.FirstOrDefault(p => p.definition.storeSpecificId == id); }
     }
 
     public class PurchaseEventArgs
@@ -148,7 +142,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
     }
 
     public interface IStoreExtension { }

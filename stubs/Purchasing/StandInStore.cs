@@ -122,19 +122,6 @@ namespace UnityEngine.Purchasing
                 }
                 Purchase(m_Listener, own);
             }
-
-            public void InitiatePurchase(string productId)
-            {
-                Product p = products.WithID(productId);
-                if (p == null)
-                {
-                    Console.WriteLine("[IAP] " + productId + " is not in the catalogue");
-                    m_Listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable),
-                        new ProductMetadata("", "", "", "", 0m), false), PurchaseFailureReason.ProductUnavailable);
-                    return;
-                }
-                Purchase(m_Listener, p);
-            }
         }
 
         sealed class Extensions : IExtensionProvider

@@ -35,13 +35,8 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Invoke<object>(m_Label, methodName, args, false); }
         public T Call<T>(string methodName, params object[] args) { return Invoke<T>(m_Label, methodName, args, true); }
-        public void CallStatic(string methodName, params object[] args) { Invoke<object>(m_ClassName, methodName, args, false); }
         public T CallStatic<T>(string methodName, params object[] args) { return Invoke<T>(m_ClassName, methodName, args, true); }
-
-        public T Get<T>(string fieldName) { return Field<T>(m_Label, fieldName); }
         public T GetStatic<T>(string fieldName) { return Field<T>(m_ClassName, fieldName); }
-        public void Set<T>(string fieldName, T val) { Record(m_Label + "." + fieldName + " = " + Format(val)); }
-        public void SetStatic<T>(string fieldName, T val) { Record(m_ClassName + "." + fieldName + " = " + Format(val)); }
 
         public void Dispose() { m_Disposed = true; }
 

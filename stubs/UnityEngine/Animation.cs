@@ -10,9 +10,6 @@ namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
-    public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
 
     public sealed class AnimationClip : Object
     {
@@ -21,13 +18,8 @@ namespace UnityEngine
 
         /// <summary>Seconds; settable in the stand-in (there are no curves to measure).</summary>
         public float length { get; set; } = 1f;
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
-        public bool isLooping { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong; } }
-        public bool empty { get { return false; } }
         internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
-        public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events = new List<AnimationEvent>(value); } }
         public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
         internal List<(string path, Type type, string name, AnimationCurve curve)> m_Curves = new List<(string, Type, string, AnimationCurve)>();
         /// <summary>Animates a field or property of a component on the object at relativePath (bools: value above 0.5).</summary>
@@ -51,8 +43,6 @@ namespace UnityEngine
                 if (f != null) f.SetValue(target, value); else p?.SetValue(target, value);
             }
         }
-        public void EnsureQuaternionContinuity() { }
-        public void ClearCurves() { m_Curves.Clear(); }
     }
 
     /// <summary>A function that a clip calls on its object at a time of its playback.</summary>
@@ -61,8 +51,6 @@ namespace UnityEngine
         public float time { get; set; }
         public string functionName { get; set; }
         public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
         public Object objectReferenceParameter { get; set; }
 
         internal void Send(GameObject go)
@@ -112,27 +100,9 @@ namespace UnityEngine
         public AnimationClip clip { get; private set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
         public float time { get { return m_Time; } set { m_Time = value; } }
-        public float normalizedTime
-        {
-            get { return length > 0 ? m_Time / length : 0f; }
-            set { m_Time = value * length; }
-        }
         public float speed { get; set; } = 1f;
-        public float normalizedSpeed
-        {
-            get { return length > 0 ? speed / length : 0f; }
-            set { speed = value * length; }
-        }
         public float weight { get; set; }
         public int layer { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
-
-        /// <summary>Whether the state plays.</summary>
-        public bool enabled
-        {
-            get { return m_Playing; }
-            set { m_Playing = value; if (value && weight == 0f) weight = 1f; }
-        }
 
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
 
@@ -146,10 +116,6 @@ namespace UnityEngine
                 return WrapMode.Once;
             }
         }
-
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
-        public void RemoveMixingTransform(Transform mix) { }
     }
 
     /// <summary>Legacy animation: named states over clips; Play/Stop/IsPlaying and states whose time the frame loop advances.</summary>
@@ -167,8 +133,6 @@ namespace UnityEngine
         List<ClipEntry> m_Clips = new List<ClipEntry>();
         WrapMode m_WrapMode;
         public bool playAutomatically { get; set; } = true;
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; } = AnimationCullingType.AlwaysAnimate;
         [NonSerialized] List<AnimationState> m_States;
         [NonSerialized] List<AnimationState> m_Queue;
 
@@ -217,13 +181,7 @@ namespace UnityEngine
             m_Clips.RemoveAll(e => e.name == newName);
             m_Clips.Add(new ClipEntry { name = newName, clip = clip });
         }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
-
-        public void RemoveClip(AnimationClip clip) { m_Clips.RemoveAll(e => e.clip == clip); }
-        public void RemoveClip(string clipName) { m_Clips.RemoveAll(e => e.name == clipName); }
         public AnimationClip GetClip(string name) { return m_Clips.FirstOrDefault(e => e.name == name)?.clip; }
-        public int GetClipCount() { return m_Clips.Count(e => e.clip != null); }
 
         // ---- playing ----
 
@@ -258,35 +216,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-
-        public void Blend(string animation) { Blend(animation, 1f); }
-        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-        public void Blend(string animation, float targetWeight, float fadeLength)
-        {
-            AnimationState s = this[animation];
-            if (s == null) return;
-            s.m_Playing = true;
-            s.weight = targetWeight;
-        }
-
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
-        public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode)
-        {
-            AnimationState s = this[animation];
-            if (s == null) return null;
-            if (queue == QueueMode.PlayNow || !isPlaying) { StopState(s); PlayState(s, mode); }
-            else (m_Queue ?? (m_Queue = new List<AnimationState>())).Add(s);
-            return s;
-        }
-        public AnimationState CrossFadeQueued(string animation) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return PlayQueued(animation, queue); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return PlayQueued(animation, queue, mode); }
-
         static void StopState(AnimationState s)
         {
             s.m_Playing = false;
@@ -300,17 +229,6 @@ namespace UnityEngine
             foreach (AnimationState s in States) StopState(s);
             m_Queue?.Clear();
         }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) StopState(s);
-        }
-
-        public void Rewind() { foreach (AnimationState s in States) s.m_Time = 0f; }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.m_Time = 0f; }
-        public void Sample() { }
-        public void SyncLayer(int layer) { }
 
         internal override void OnEngineEnable()
         {
@@ -350,7 +268,6 @@ namespace UnityEngine
     // ---- Mecanim ----
 
     public enum AvatarIKGoal { LeftFoot = 0, RightFoot = 1, LeftHand = 2, RightHand = 3 }
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
     public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 
     /// <summary>What the start can tell about a state: its length, whether it loops, its tag.</summary>
@@ -368,7 +285,6 @@ namespace UnityEngine
         internal Dictionary<string, AnimatorStateDef> m_States = new Dictionary<string, AnimatorStateDef>();
 
         public RuntimeAnimatorController() { }
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
         public int layerCount { get; set; } = 1;
 
         /// <summary>Stand-in only: the length (seconds), looping and tag of a state of this controller (default 1 s, no loop).</summary>
@@ -441,17 +357,7 @@ namespace UnityEngine
             int h = Animator.StringToHash(name);
             return h == m_FullPath;
         }
-
-        public bool IsTag(string tag) { return m_Name != null && Animator.StringToHash(tag) == m_TagHash; }
-        public int fullPathHash { get { return m_FullPath; } }
-        public int nameHash { get { return m_FullPath; } }
-        public int shortNameHash { get { return m_ShortName; } }
-        public int tagHash { get { return m_TagHash; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
-        public float length { get { return m_Length; } }
-        public float speed { get { return m_Speed; } }
-        public float speedMultiplier { get { return 1f; } }
-        public bool loop { get { return m_Loop; } }
     }
 
     /// <summary>
@@ -471,20 +377,13 @@ namespace UnityEngine
         RuntimeAnimatorController m_Controller;
         Dictionary<string, AnimatorStateDef> m_StateDefs = new Dictionary<string, AnimatorStateDef>();
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; } = AnimatorCullingMode.AlwaysAnimate;
         public AnimatorUpdateMode updateMode { get; set; } = AnimatorUpdateMode.Normal;
         public bool keepAnimatorControllerStateOnDisable { get; set; }
-        public bool logWarnings { get; set; } = true;
-        public bool fireEvents { get; set; } = true;
 
         [NonSerialized] Dictionary<int, float> m_Floats;
         [NonSerialized] Dictionary<int, int> m_Ints;
         [NonSerialized] Dictionary<int, bool> m_Bools;
         [NonSerialized] Dictionary<int, LayerState> m_Layers;
-        [NonSerialized] Dictionary<int, float> m_LayerWeights;
-        [NonSerialized] Dictionary<AvatarIKGoal, Vector3> m_IKPositions;
-        [NonSerialized] Dictionary<AvatarIKGoal, Quaternion> m_IKRotations;
         [NonSerialized] Dictionary<AvatarIKGoal, float> m_IKPositionWeights, m_IKRotationWeights;
         [NonSerialized] Vector3 m_LookAtPosition;
         [NonSerialized] float[] m_LookAtWeights = new float[5];
@@ -507,20 +406,6 @@ namespace UnityEngine
         static string NameOf(int hash) { lock (s_HashNames) return s_HashNames.TryGetValue(hash, out string n) ? n : "#" + hash; }
 
         public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; } }
-        public bool isInitialized { get { return m_Controller != null; } }
-        public bool hasBoundPlayables { get { return m_Controller != null; } }
-        public bool isHuman { get { return false; } }
-        public bool hasRootMotion { get { return false; } }
-        public float humanScale { get { return 1f; } }
-        public float playbackTime { get; set; }
-        public Vector3 deltaPosition { get { return Vector3.zero; } }
-        public Quaternion deltaRotation { get { return Quaternion.identity; } }
-
-        /// <summary>Stand-in only: the length (seconds), looping and tag of one of this animator's states.</summary>
-        public void SetStateLength(string stateName, float length, bool loop = false, string tag = "")
-        {
-            m_StateDefs[stateName] = new AnimatorStateDef { length = length, loop = loop, tag = tag ?? "" };
-        }
 
         AnimatorStateDef Def(string state)
         {
@@ -533,75 +418,27 @@ namespace UnityEngine
         Dictionary<int, int> Ints { get { return m_Ints ?? (m_Ints = new Dictionary<int, int>()); } }
         Dictionary<int, bool> Bools { get { return m_Bools ?? (m_Bools = new Dictionary<int, bool>()); } }
         Dictionary<int, LayerState> Layers { get { return m_Layers ?? (m_Layers = new Dictionary<int, LayerState>()); } }
-        Dictionary<int, float> LayerWeights { get { return m_LayerWeights ?? (m_LayerWeights = new Dictionary<int, float>()); } }
 
         // ---- parameters ----
 
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { Floats[id] = value; }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(StringToHash(name), value, dampTime, deltaTime); }
-        public void SetFloat(int id, float value, float dampTime, float deltaTime)
-        {
-            float current = GetFloat(id);
-            float k = dampTime <= 0f ? 1f : 1f - (float)Math.Exp(-deltaTime / dampTime);
-            Floats[id] = current + (value - current) * k;
-        }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
         public float GetFloat(int id) { return Floats.TryGetValue(id, out float v) ? v : 0f; }
 
         public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
         public void SetInteger(int id, int value) { Ints[id] = value; }
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-        public int GetInteger(int id) { return Ints.TryGetValue(id, out int v) ? v : 0; }
 
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetBool(int id, bool value) { Bools[id] = value; }
-        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
         public bool GetBool(int id) { return Bools.TryGetValue(id, out bool v) && v; }
 
         /// <summary>A trigger stays set until ResetTrigger: there is no state machine to consume it.</summary>
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { Bools[id] = true; }
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-        public void ResetTrigger(int id) { Bools[id] = false; }
-
-        // ---- states ----
-
-        public int layerCount
-        {
-            get
-            {
-                int n = m_Controller != null ? m_Controller.layerCount : 1;
-                foreach (int l in Layers.Keys) n = Math.Max(n, l + 1);
-                return Math.Max(1, n);
-            }
-        }
-
-        public string GetLayerName(int layerIndex) { return LayerName(layerIndex); }
-        public int GetLayerIndex(string layerName)
-        {
-            for (int i = 0; i < layerCount; i++) if (LayerName(i) == layerName) return i;
-            return -1;
-        }
-        public float GetLayerWeight(int layerIndex) { return LayerWeights.TryGetValue(layerIndex, out float w) ? w : layerIndex == 0 ? 1f : 0f; }
-        public void SetLayerWeight(int layerIndex, float weight) { LayerWeights[layerIndex] = weight; }
-
-        public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, StringToHash(stateName), layer, normalizedTime); }
-        public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
         public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { Enter(NameOf(stateNameHash), stateNameHash, layer, normalizedTime); }
-
-        public void CrossFade(string stateName, float transitionDuration) { CrossFade(stateName, transitionDuration, -1, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { CrossFade(stateName, transitionDuration, layer, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Enter(stateName, StringToHash(stateName), layer, normalizedTime); }
-        public void CrossFade(int stateNameHash, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(NameOf(stateNameHash), stateNameHash, layer, normalizedTime); }
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration, int layer = -1, float fixedTime = 0f) { Enter(stateName, StringToHash(stateName), layer, fixedTime / Math.Max(1e-6f, Def(stateName).length)); }
-        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = float.NegativeInfinity)
-        {
-            Enter(stateName, StringToHash(stateName), layer, float.IsNegativeInfinity(fixedTime) ? fixedTime : fixedTime / Math.Max(1e-6f, Def(stateName).length));
-        }
 
         /// <summary>Makes the state current on the layer (-1 means 0). Without a normalized time, a state that is
         /// already current goes on, as in Unity; otherwise it starts at that point.</summary>
@@ -613,9 +450,6 @@ namespace UnityEngine
             Layers[layer] = new LayerState { name = name, hash = hash, time = keep ? 0f : normalizedTime * Def(name).length };
         }
 
-        /// <summary>Stand-in only: the name of the state last entered on the layer, or null.</summary>
-        public string GetCurrentStateName(int layerIndex) { return Layers.TryGetValue(layerIndex, out LayerState s) ? s.name : null; }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             if (!Layers.TryGetValue(layerIndex, out LayerState s)) return default(AnimatorStateInfo);
@@ -623,10 +457,6 @@ namespace UnityEngine
             float len = d.length > 0 ? d.length : 1f;
             return new AnimatorStateInfo(s.name, layerIndex, s.time / len, d.length, speed, d.loop, d.tag);
         }
-
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
-        public bool IsInTransition(int layerIndex) { return false; }
-        public bool HasState(int layerIndex, int stateID) { return Layers.TryGetValue(layerIndex, out LayerState s) && s.hash == stateID; }
 
         /// <summary>Advances the current states by that much time (times speed).</summary>
         public void Update(float deltaTime)
@@ -656,35 +486,16 @@ namespace UnityEngine
                 }
             }
         }
-
-        public void Rebind() { }
-        public void StartPlayback() { m_Playback = true; }
         public void StopPlayback() { m_Playback = false; }
-        public void StartRecording(int frameCount) { }
-        public void StopRecording() { }
 
         // ---- IK and look-at: stored only ----
 
         public void SetLookAtPosition(Vector3 lookAtPosition) { m_LookAtPosition = lookAtPosition; }
         public void SetLookAtWeight(float weight) { SetLookAtWeight(weight, 0f, 1f, 0f, 0.5f); }
-        public void SetLookAtWeight(float weight, float bodyWeight) { SetLookAtWeight(weight, bodyWeight, 1f, 0f, 0.5f); }
-        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight) { SetLookAtWeight(weight, bodyWeight, headWeight, 0f, 0.5f); }
-        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight) { SetLookAtWeight(weight, bodyWeight, headWeight, eyesWeight, 0.5f); }
         public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight)
         {
             m_LookAtWeights = new[] { weight, bodyWeight, headWeight, eyesWeight, clampWeight };
         }
-        internal Vector3 lookAtPosition { get { return m_LookAtPosition; } }
-        internal float lookAtWeight { get { return m_LookAtWeights == null ? 0f : m_LookAtWeights[0]; } }
-
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { (m_IKPositions ?? (m_IKPositions = new Dictionary<AvatarIKGoal, Vector3>()))[goal] = goalPosition; }
-        public Vector3 GetIKPosition(AvatarIKGoal goal) { return m_IKPositions != null && m_IKPositions.TryGetValue(goal, out Vector3 v) ? v : Vector3.zero; }
-        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { (m_IKPositionWeights ?? (m_IKPositionWeights = new Dictionary<AvatarIKGoal, float>()))[goal] = value; }
-        public float GetIKPositionWeight(AvatarIKGoal goal) { return m_IKPositionWeights != null && m_IKPositionWeights.TryGetValue(goal, out float v) ? v : 0f; }
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { (m_IKRotations ?? (m_IKRotations = new Dictionary<AvatarIKGoal, Quaternion>()))[goal] = goalRotation; }
-        public Quaternion GetIKRotation(AvatarIKGoal goal) { return m_IKRotations != null && m_IKRotations.TryGetValue(goal, out Quaternion q) ? q : Quaternion.identity; }
-        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { (m_IKRotationWeights ?? (m_IKRotationWeights = new Dictionary<AvatarIKGoal, float>()))[goal] = value; }
-        public float GetIKRotationWeight(AvatarIKGoal goal) { return m_IKRotationWeights != null && m_IKRotationWeights.TryGetValue(goal, out float v) ? v : 0f; }
 
         /// <summary>Unity 5 resets an Animator's states and parameters when it is disabled or its object deactivated.</summary>
         internal override void OnEngineDisable()

@@ -16,20 +16,13 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static bool isPlaying { get { return true; } }
         public static string persistentDataPath { get { return Engine.DataPath; } }
         public static string dataPath { get { return "/data/app/base.apk"; } }
-        public static string temporaryCachePath { get { return System.IO.Path.Combine(Engine.DataPath, "cache"); } }
         public static string bundleIdentifier { get { return "com.example.game"; } }
-        public static string identifier { get { return bundleIdentifier; } }
         public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "5.4.0f3"; } }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static int targetFrameRate { get; set; } = -1;
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-        public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 
         public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
 
@@ -47,35 +40,16 @@ namespace UnityEngine
             System.IO.File.WriteAllBytes(path, tex.EncodeToPNG());
         }
 
-        public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        public static int levelCount { get { return SceneManager.sceneCountInBuildSettings; } }
-
         public static void LoadLevel(int index) { SceneManager.LoadScene(index, LoadSceneMode.Single); }
         public static void LoadLevel(string name) { SceneManager.LoadScene(name, LoadSceneMode.Single); }
-        public static void LoadLevelAdditive(int index) { SceneManager.LoadScene(index, LoadSceneMode.Additive); }
-        public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
-        public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index, LoadSceneMode.Single); }
-        public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name, LoadSceneMode.Single); }
-        public static AsyncOperation LoadLevelAdditiveAsync(int index) { return SceneManager.LoadSceneAsync(index, LoadSceneMode.Additive); }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return SceneManager.LoadSceneAsync(name, LoadSceneMode.Additive); }
     }
-
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Screen
     {
         public static int width { get; set; } = 720;
         public static int height { get; set; } = 1280;
-        public static float dpi { get { return 320f; } }
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
     }
-
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Handheld
     {

@@ -6,7 +6,6 @@ using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public sealed class Camera : Behaviour
     {
@@ -18,12 +17,7 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public bool useOcclusionCulling { get; set; } = true;
-        public bool hdr { get; set; }
 
         /// <summary>Vertical field of view in degrees.</summary>
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = Mathf.Clamp(value, 1e-5f, 179f); } }
@@ -34,9 +28,6 @@ namespace UnityEngine
             get { return m_Aspect > 0 ? m_Aspect : pixelHeight > 0 ? pixelWidth / (float)pixelHeight : 1f; }
             set { m_Aspect = value; }
         }
-        public void ResetAspect() { m_Aspect = -1f; }
-
-        public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
         public Rect pixelRect
         {
@@ -66,19 +57,8 @@ namespace UnityEngine
 
         /// <summary>The enabled cameras on active objects, in drawing order (by depth, then creation), as Unity lists them.</summary>
         public static Camera[] allCameras { get { return Live().ToArray(); } }
-        public static int allCamerasCount { get { return Live().Count; } }
-        public static int GetAllCameras(Camera[] cameras)
-        {
-            List<Camera> live = Live();
-            int n = Math.Min(live.Count, cameras.Length);
-            for (int i = 0; i < n; i++) cameras[i] = live[i];
-            return n;
-        }
-        public static Camera current { get { return null; } }
 
         static List<Camera> Live() { return Engine.Live<Camera>().Where(c => c.enabled).OrderBy(c => c.depth).ToList(); }
-
-        public void Render() { }
 
         // ---- projection ----
 
@@ -126,10 +106,6 @@ namespace UnityEngine
         }
 
         public Ray ScreenPointToRay(Vector3 p) { return ViewportPointToRay(ScreenToViewportPoint(p)); }
-
-        /// <summary>z of the point is the distance in front of the camera.</summary>
-        public Vector3 ViewportToWorldPoint(Vector3 v) { return ToWorld(ViewportToLocal(v.x, v.y, v.z)); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
 
         /// <summary>z of the result is the distance in front of the camera.</summary>
         public Vector3 WorldToViewportPoint(Vector3 world) { return LocalToViewport(ToLocal(world)); }

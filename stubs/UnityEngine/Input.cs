@@ -45,16 +45,9 @@ namespace UnityEngine
         static readonly Queue<Action> s_Queue = new Queue<Action>();
 
         public static Vector3 acceleration { get; set; } = new Vector3(0, 0, -1);
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
-        public static bool simulateMouseWithTouches { get; set; } = true;
         public static Vector3 mousePosition { get { return new Vector3(s_Pos.x, s_Pos.y, 0); } }
-        public static bool anyKey { get { return s_Held.Count > 0 || s_Down; } }
-        public static bool anyKeyDown { get { return s_KeyDown.Count > 0 || s_Began; } }
 
         public static int touchCount { get { return s_Down || s_Ended ? 1 : 0; } }
-
-        public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
 
         public static Touch GetTouch(int index)
         {
@@ -65,20 +58,10 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) { return button == 0 && s_Down; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Began; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Ended; }
 
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_KeyDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_KeyUp.Contains(key); }
-        public static bool GetKey(string name) { return Enum.TryParse(name, true, out KeyCode k) && GetKey(k); }
-        public static bool GetKeyDown(string name) { return Enum.TryParse(name, true, out KeyCode k) && GetKeyDown(k); }
-        public static bool GetKeyUp(string name) { return Enum.TryParse(name, true, out KeyCode k) && GetKeyUp(k); }
-
-        public static float GetAxis(string axisName) { return 0f; }
-        public static float GetAxisRaw(string axisName) { return 0f; }
-        public static bool GetButton(string buttonName) { return false; }
-        public static bool GetButtonDown(string buttonName) { return false; }
-        public static bool GetButtonUp(string buttonName) { return false; }
 
         // ---- fed by the start: each queued step takes effect in a frame of its own ----
 

@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public MonoBehaviour() { }
 
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- coroutines ----
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -50,17 +46,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.Stop();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines.ToList())
-                if (c.m_Stack.Count > 0 && c.m_Stack.First() == routine || c.m_Root == routine) c.Stop();
-        }
-
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine c in m_Coroutines.ToList())
@@ -72,22 +57,11 @@ namespace UnityEngine
             foreach (Coroutine c in m_Coroutines.ToList()) c.Stop();
         }
 
-        // ---- Invoke ----
-
-        public void Invoke(string methodName, float time)
-        {
-            m_Invokes.Add(new Invocation { method = methodName, at = Time.time + time, rate = -1 });
-        }
-
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             m_Invokes.Add(new Invocation { method = methodName, at = Time.time + time, rate = repeatRate });
         }
-
-        public void CancelInvoke() { m_Invokes.Clear(); }
         public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking() { return m_Invokes.Count > 0; }
-        public bool IsInvoking(string methodName) { return m_Invokes.Any(i => i.method == methodName); }
 
         internal class Invocation
         {

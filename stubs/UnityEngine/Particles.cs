@@ -5,7 +5,6 @@ using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1, Custom = 2 }
     public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
 
     public sealed class ParticleSystem : Component, ITick
@@ -15,17 +14,10 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float startDelay { get; set; }
         public float startLifetime { get; set; } = 5f;
-        public float startSpeed { get; set; } = 5f;
-        public float startSize { get; set; } = 1f;
-        public float startRotation { get; set; }
-        public Color startColor { get; set; } = Color.white;
-        public float gravityModifier { get; set; }
         public float emissionRate { get; set; } = 10f;
         public bool enableEmission { get; set; } = true;
         public int maxParticles { get; set; } = 1000;
         public float playbackSpeed { get; set; } = 1f;
-        public ParticleSystemSimulationSpace simulationSpace { get; set; } = ParticleSystemSimulationSpace.Local;
-        public uint randomSeed { get; set; }
 
         [NonSerialized] bool m_Playing, m_Paused, m_Emitting;
         [NonSerialized] float m_Time, m_EmitCarry;
@@ -44,21 +36,6 @@ namespace UnityEngine
             bool activated = m_SeenFrame < frame - 1;
             m_SeenFrame = frame;
             if (activated && playOnAwake) Start(false);
-        }
-
-        public bool isPlaying { get { Notice(); return m_Playing && !m_Paused; } }
-        public bool isPaused { get { Notice(); return m_Paused; } }
-        public bool isStopped { get { Notice(); return !m_Playing && !m_Paused && Particles.Count == 0; } }
-        public bool isEmitting { get { Notice(); return m_Playing && !m_Paused && m_Emitting; } }
-        public int particleCount { get { Notice(); return Particles.Count; } }
-        public float time { get { Notice(); return m_Time; } set { m_Time = Mathf.Max(0f, value); } }
-
-        public bool IsAlive() { return IsAlive(true); }
-        public bool IsAlive(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-                if (ps.isPlaying || ps.isPaused || ps.particleCount > 0) return true;
-            return false;
         }
 
         IEnumerable<ParticleSystem> Systems(bool withChildren)
@@ -91,32 +68,6 @@ namespace UnityEngine
                 ps.m_Emitting = false;
                 ps.m_Time = 0f;
                 if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear) ps.Particles.Clear();
-            }
-        }
-
-        public void Pause() { Pause(true); }
-        public void Pause(bool withChildren) { foreach (ParticleSystem ps in Systems(withChildren)) { ps.Notice(); if (ps.m_Playing) ps.m_Paused = true; } }
-
-        public void Clear() { Clear(true); }
-        public void Clear(bool withChildren) { foreach (ParticleSystem ps in Systems(withChildren)) ps.Particles.Clear(); }
-
-        public void Emit(int count)
-        {
-            Notice();
-            for (int i = 0; i < count && Particles.Count < maxParticles; i++) Particles.Add(startLifetime);
-        }
-
-        public void Simulate(float t) { Simulate(t, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
-        public void Simulate(float t, bool withChildren, bool restart)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                if (restart) { ps.Particles.Clear(); ps.m_Time = 0f; }
-                ps.m_Playing = true;
-                ps.m_Emitting = true;
-                ps.Advance(t);
-                ps.m_Paused = true;
             }
         }
 

@@ -75,18 +75,7 @@ namespace UnityEngine
     {
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-        public void AddForce(Vector3 force) { velocity += force / mass; }
-        public void Sleep() { }
-        public void WakeUp() { }
     }
 
     public class Collision
@@ -94,9 +83,6 @@ namespace UnityEngine
         internal Collider m_Collider;
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider.transform; } }
-        public GameObject gameObject { get { return m_Collider.gameObject; } }
-        public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
-        public Vector3 relativeVelocity { get { return Vector3.zero; } }
     }
 
     public struct RaycastHit
@@ -104,27 +90,13 @@ namespace UnityEngine
         internal Collider m_Collider;
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Rigidbody rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public float distance { get; set; }
-    }
-
-    public struct LayerMask
-    {
-        public int value { get; set; }
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
-        public static int NameToLayer(string layerName) { return layerName == "Default" ? 0 : -1; }
-        public static string LayerToName(int layer) { return layer == 0 ? "Default" : ""; }
-        public static int GetMask(params string[] layerNames) { return 1; }
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 
         static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
 
@@ -150,11 +122,6 @@ namespace UnityEngine
             }
             return found;
         }
-        public static bool Raycast(Ray ray) { return Raycast(ray, out RaycastHit _); }
-        public static bool Raycast(Ray ray, float maxDistance) { return Raycast(ray, out RaycastHit _, maxDistance); }
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction)); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(new Ray(origin, direction), maxDistance); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance); }
 
         /// <summary>The object whose collider is hit first by the main camera's ray through a screen point.</summary>
         internal static GameObject ObjectUnderScreenPoint(Vector2 point)

@@ -8,10 +8,6 @@ using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : System.Exception
-    {
-        public PlayerPrefsException(string error) : base(error) { }
-    }
 
     public sealed class PlayerPrefs
     {
@@ -67,7 +63,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return key != null && Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()

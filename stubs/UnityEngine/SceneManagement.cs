@@ -15,9 +15,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { m_Data = data; }
 
         public string name { get { return m_Data?.name; } }
-        public int buildIndex { get { return m_Data?.buildIndex ?? -1; } }
         public int handle { get { return m_Data?.handle ?? 0; } }
-        public bool isLoaded { get { return m_Data != null && m_Data.loaded; } }
         public bool IsValid() { return m_Data != null; }
         public int rootCount { get { return GetRootGameObjects().Length; } }
 
@@ -28,7 +26,7 @@ namespace UnityEngine.SceneManagement
         }
 
         public static bool operator ==(Scene a, Scene b) { return a.m_Data == b.m_Data; }
-        public static bool operator !=(Scene a, Scene b) { return a.m_Data != b.m_Data; }
+        public static bool operator !=(Scene a, Scene b) { return !(a == b); }
         public override bool Equals(object o) { return o is Scene s && s == this; }
         public override int GetHashCode() { return handle; }
     }
@@ -43,27 +41,10 @@ namespace UnityEngine.SceneManagement
         internal static void RaiseSceneLoaded(Scene s, LoadSceneMode mode) { sceneLoaded?.Invoke(s, mode); }
 
         public static int sceneCount { get { return Engine.s_Scenes.Count; } }
-        public static int sceneCountInBuildSettings { get { return Engine.SceneCountInBuild; } }
         public static Scene GetActiveScene() { return Engine.s_Active.Handle; }
         public static Scene GetSceneAt(int index) { return Engine.s_Scenes[index].Handle; }
-        public static Scene GetSceneByName(string name) { return new Scene(Engine.FindLoadedScene(name)); }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            Scene old = GetActiveScene();
-            Engine.s_Active = scene.m_Data;
-            RaiseActiveSceneChanged(old, scene);
-            return true;
-        }
-
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestLoad(sceneName, -1, mode); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Engine.RequestLoad(null, sceneBuildIndex, mode); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.RequestLoad(sceneName, -1, mode); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return Engine.RequestLoad(null, sceneBuildIndex, mode); }
     }
 }

@@ -38,7 +38,6 @@ namespace UnityEngine
         public float progress { get { Run(); return 1f; } }
         public string error { get { Run(); return m_Error; } }
         public byte[] bytes { get { Run(); return m_Bytes; } }
-        public string text { get { Run(); return m_Bytes == null ? "" : Decode(m_Bytes); } }
         public override bool keepWaiting { get { return !isDone; } }
 
         public void Dispose() { m_Bytes = null; }
@@ -81,12 +80,6 @@ namespace UnityEngine
                 // As the engine does for an HTTP error status: the body is kept and error holds the status line.
                 if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
             }
-        }
-
-        static string Decode(byte[] b)
-        {
-            int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
-            return Encoding.UTF8.GetString(b, skip, b.Length - skip);
         }
     }
 }

@@ -71,21 +71,13 @@ namespace UnityEngine.Events
         List<Delegate> Calls { get { return m_Calls ?? (m_Calls = new List<Delegate>()); } }
 
         protected void AddCall(Delegate d) { if (d != null) Calls.Add(d); }
-        protected void RemoveCall(Delegate d) { int i = Calls.FindLastIndex(x => x.Equals(d)); if (i >= 0) Calls.RemoveAt(i); }
 
         public void RemoveAllListeners() { Calls.Clear(); }
-
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].target; }
-        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { m_PersistentCalls[index].callState = state; }
 
         internal void AddPersistent(Object target, string methodName, PersistentListenerMode mode, object argument)
         {
             m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, mode = mode, argument = argument });
         }
-
-        internal void RemovePersistent(int index) { m_PersistentCalls.RemoveAt(index); }
 
         /// <summary>Persistent calls first (by name on their target), then the runtime listeners, as Unity does.</summary>
         protected void InvokeAll(object[] args, Action<Delegate> callRuntime)
@@ -120,7 +112,6 @@ namespace UnityEngine.Events
         public UnityEvent() { }
         internal override Type[] ArgumentTypes { get { return Type.EmptyTypes; } }
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke() { InvokeAll(new object[0], d => ((UnityAction)d)()); }
     }
 
@@ -129,7 +120,6 @@ namespace UnityEngine.Events
     {
         internal override Type[] ArgumentTypes { get { return new[] { typeof(T0) }; } }
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }, d => ((UnityAction<T0>)d)(arg0)); }
     }
 
@@ -137,17 +127,11 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0, T1> : UnityEventBase
     {
         internal override Type[] ArgumentTypes { get { return new[] { typeof(T0), typeof(T1) }; } }
-        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1) { InvokeAll(new object[] { arg0, arg1 }, d => ((UnityAction<T0, T1>)d)(arg0, arg1)); }
     }
 
     [Serializable]
     public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
     {
         internal override Type[] ArgumentTypes { get { return new[] { typeof(T0), typeof(T1), typeof(T2) }; } }
-        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { InvokeAll(new object[] { arg0, arg1, arg2 }, d => ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2)); }
     }
 }

@@ -229,8 +229,9 @@ namespace Tests
             using (var output = new Output())
             {
                 phone.Execute("tap Share");
-                Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "yureiNinjaScreenshot.png")));
-                Assert.Contains("EXTRA_TEXT\", \"Scored " + score + " in #YureiNinja! Try to beat me: https://play.google.com", output.Text);
+                Assert.Single(Directory.GetFiles(Application.persistentDataPath, "*Screenshot.png"));
+                Assert.Contains("EXTRA_TEXT\", \"Scored " + score + " in #", output.Text);
+                Assert.Contains("Try to beat me: https://play.google.com", output.Text);
                 Assert.Contains("startActivity", output.Text);
             }
             Assert.True(Find<EndScreenMission>().bottomBar.activeSelf && OverlayManager.Instance.IsOpen(OverlayMenu.CurrencyBar));

@@ -151,7 +151,7 @@ namespace Player
             OnClick(next, end.missionPlayLatest.SetTransition);
             end.shareButton = Button("Share", b, "SHARE");
             Share share = Add<Share>(c.gameObject); // not on the button: the bar it sits in hides while the screenshot is taken
-            share.shareInterface = new[] { Text("Share Banner", c, "#YureiNinja").gameObject };
+            share.shareInterface = new[] { Text("Share Banner", c, "SHARE").gameObject };
             share.shareInterface[0].SetActive(false);
             share.nonShareInterface = new[] { end.bottomBar };
             OnClick(end.shareButton, share.ShareTapped);

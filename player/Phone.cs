@@ -19,9 +19,6 @@ namespace Player
         public const string Commands = "tap NAME | swipe left|right|up|down | touch X Y | release | key NAME | wait SECONDS | show | quit";
         public const string Usage = "usage: " + Commands;
 
-        // The DontDestroyOnLoad scene, once an object of it has been seen (the public API has no other way to it).
-        Scene m_DontDestroy;
-
         /// <summary>True once the game or the user quit: the game's quit has run and the saves are written.</summary>
         public bool Quit { get; private set; }
 
@@ -180,14 +177,13 @@ namespace Player
 
         // ---- show ----
 
-        string Show()
+        static string Show()
         {
             GameObject[] active = Object.FindObjectsOfType<GameObject>();
             var scenes = new List<string>();
             for (int i = 0; i < SceneManager.sceneCount; i++) scenes.Add(SceneManager.GetSceneAt(i).name);
-            GameObject kept = active.FirstOrDefault(g => g.scene.name == "DontDestroyOnLoad");
-            if (kept != null) m_DontDestroy = kept.scene;
-            if (m_DontDestroy.IsValid() && m_DontDestroy.rootCount > 0) scenes.Add("DontDestroyOnLoad");
+            // The kept objects' scene is not among SceneManager's; an active object in it shows it.
+            if (active.Any(g => g.scene.name == "DontDestroyOnLoad")) scenes.Add("DontDestroyOnLoad");
 
             var lines = new List<string> { "scenes: " + string.Join(", ", scenes) };
             foreach (GameObject go in active)

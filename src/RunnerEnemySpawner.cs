@@ -157,17 +157,14 @@ public class RunnerEnemySpawner : MonoBehaviour
 		return running;
 	}
 
-	public void StartSpawning(int spawnCount)
+	public void StartSpawning()
 	{
 		running = true;
 		wave = 0;
 		nextSpawn = Time.time + spawnLag;
 		spawnLag = 0f;
 		foreach (EnemySpawn e in enemySpawn)
-		{
-			e.leftCurrent = e.left = e.amount;
-			e.spawn = 0f;
-		}
+			e.leftCurrent = e.amount;
 		TileCanvas tiles = RunnerHero.current.tileCanvas;
 		if (levelSettings.genericEnemies && tiles.genericEnemySpawn.spawnObject != null)
 		{
@@ -230,9 +227,8 @@ public class RunnerEnemySpawner : MonoBehaviour
 		if (e.leftCurrent <= 0)
 			return;
 		e.leftCurrent--;
-		e.spawn = Time.time;
 		bool trap = e.spawnData.spawnObject.GetComponentInChildren<RunnerEnemy>(true) == null;
-		if (trap ? !levelSettings.doodads : false)
+		if (trap && !levelSettings.doodads)
 			return;
 		for (int lane = 0; lane < 3; lane++)
 		{

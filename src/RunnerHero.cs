@@ -88,7 +88,6 @@ public class RunnerHero : MonoBehaviour {
 	private RunnerEnemySpawner runningSpawner;
 	private int tutorialSpawner;
 	private TileAmbience tileAmbience;
-	private Transform activeSection;
 	private float quake;
 	private Vector3 cameraRest;
 	private bool touching;
@@ -150,7 +149,6 @@ public class RunnerHero : MonoBehaviour {
 		currentSpeed = GetRunSpeed();
 		cameraRest = mainCamera.transform.localPosition;
 		hudSystem.UseIntroSplashEffect();
-		hudSystem.UpdateSkillCharge(skillCharge, (int)HudSystem.maxCharge);
 	}
 
 	void Update(){
@@ -335,8 +333,8 @@ public class RunnerHero : MonoBehaviour {
 		transform.position = position;
 	}
 
+	/// <summary>The new area's tile set, which TileCanvas keeps; the hero needs nothing of it.</summary>
 	public void ActivateSection(Transform section){
-		activeSection = section;
 	}
 
 	public void AddSuddenLoadScreen(){
@@ -442,7 +440,7 @@ public class RunnerHero : MonoBehaviour {
 		}
 		runningSpawner = next.GetComponent<RunnerEnemySpawner>();
 		spawnCount++;
-		runningSpawner.StartSpawning(spawnCount);
+		runningSpawner.StartSpawning();
 	}
 
 	Transform PickSpawner(){

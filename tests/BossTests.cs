@@ -6,24 +6,17 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Tests.RunTests;
 
 namespace Tests
 {
     public class BossTests
     {
         static RunnerHero Hero { get { return RunnerHero.current; } }
-        internal static readonly string[] Lanes = { "Lane Left", "Lane Middle", "Lane Right" };
-        internal static Vector3 Local(Component c) { return Hero.GetTransformPointNotModel(c.transform.position); }
-        internal static int Lane(Vector3 local) { return local.x > 1 ? 2 : local.x < -1 ? 0 : 1; }
-        internal static int HeroLane { get { return Lane(Hero.playerModel.transform.localPosition); } }
         static bool Alerted(int lane) { return Hero.hudSystem.movementGridsAlert[lane].gameObject.activeSelf; }
         static RunnerEnemyBoss Boss { get { return UnityEngine.Object.FindObjectOfType<RunnerEnemyBoss>(); } }
         static bool Open(RunnerEnemyBoss boss) { return boss != null && boss.runnerEnemy.attackableTransform.activeSelf; }
 
-        internal static T Ahead<T>(float from, float to, Func<T, bool> which) where T : Component
-        {
-            return UnityEngine.Object.FindObjectsOfType<T>().Where(c => which(c) && Local(c).z > from && Local(c).z < to).OrderBy(c => Local(c).z).FirstOrDefault();
-        }
 
         /// <summary>A player who survives, one move: out of the boss's warned lane, a slash when it is open, a jump or slide
         /// over the trap in its lane (a slash for a crate), a tap on the lane of the enemy ahead.</summary>

@@ -5,6 +5,7 @@ using System.IO;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Tests.RunTests;
 
 namespace Tests
 {
@@ -37,12 +38,6 @@ namespace Tests
             Hero.KillMe(PlayerDeath.Mook);
             phone.Execute("wait 1.1");
             return phone;
-        }
-
-        static bool WaitFor(Phone phone, Func<bool> done, float seconds)
-        {
-            for (float t = 0; t < seconds && !done(); t += 0.05f) phone.Execute("wait 0.05");
-            return done();
         }
 
         /// <summary>Runs into the route's traps until the revive screen is up.</summary>

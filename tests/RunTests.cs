@@ -27,25 +27,27 @@ namespace Tests
             return phone;
         }
 
-        static readonly string[] s_Lanes = { "Lane Left", "Lane Middle", "Lane Right" };
+        // What the run's tests (and the boss, tutorial and end tests) share: the lane buttons, where things are
+        // from the hero, waiting for something to happen.
+        internal static readonly string[] Lanes = { "Lane Left", "Lane Middle", "Lane Right" };
 
-        static Vector3 Local(Component c) { return Hero.GetTransformPointNotModel(c.transform.position); }
+        internal static Vector3 Local(Component c) { return Hero.GetTransformPointNotModel(c.transform.position); }
 
-        static int Lane(Vector3 local) { return local.x > 1 ? 2 : local.x < -1 ? 0 : 1; }
+        internal static int Lane(Vector3 local) { return local.x > 1 ? 2 : local.x < -1 ? 0 : 1; }
 
-        static int HeroLane { get { return Lane(Hero.playerModel.transform.localPosition); } }
+        internal static int HeroLane { get { return Lane(Hero.playerModel.transform.localPosition); } }
 
         static ScoreTable Score { get { return Hero.hudSystem.currentScore; } }
 
         /// <summary>Waits in small steps until the condition holds (or the time is up); true if it held.</summary>
-        static bool WaitFor(Phone phone, Func<bool> done, float seconds)
+        internal static bool WaitFor(Phone phone, Func<bool> done, float seconds)
         {
             for (float t = 0; t < seconds && !done(); t += 0.05f) phone.Execute("wait 0.05");
             return done();
         }
 
         /// <summary>The nearest live T within that reach ahead of the hero, or null.</summary>
-        static T Ahead<T>(float from, float to, Func<T, bool> which = null) where T : Component
+        internal static T Ahead<T>(float from, float to, Func<T, bool> which = null) where T : Component
         {
             return UnityEngine.Object.FindObjectsOfType<T>().Where(c => (which == null || which(c)) && Local(c).z > from && Local(c).z < to)
                 .OrderBy(c => Local(c).z).FirstOrDefault();
@@ -57,9 +59,9 @@ namespace Tests
             for (float t = 0; t < seconds && !done(); t += 0.1f)
             {
                 Component pickup = Ahead<Component>(2, 40, c => c is CollectableObject || c is CollectableBuffObject);
-                if (pickup != null && Lane(Local(pickup)) != HeroLane) phone.Execute("tap " + s_Lanes[Lane(Local(pickup))]);
+                if (pickup != null && Lane(Local(pickup)) != HeroLane) phone.Execute("tap " + Lanes[Lane(Local(pickup))]);
                 RunnerEnemyBoss boss = UnityEngine.Object.FindObjectOfType<RunnerEnemyBoss>();
-                if (boss != null && boss.runnerEnemy.attackableTransform.activeSelf) phone.Execute("tap " + s_Lanes[HeroLane]); // the boss (issue 6), when open
+                if (boss != null && boss.runnerEnemy.attackableTransform.activeSelf) phone.Execute("tap " + Lanes[HeroLane]); // the boss (issue 6), when open
                 phone.Execute("wait 0.1");
             }
         }
@@ -116,7 +118,7 @@ namespace Tests
 
             // A tap on an enemy's lane takes the hero there and slashes it.
             Assert.True(WaitFor(phone, () => Ahead<RunnerEnemy>(4, 12, e => !e.isDying) != null, 20));
-            phone.Execute("tap " + s_Lanes[Lane(Local(Ahead<RunnerEnemy>(4, 12, e => !e.isDying)))]);
+            phone.Execute("tap " + Lanes[Lane(Local(Ahead<RunnerEnemy>(4, 12, e => !e.isDying)))]);
             Assert.Equal(1, Score.killCount);
             Assert.Contains("Combo Text: 2X", phone.Execute("show"));
         }
@@ -159,7 +161,7 @@ namespace Tests
             {
                 Collect(phone, 0.1f, () => false);
                 RunnerEnemy enemy = Ahead<RunnerEnemy>(4, 12, e => !e.isDying);
-                if (enemy != null) phone.Execute("tap " + s_Lanes[Lane(Local(enemy))]);
+                if (enemy != null) phone.Execute("tap " + Lanes[Lane(Local(enemy))]);
                 if (Hero.hudSystem.alertHud.text.Contains("1,000")) milestone = phone.Execute("show");
                 laneAlert |= Hero.hudSystem.movementGridsAlert.Any(a => a.gameObject.activeSelf);
                 buffShown |= Hero.isSkillUsable(Hero.currentBuff.skill) && phone.Execute("show").Contains("Buff Level: lvl.1");
@@ -236,11 +238,11 @@ namespace Tests
                     phone.Execute(trap.platformState == PlatformState.Jump ? "swipe up" : "swipe down");
                     passed.Add(trap.platformState);
                 }
-                else if (enemy != null) phone.Execute("tap " + s_Lanes[Lane(Local(enemy))]);
-                else if (crate != null && Lane(Local(crate)) != HeroLane && Local(crate).z > 12) phone.Execute("tap " + s_Lanes[Lane(Local(crate))]);
+                else if (enemy != null) phone.Execute("tap " + Lanes[Lane(Local(enemy))]);
+                else if (crate != null && Lane(Local(crate)) != HeroLane && Local(crate).z > 12) phone.Execute("tap " + Lanes[Lane(Local(crate))]);
                 else if (crate != null && Lane(Local(crate)) == HeroLane && Local(crate).z < 5)
                 {
-                    phone.Execute("tap " + s_Lanes[HeroLane]); // a slash as it comes
+                    phone.Execute("tap " + Lanes[HeroLane]); // a slash as it comes
                     phone.Execute("wait 0.3");
                     Assert.False((smashed = crate).gameObject.activeSelf);
                 }

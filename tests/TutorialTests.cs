@@ -16,8 +16,8 @@ namespace Tests
         {
             for (float t = 0; t < seconds && !done(); t += 0.05f)
             {
-                RunnerEnemy enemy = BossTests.Ahead<RunnerEnemy>(3, 10, e => !e.isDying);
-                phone.Execute(enemy == null ? "wait 0.05" : "tap " + BossTests.Lanes[BossTests.Lane(BossTests.Local(enemy))]);
+                RunnerEnemy enemy = RunTests.Ahead<RunnerEnemy>(3, 10, e => !e.isDying);
+                phone.Execute(enemy == null ? "wait 0.05" : "tap " + RunTests.Lanes[RunTests.Lane(RunTests.Local(enemy))]);
             }
         }
 

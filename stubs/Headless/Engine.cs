@@ -37,9 +37,6 @@ namespace UnityEngine.Headless
         /// <summary>The data folder: PlayerPrefs and Application.persistentDataPath live here.</summary>
         public static string DataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "headless-player");
 
-        /// <summary>Exceptions the game's code threw; the engine logs them and goes on, as Unity does.</summary>
-        public static readonly List<Exception> Exceptions = new List<Exception>();
-
         /// <summary>Set once the game calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
@@ -62,7 +59,6 @@ namespace UnityEngine.Headless
             s_Active = new SceneData("", -1, ++s_SceneHandles);
             s_Scenes.Add(s_Active);
             s_Building = null;
-            Exceptions.Clear();
             QuitRequested = false;
             SceneManager.ResetEvents();
             Physics.Reset();
@@ -483,9 +479,20 @@ namespace UnityEngine.Headless
             }
         }
 
+        /// <summary>The scripts of the loaded scenes that have something waiting (Invokes, coroutines), in creation order.</summary>
+        static List<MonoBehaviour> Waiting(Func<MonoBehaviour, bool> waits)
+        {
+            var list = new List<MonoBehaviour>();
+            foreach (GameObject g in s_Objects)
+                if (IsLoaded(g))
+                    foreach (Component c in g.m_Components)
+                        if (c is MonoBehaviour mb && waits(mb)) list.Add(mb);
+            return list;
+        }
+
         static void RunInvokes()
         {
-            foreach (MonoBehaviour mb in s_Objects.ToList().Where(IsLoaded).SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).Where(m => m.m_Invokes.Count > 0).ToList())
+            foreach (MonoBehaviour mb in Waiting(m => m.m_Invokes.Count > 0))
             {
                 foreach (MonoBehaviour.Invocation inv in mb.m_Invokes.ToList())
                 {
@@ -499,14 +506,9 @@ namespace UnityEngine.Headless
 
         static void ResumeCoroutines(Phase phase)
         {
-            foreach (GameObject g in s_Objects.ToList())
-            {
-                if (!IsLoaded(g)) continue;
-                foreach (Component c in g.m_Components.ToList())
-                    if (c is MonoBehaviour mb && mb.m_Coroutines.Count > 0)
-                        foreach (Coroutine co in mb.m_Coroutines.ToList())
-                            if (co.Ready(phase)) co.Advance();
-            }
+            foreach (MonoBehaviour mb in Waiting(m => m.m_Coroutines.Count > 0))
+                foreach (Coroutine co in mb.m_Coroutines.ToList())
+                    if (co.Ready(phase)) co.Advance();
         }
 
         /// <summary>The game's quit: OnApplicationQuit to every live script, then the saves are written.</summary>

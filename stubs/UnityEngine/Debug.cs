@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Debug (headless engine stand-in): logs go to standard output.
 using System;
-using UnityEngine.Headless;
 
 namespace UnityEngine
 {
@@ -13,7 +12,6 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            Engine.Exceptions.Add(exception);
             Console.WriteLine("Exception: " + exception);
         }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }

@@ -264,16 +264,17 @@ public class RunnerEnemySpawner : MonoBehaviour
 		return true;
 	}
 
-	/// <summary>Puts a spawned object ahead of the hero on a lane, turned to face the hero.</summary>
+	/// <summary>Puts a spawned object on a lane of the route ahead of the hero (as far as the tiles are laid), turned to face the hero.</summary>
 	private static void Place(GameObject spawned, int lane, float ahead)
 	{
 		if (spawned == null)
 			return;
-		Transform hero = RunnerHero.current.transform;
 		if (RunnerHero.current.BackwardScene())
 			ahead = -ahead;
-		spawned.transform.position = hero.position + hero.rotation * new Vector3((lane - 1) * RunnerHero.laneWidth, 0f, ahead);
-		spawned.transform.rotation = hero.rotation * Quaternion.Euler(0f, 180f, 0f);
+		Quaternion heading;
+		Vector3 point = RunnerHero.current.GetRoutePosition(ahead, out heading);
+		spawned.transform.position = point + heading * new Vector3((lane - 1) * RunnerHero.laneWidth, 0f, 0f);
+		spawned.transform.rotation = heading * Quaternion.Euler(0f, 180f, 0f);
 		spawned.SetActive(true);
 	}
 }

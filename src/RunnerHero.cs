@@ -127,6 +127,9 @@ public class RunnerHero : MonoBehaviour {
 	// ---- start and frame ----
 
 	void Start(){
+		// The enemies' lists are static: a run begins without the enemies of an earlier run scene.
+		RunnerEnemy.remainingEnemies.Clear();
+		RunnerEnemy.lockedEnemies.Clear();
 		// A quick start (a returning launch) and the first play skip the map's MissionPlay.LoadMission, which opens the play's record.
 		if(quickStartGame || AnalyticsSystem.currentGamePlay == null){
 			quickStartGame = false;
@@ -321,6 +324,32 @@ public class RunnerHero : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// The point that far along the laid tiles' route from the hero (back along it for a negative
+	/// distance), stopping at the last laid pivot, and the route's heading there.
+	/// </summary>
+	public Vector3 GetRoutePosition(float distance, out Quaternion heading){
+		Transform[] laid = tileCanvas.GetLaidPivotRoute();
+		int step = distance < 0f ? -1 : 1;
+		int i = System.Array.IndexOf(laid, route[Mathf.Clamp(routeIndex + 1, 0, route.Length - 1)]) - (step < 0 ? 1 : 0);
+		Vector3 position = transform.position;
+		heading = transform.rotation;
+		distance = Mathf.Abs(distance);
+		for(; i >= 0 && i < laid.Length; i += step){
+			Vector3 to = laid[i].position - position;
+			float length = to.magnitude;
+			if(new Vector3(to.x, 0, to.z).sqrMagnitude > 0.0001f){
+				heading = Quaternion.LookRotation(new Vector3(to.x, 0, to.z) * step);
+			}
+			if(length >= distance){
+				return position + to / length * distance;
+			}
+			position = laid[i].position;
+			distance -= length;
+		}
+		return position;
+	}
+
+	/// <summary>
 	/// Puts the hero back on the route where it stands, at the height of the pivot it left.
 	/// </summary>
 	public void TeleportToGround(){
@@ -422,7 +451,7 @@ public class RunnerHero : MonoBehaviour {
 
 	/// <summary>
 	/// One spawner runs at a time. When it is done the next one is picked: the tutorial's queue in
-	/// order, else the mission's first spawner, then its only-spawners, the chapter boss (every
+	/// order (from its quota step on), else the mission's first spawner, then its only-spawners, the chapter boss (every
 	/// bossInterval spawns, or every boss-spawner level spawns in a regular mission) or the spawners
 	/// open at the current level plus the mission's added ones.
 	/// </summary>
@@ -445,7 +474,9 @@ public class RunnerHero : MonoBehaviour {
 
 	Transform PickSpawner(){
 		if(!TutorialObject.tutorialSkip){
-			if(TutorialSpawnersQueue.current == null || tutorialSpawner >= TutorialSpawnersQueue.current.tutorialQueue.Length){
+			// The tutorial's enemies wait for the step that counts them (its quota): the moves are taught without them.
+			if(TutorialSpawnersQueue.current == null || tutorialSpawner >= TutorialSpawnersQueue.current.tutorialQueue.Length
+				|| currentTutorial == null || currentTutorial.GetComponent<TutorialQuota>() == null){
 				return null;
 			}
 			return TutorialSpawnersQueue.current.tutorialQueue[tutorialSpawner++];
@@ -505,11 +536,11 @@ public class RunnerHero : MonoBehaviour {
 		if(newLane == lane){
 			return;
 		}
+		TutorialAction action = newLane < lane ? TutorialAction.MoveLeft : TutorialAction.MoveRight;
 		tiltRotation = (newLane - lane) * 3f;
 		lane = newLane;
 		hudSystem.HighlightGrid(lane);
 		if(currentTutorial != null){
-			TutorialAction action = newLane < 1 ? TutorialAction.MoveLeft : TutorialAction.MoveRight;
 			currentTutorial.Act(action);
 		}
 	}

@@ -373,6 +373,11 @@ public class TileCanvas : MonoBehaviour {
 		return FusePivot (0, 1);
 	}
 
+	/// <summary>The pivots of the three laid tiles in order, the hero's route among them.</summary>
+	public Transform[] GetLaidPivotRoute(){
+		return FusePivot (0, 2);
+	}
+
 	public Transform[] GetCurrentPivotRoute(){
 		if(loopCounts == 0){
 			StartLoop();

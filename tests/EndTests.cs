@@ -86,6 +86,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ARunPlayedAfterLeavingOneWithLiveEnemiesRevives()
+        {
+            string data = Fresh.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"TimesAppOpened\":\"i:1\"," + TitleTests.Money(0, 100) + "}");
+            Phone phone = IntroTests.Installed(data); // a returning launch's run, left from its pause once its enemies are out
+            TitleTests.Run(phone, "wait 2", "tap Pause", "tap Quit", "wait 1", "tap Quick Play");
+            Die(phone);
+            phone.Execute("tap Revive");
+            Assert.Equal((false, true, 95), (Hero.isDying, Hero.isInvincible(), ScoreTable.GetOverallScore().sakuraCount));
+        }
+
+        [Fact]
         public void TheSlotMachineSpinsForARunWithTheTokenAndItsRewardGoesToTheNextRun()
         {
             Phone phone = Run();

@@ -90,7 +90,7 @@ namespace Tests
             Collect(phone, 40, () => !Hero.IsBossBattle()); // its slashes meet the boss when it opens up
             Assert.Equal(1, Score.bossCount);
             Assert.True(WaitFor(phone, () => Hero.hudSystem.alertHud.text == "Encampment", 10));
-            phone.Execute("wait 3");
+            phone.Execute("wait 5");
             Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, Area 2, DontDestroyOnLoad\n", phone.Execute("show"));
             Assert.All(UnityEngine.Object.FindObjectsOfType<TileLoop>(), t => Assert.Equal("Area 2", t.gameObject.scene.name));
         }
@@ -121,6 +121,38 @@ namespace Tests
             phone.Execute("tap " + Lanes[Lane(Local(Ahead<RunnerEnemy>(4, 12, e => !e.isDying)))]);
             Assert.Equal(1, Score.killCount);
             Assert.Contains("Combo Text: 2X", phone.Execute("show"));
+        }
+
+        [Fact]
+        public void WavesAndPickupsLandOnTheRouteThroughItsTurns()
+        {
+            Phone phone = Run();
+            var headings = new System.Collections.Generic.HashSet<int>();
+            var placed = new System.Collections.Generic.HashSet<Vector3>();
+            for (int i = 0; i < 300; i++)
+            {
+                phone.Execute("wait 0.1");
+                headings.Add(Mathf.RoundToInt(Hero.transform.eulerAngles.y) % 360);
+                // The laid tiles' route: the segments between each active tile's pivots.
+                var segments = UnityEngine.Object.FindObjectsOfType<TileLoop>().SelectMany(t => t.tilePivot.pivots.Zip(t.tilePivot.pivots.Skip(1), (a, b) => (a.position, b.position))).ToArray();
+                // Each spawn (its placed folder) once, far ahead; not rubies: an enemy's loot is rubies, dropped around it.
+                foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>().Where(c => c is PlatformObjectStatic || c is CollectableBuffObject
+                    || c is CollectableObject o && o.collectableType != CollectableType.Ruby || c is RunnerEnemy e && !e.isDying && !e.enemyIsBoss))
+                {
+                    if (Local(c).z < 20 || !placed.Add(c.transform.root.position)) continue;
+                    float off = segments.Min(s => OffSegment(c.transform.root.position, s.Item1, s.Item2));
+                    Assert.True(off < RunnerHero.laneWidth + 1, c.name + " is " + off + " off the route");
+                }
+            }
+            Assert.True(headings.Count > 1 && placed.Count > 30);
+        }
+
+        static float OffSegment(Vector3 p, Vector3 a, Vector3 b)
+        {
+            p.y = a.y = b.y = 0;
+            Vector3 ab = b - a;
+            float t = ab.sqrMagnitude < 1e-6f ? 0 : Mathf.Clamp01(Vector3.Dot(p - a, ab) / ab.sqrMagnitude);
+            return Vector3.Distance(p, a + ab * t);
         }
 
         [Fact]

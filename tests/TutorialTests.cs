@@ -28,11 +28,12 @@ namespace Tests
             Assert.Equal(0f, Time.timeScale); // the splash holds the run until OK
             phone.Execute("tap OK");
             Assert.Equal(1f, Time.timeScale);
-            phone.Execute("swipe up"); // not what the first step asks for
-            phone.Execute("wait 0.8");
+            phone.Execute("swipe right"); // not what the first step asks for; the left swipe back from there is
             foreach (var (swipe, step) in new[] { ("left", "MoveLeft"), ("right", "MoveRight"), ("up", "Jump"), ("down", "Slide") })
             {
+                phone.Execute("wait 1"); // at a new player's pace: no enemy comes before the slash step
                 Assert.Contains("Tutorial " + step + " Text", phone.Execute("show"));
+                Assert.Null(UnityEngine.Object.FindObjectOfType<RunnerEnemy>());
                 phone.Execute("swipe " + swipe);
             }
             Assert.Contains("Quota: Beat 3 Enemies", phone.Execute("show"));

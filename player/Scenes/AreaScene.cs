@@ -21,10 +21,11 @@ namespace Player
             set.tileAmbience.ambiencePlayer = Add<AmbiencePlayer>(Obj("Ambience Model", set.tileAmbience.transform));
             set.tileAmbience.gameObject.SetActive(false);
             if (area == 1) RunScene.TutorialIntro(root.transform);
-            Vector3[] straight = Enumerable.Range(0, 5).Select(i => new Vector3(0, 0, i * 10)).ToArray();
+            // Tiles longer than half the spawners' distance (80), so that the two laid ahead of the hero reach most spawns.
+            Vector3[] straight = Enumerable.Range(0, 7).Select(i => new Vector3(0, 0, i * 10)).ToArray();
             // A turn ends heading 90 degrees to the left, where the next tile goes on; TileCanvas mirrors half of them
             // (FlipX), which makes rotationY -90 and the turn a right one.
-            Vector3[] turn = { new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(-3, 0, 17), new Vector3(-10, 0, 20), new Vector3(-20, 0, 20) };
+            Vector3[] turn = { new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(0, 0, 30), new Vector3(-3, 0, 37), new Vector3(-10, 0, 40), new Vector3(-20, 0, 40), new Vector3(-30, 0, 40) };
             var tiles = new (string name, float turn, Vector3[] pivots)[]
             {
                 ("Straight 1", 0, straight), ("Straight 2", 0, straight), ("Turn 1", 90, turn), ("Straight 3", 0, straight), ("Turn 2", 90, turn), ("Straight 4", 0, straight), ("Straight 5", 0, straight),

@@ -16,7 +16,7 @@ namespace Player
 {
     public sealed class Phone
     {
-        public const string Commands = "tap NAME | swipe left|right|up|down | touch X Y | release | key NAME | wait SECONDS | show | quit";
+        public const string Commands = "tap NAME [N] | swipe left|right|up|down | touch X Y | release | key NAME | wait SECONDS | show | quit";
         public const string Usage = "usage: " + Commands;
 
         /// <summary>True once the game or the user quit: the game's quit has run and the saves are written.</summary>
@@ -116,16 +116,23 @@ namespace Player
 
         // ---- tap ----
 
+        /// <summary>The first (else the Nth, from 1, where the name ends in N) active object of that name, a pressable one first.</summary>
         string Tap(string name)
         {
-            List<GameObject> named = Object.FindObjectsOfType<GameObject>().Where(g => g.name == name).ToList();
-            if (named.Count == 0) return "no active object named " + name;
-            GameObject target = named.FirstOrDefault(Pressable) ?? named[0];
+            List<GameObject> named = Named(name);
+            int nth = 1, space = name.LastIndexOf(' ');
+            if (named.Count == 0 && space > 0 && int.TryParse(name.Substring(space + 1), NumberStyles.None, CultureInfo.InvariantCulture, out nth) && nth > 0)
+                named = Named(name = name.Substring(0, space));
+            if (named.Count < nth) return "no active object named " + name + (nth > 1 ? " (" + nth + ")" : "");
+            List<GameObject> pressable = named.Where(Pressable).ToList();
+            GameObject target = (pressable.Count >= nth ? pressable : named)[nth - 1];
             Input.QueueTouchDown(ScreenPoint(target), target);
             Input.QueueTouchUp();
             RunQueued();
             return "";
         }
+
+        static List<GameObject> Named(string name) { return Object.FindObjectsOfType<GameObject>().Where(g => g.name == name).ToList(); }
 
         static readonly string[] s_MouseMessages = { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" };
 

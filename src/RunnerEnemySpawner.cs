@@ -190,7 +190,9 @@ public class RunnerEnemySpawner : MonoBehaviour
 				running = false;
 			return;
 		}
-		if (Time.time < nextSpawn)
+		Vector3 point;
+		Quaternion heading;
+		if (Time.time < nextSpawn || !OnRoute(spawnDistance, out point, out heading))
 			return;
 		EnemySpawn e = enemySpawn[wave];
 		if (e.dontSpawnTillDeath && e.leftCurrent == e.amount && !allowEnd)
@@ -264,15 +266,23 @@ public class RunnerEnemySpawner : MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// The point that far ahead of the hero on the route (behind it in a backward scene); false
+	/// while the tiles are not laid that far, and a wave waits for them.
+	/// </summary>
+	private static bool OnRoute(float ahead, out Vector3 point, out Quaternion heading)
+	{
+		return RunnerHero.current.GetRoutePosition(RunnerHero.current.BackwardScene() ? -ahead : ahead, out point, out heading);
+	}
+
 	/// <summary>Puts a spawned object on a lane of the route ahead of the hero (as far as the tiles are laid), turned to face the hero.</summary>
 	private static void Place(GameObject spawned, int lane, float ahead)
 	{
 		if (spawned == null)
 			return;
-		if (RunnerHero.current.BackwardScene())
-			ahead = -ahead;
+		Vector3 point;
 		Quaternion heading;
-		Vector3 point = RunnerHero.current.GetRoutePosition(ahead, out heading);
+		OnRoute(ahead, out point, out heading);
 		spawned.transform.position = point + heading * new Vector3((lane - 1) * RunnerHero.laneWidth, 0f, 0f);
 		spawned.transform.rotation = heading * Quaternion.Euler(0f, 180f, 0f);
 		spawned.SetActive(true);

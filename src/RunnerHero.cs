@@ -325,13 +325,14 @@ public class RunnerHero : MonoBehaviour {
 
 	/// <summary>
 	/// The point that far along the laid tiles' route from the hero (back along it for a negative
-	/// distance), stopping at the last laid pivot, and the route's heading there.
+	/// distance) and the route's heading there; false when the laid route ends before it, at
+	/// whose last pivot the point then stays.
 	/// </summary>
-	public Vector3 GetRoutePosition(float distance, out Quaternion heading){
+	public bool GetRoutePosition(float distance, out Vector3 position, out Quaternion heading){
 		Transform[] laid = tileCanvas.GetLaidPivotRoute();
 		int step = distance < 0f ? -1 : 1;
 		int i = System.Array.IndexOf(laid, route[Mathf.Clamp(routeIndex + 1, 0, route.Length - 1)]) - (step < 0 ? 1 : 0);
-		Vector3 position = transform.position;
+		position = transform.position;
 		heading = transform.rotation;
 		distance = Mathf.Abs(distance);
 		for(; i >= 0 && i < laid.Length; i += step){
@@ -341,12 +342,13 @@ public class RunnerHero : MonoBehaviour {
 				heading = Quaternion.LookRotation(new Vector3(to.x, 0, to.z) * step);
 			}
 			if(length >= distance){
-				return position + to / length * distance;
+				position += to / length * distance;
+				return true;
 			}
 			position = laid[i].position;
 			distance -= length;
 		}
-		return position;
+		return false;
 	}
 
 	/// <summary>
@@ -806,8 +808,11 @@ public class RunnerHero : MonoBehaviour {
 
 	/// <summary>
 	/// Slashes the locked enemy, or else the nearest one ahead in the lane lane-offset away from
-	/// the hero's (0: the hero's own lane). The hit box stays out for a moment, so an enemy that
-	/// runs into it dies too.
+	/// the hero's (0: the hero's own lane). The skill picked in the dojo adds to it (All: every
+	/// one): HorizontalSlash slashes the enemies in reach in the other lanes too; Counter meets an
+	/// enemy that has prepared its attack (without it the tap comes too late for that one);
+	/// Shuriken throws at the nearest enemy farther ahead in the lane when none is in reach. The
+	/// hit box stays out for a moment, so an enemy that runs into it dies too.
 	/// </summary>
 	public void Slash(int laneOffset){
 		if(isDying){
@@ -820,6 +825,7 @@ public class RunnerHero : MonoBehaviour {
 			currentTutorial.Act(swipeSlash ? TutorialAction.SwipeSlash : TutorialAction.TapAttack);
 		}
 		RunnerEnemy target = null;
+		RunnerEnemy far = null;
 		foreach(RunnerEnemy locked in RunnerEnemy.lockedEnemies){
 			if(locked != null && locked.gameObject.activeInHierarchy && !locked.isDying){
 				target = locked;
@@ -828,25 +834,51 @@ public class RunnerHero : MonoBehaviour {
 		}
 		if(target == null){
 			float nearest = 15f;
+			float farAhead = Mathf.Infinity;
 			int targetLane = Mathf.Clamp(lane + laneOffset, 0, 2);
 			foreach(RunnerEnemy enemy in FindObjectsOfType<RunnerEnemy>()){
-				if(enemy.isDying){
+				if(enemy.isDying || IsAttackPrepared(enemy) && !HasSkill(CharacterSkill.Counter)){
 					continue;
 				}
 				Vector3 local = GetTransformPointNotModel(enemy.transform.position);
 				float ahead = BackwardScene() ? -local.z : local.z;
-				if(ahead > -2f && ahead < nearest && (LaneOf(local) == targetLane || enemy.enemyIsBoss)){
+				bool inLane = LaneOf(local) == targetLane || enemy.enemyIsBoss;
+				if(ahead > -2f && ahead < nearest && inLane){
 					nearest = ahead;
 					target = enemy;
+				}else if(ahead > -2f && ahead < 15f && !inLane && HasSkill(CharacterSkill.HorizontalSlash)){
+					AnimateSlash(enemy.transform, true);
+					enemy.KillMe(false);
+				}else if(ahead >= 15f && ahead < farAhead && inLane){
+					farAhead = ahead;
+					far = enemy;
 				}
 			}
 		}
 		if(target == null){
-			PlayAnimation("Slash");
+			if(far != null && HasSkill(CharacterSkill.Shuriken)){
+				UseShuriken(far.transform);
+			}else{
+				PlayAnimation("Slash");
+			}
 			return;
 		}
 		AnimateSlash(target.transform, true);
-		target.KillMe(false);
+		if(IsAttackPrepared(target)){
+			StartClashable(target);
+		}else{
+			target.KillMe(false);
+		}
+	}
+
+	/// <summary>Whether the skill picked in the dojo (RunnerHero.selectedSkill) gives this one.</summary>
+	bool HasSkill(CharacterSkill skill){
+		return selectedSkill == CharacterSkill.All || selectedSkill == skill;
+	}
+
+	/// <summary>An enemy that has prepared its attack (RunnerEnemy zeroes its prepare distance then): it slashes next.</summary>
+	static bool IsAttackPrepared(RunnerEnemy enemy){
+		return !enemy.enemyIsBoss && enemy.attackPrepareDistanceCurrent == 0f;
 	}
 
 	IEnumerator SlashHitBox(){

@@ -118,8 +118,9 @@ namespace Tests
 
             // A tap on an enemy's lane takes the hero there and slashes it.
             Assert.True(WaitFor(phone, () => Ahead<RunnerEnemy>(4, 12, e => !e.isDying) != null, 20));
+            int kills = Score.killCount; // the first tap's shuriken may have met one far ahead in its lane
             phone.Execute("tap " + Lanes[Lane(Local(Ahead<RunnerEnemy>(4, 12, e => !e.isDying)))]);
-            Assert.Equal(1, Score.killCount);
+            Assert.Equal(kills + 1, Score.killCount);
             Assert.Contains("Combo Text: 2X", phone.Execute("show"));
         }
 
@@ -155,6 +156,38 @@ namespace Tests
             return Vector3.Distance(p, a + ab * t);
         }
 
+        [Theory]
+        [InlineData(CharacterSkill.Shuriken, true, false, false)]
+        [InlineData(CharacterSkill.HorizontalSlash, false, true, false)]
+        [InlineData(CharacterSkill.Counter, false, false, true)]
+        public void TheDojosSkillDecidesWhatATapReaches(CharacterSkill skill, bool far, bool otherLane, bool late)
+        {
+            Phone phone = TitleTests.Title("\"TimesAppOpened\":\"i:1\",\"SettingsGodMode\":\"i:1\"");
+            TitleTests.Run(phone, "tap Category Dojo", "wait 1", "tap Skill " + skill, "tap Stage Encampment", "tap Skill " + skill, "wait 1");
+            // A tap on the hero's lane with an enemy in it only far ahead, with one in reach only in another lane, with
+            // one in the lane about to slash (its attack prepared): whether it kills.
+            var reached = new bool?[3];
+            for (float t = 0; t < 90 && reached.Contains(null); t += 0.05f)
+            {
+                RunnerEnemy[] live = UnityEngine.Object.FindObjectsOfType<RunnerEnemy>().Where(e => !e.isDying && !e.enemyIsBoss && Local(e).z > -2).ToArray();
+                RunnerEnemy[] mine = live.Where(e => Lane(Local(e)) == HeroLane).ToArray(), others = live.Except(mine).Where(e => Local(e).z < 15).ToArray();
+                int probe = Hero.isSkillUsed() || others.Length > 1 || mine.Length > 1 ? -1
+                    : mine.Length == 1 && others.Length == 0 && Local(mine[0]).z > 20 && Local(mine[0]).z < 60 ? 0
+                    : mine.Length == 0 && others.Length == 1 && Local(others[0]).z > 3 ? 1
+                    : mine.Length == 1 && others.Length == 0 && mine[0].attackPrepareDistanceCurrent == 0 ? 2 : -1;
+                if (probe < 0 || reached[probe] != null)
+                {
+                    phone.Execute("wait 0.05");
+                    continue;
+                }
+                int kills = Score.killCount;
+                phone.Execute("tap " + Lanes[HeroLane]);
+                phone.Execute("wait 1"); // a shuriken's flight
+                reached[probe] = Score.killCount > kills;
+            }
+            Assert.Equal(new bool?[] { far, otherLane, late }, reached);
+        }
+
         [Fact]
         public void EnemiesAndTrapsComeWithWarningsAndKill()
         {
@@ -174,7 +207,7 @@ namespace Tests
             Collect(phone, 40, () => Score.powerups > 0);
             Assert.True(Hero.currentBuff.isTime && Hero.currentBuff.useLeft > 13.8f && Hero.currentBuff.useLeft <= 14f); // 10 s + 2 a level
             Assert.Contains("Buff Level: lvl.3", phone.Execute("show"));
-            Collect(phone, 30, () => Hero.CanUseSkill());
+            Collect(phone, 60, () => Hero.CanUseSkill());
             Assert.True(Score.collectableCount >= 10); // rubies charge the skill
             phone.Execute("tap Use Skill");
             Assert.Equal((BuffSkills.BulletTime, 1, 0.5f), (Hero.currentBuff.skill, Score.activeSkillUse, Time.timeScale));

@@ -158,8 +158,8 @@ namespace Tests
             Run(phone, "tap Store", "wait 0.1");
             string shown = phone.Execute("show");
             Assert.Contains("Product Name: 1000 Rubies", shown);
-            Assert.Contains("Product Price: $0.99", shown);
-            Assert.Contains("payment declined", Run(phone, "tap Buy"));
+            Assert.Contains("Product Price: 4.99", shown); // the item's own price: the store has no local one
+            Assert.Contains("purchase of rubies_large: payment declined", Run(phone, "tap Buy 3"));
             Assert.Equal(0, ScoreTable.GetOverallScore().collectableCount);
             Assert.Contains("RestorePurchases FAIL. Not supported on this platform", Run(phone, "tap Restore"));
         }
@@ -179,7 +179,7 @@ namespace Tests
         [Fact]
         public void TheSettingsChangeAndResetWipesTheSaves()
         {
-            Phone phone = Title(Money(500, 5));
+            Phone phone = Title(Money(500, 5) + ",\"Achievement Type TrapJump\":\"f:3\"");
             Run(phone, "tap Settings", "tap Music");
             Assert.False(GameSettings.GetMusic());
             Assert.Contains("Tooltip: Music is now Off", phone.Execute("show"));
@@ -188,7 +188,7 @@ namespace Tests
             Assert.Contains("Tooltip: Control sensitivity is set to Low", phone.Execute("show"));
             Run(phone, "tap Reset");
             Assert.True(phone.Quit);
-            Assert.Equal(0, PlayerPrefs.GetInt("collectableCountOverall"));
+            Assert.Equal((0, 0f), (PlayerPrefs.GetInt("collectableCountOverall"), PlayerPrefs.GetFloat("Achievement Type TrapJump")));
             Assert.False(PlayerPrefs.HasKey("SettingsMusic"));
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the app store behind Unity IAP (Google Play billing on this Android build): it knows every product it is
-// given, declines every payment, and only when a test has approved the next purchase does it issue a signed receipt.
+// given, has no local price for any, declines every payment, and only when a test has approved the next purchase does it
+// issue a signed receipt.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,9 +15,6 @@ namespace UnityEngine.Purchasing
     {
         /// <summary>The store this build sells through (the game runs as an Android phone).</summary>
         internal const string Name = GooglePlay.Name;
-        internal const string PlaceholderPriceString = "$0.99";
-        internal const decimal PlaceholderPrice = 0.99m;
-        internal const string PlaceholderCurrency = "USD";
 
         // The signing secret lives only in this process: no receipt from elsewhere, or from an earlier run, can pass.
         static readonly byte[] s_Secret = RandomNumberGenerator.GetBytes(32);
@@ -39,7 +37,7 @@ namespace UnityEngine.Purchasing
         internal static void Initialize(IStoreListener listener, IEnumerable<ProductDefinition> definitions)
         {
             Product[] products = definitions.Select(d => new Product(d,
-                new ProductMetadata(PlaceholderPriceString, d.id, d.id, PlaceholderCurrency, PlaceholderPrice), true)).ToArray();
+                new ProductMetadata("", d.id, d.id, "", 0m), true)).ToArray();
             if (products.Length == 0)
             {
                 Console.WriteLine("[IAP] " + Name + ": no products to sell");
@@ -60,7 +58,7 @@ namespace UnityEngine.Purchasing
             }
             if (!s_ApproveNext)
             {
-                Console.WriteLine("[IAP] purchase of " + product.definition.storeSpecificId + " (" + product.metadata.localizedPriceString + "): payment declined");
+                Console.WriteLine("[IAP] purchase of " + product.definition.storeSpecificId + ": payment declined");
                 listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 return;
             }

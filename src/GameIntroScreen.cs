@@ -14,8 +14,8 @@ public class GameIntroScreen : MonoBehaviour
 	public enum GameState { SequenceTutorial_0 }
 
 	/// <summary>
-	/// A first launch is detected by the missing TimesAppOpened key; that key is only incremented
-	/// here, never created.
+	/// A first launch is detected by the missing TimesAppOpened key; MoveList.EndTutorial creates
+	/// it, and later launches increment it here.
 	/// </summary>
 	private void Awake()
 	{

@@ -1127,7 +1127,7 @@ public class HudSystem : MonoBehaviour
 				break;
 			case CollectableType.Key:
 				currentScore.AddKeys();
-				// A Keys or Sakura slot-machine reward doubles the matching pickup.
+				// A Keys, Sakura or Rubies slot-machine reward doubles the matching pickup.
 				if (RunnerHero.current.slotMachineBonus == SlotMachineRewardType.Keys)
 				{
 					currentScore.AddKeys();
@@ -1157,6 +1157,10 @@ public class HudSystem : MonoBehaviour
 				// The costume can double the ruby count, but the score and charge from the pickup
 				// are still added once.
 				if (RunnerHero.current.playerModel.costume.CanDoubleRubies())
+				{
+					currentScore.AddCollectable();
+				}
+				if (RunnerHero.current.slotMachineBonus == SlotMachineRewardType.Rubies)
 				{
 					currentScore.AddCollectable();
 				}

@@ -92,8 +92,6 @@ public class MissionPauseScreen : MonoBehaviour {
                     endScore.killCount = 0;
                 }
                 break;
-            // Shuriken, SwipeKill and SurviveTime read fields that Awake never copies into
-            // endScore, so they report whatever a new ScoreTable starts with.
             case MissionType.Shuriken:
                 addNumber += endScore.killShurikenCount;
                 break;
@@ -195,6 +193,9 @@ public class MissionPauseScreen : MonoBehaviour {
         endScore.currentScore = RunnerHero.current.hudSystem.currentScore.currentScore;
 
         endScore.killCount = RunnerHero.current.hudSystem.currentScore.killCount;
+        endScore.killShurikenCount = RunnerHero.current.hudSystem.currentScore.killShurikenCount;
+        endScore.killSwipeSlash = RunnerHero.current.hudSystem.currentScore.killSwipeSlash;
+        endScore.time = RunnerHero.current.hudSystem.currentScore.time;
         endScore.bossCount = RunnerHero.current.hudSystem.currentScore.bossCount;
         endScore.jumpCount = RunnerHero.current.hudSystem.currentScore.jumpCount;
         endScore.distanceCount = RunnerHero.current.hudSystem.currentScore.distanceCount;

@@ -121,8 +121,7 @@ public class Share : MonoBehaviour {
 		if(!Application.isEditor)
 		{
 			// Only runs in player builds, because ShareSystem relies on Android Java classes.
-			ShareSystem("Scored " + (int)RunnerHero.current.hudSystem.currentScore.currentScore + " in #YureiNinja!" +
-			            " Try to beat me: " + googleplayUrl, destination,"","");
+			ShareSystem(textOutput + googleplayUrl, destination,"","");
 		}
 		
 		// Android's startActivity returns at once, so the UI comes back without waiting for the

@@ -260,5 +260,50 @@ namespace Tests
             phone.Execute("wait 1.1");
             Assert.Contains("Tip Text: Tip: " + cause, phone.Execute("show")); // the cause's own tips
         }
+
+        [Fact]
+        public void TheSlotMachinesRubiesPrizeDoublesTheNextRunsRubies()
+        {
+            Phone phone = Run();
+            RunnerHero.NextSlotMachineBonus = SlotMachineRewardType.Rubies; // as the reel's Rubies sets it
+            End(phone);
+            phone.Execute("tap Replay");
+            phone.Execute("wait 1");
+            int before = Score.collectableCount;
+            Hero.hudSystem.AddCollectable(CollectableType.Ruby); // a ruby's pickup
+            Assert.Equal(before + 2, Score.collectableCount);
+        }
+
+        [Fact]
+        public void ShareAndTheNewBestsShareSendTheirOwnTextWithTheStoreLink()
+        {
+            Phone phone = Run("\"HighScore\":\"i:10\"");
+            End(phone);
+            string link = " in #\\w+ !! Try to beat me: https://play\\.google\\.com/";
+            using (var output = new Output())
+            {
+                phone.Execute("tap Share");
+                phone.Execute("tap NewHighscore Share");
+                Assert.Matches("EXTRA_TEXT\", \"Scored " + (int)Score.currentScore + link, output.Text);
+                Assert.Matches("EXTRA_TEXT\", \"New Highscore " + (int)Score.currentScore + link, output.Text);
+            }
+        }
+
+        [Fact]
+        public void ThePauseScreenShowsTheRunsShurikenSwipeKillAndSurviveTimeProgress()
+        {
+            Phone phone = Run();
+            MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Shuriken, 0, 0, 10, true),
+                new MissionDetail(MissionType.SwipeKill, 0, 0, 10, true), new MissionDetail(MissionType.SurviveTime, 0, 0, 10, true) }; // no preset has them
+            phone.Execute("wait 1.5");
+            Hero.EnemyKilled(0, true, PlayerDeath.Mook); // a shuriken's kill
+            phone.Execute("swipe left");
+            Hero.EnemyKilled(0, false, PlayerDeath.Mook); // a swipe's kill
+            phone.Execute("tap Pause");
+            string shown = phone.Execute("show");
+            Assert.Contains("Mission 1: Shuriken <color=#ff0000>9</color> Enemies", shown);
+            Assert.Contains("Mission 2: Swipe Kill <color=#ff0000>9</color> Enemies", shown);
+            Assert.Matches("Mission 3: Survive <color=#ff0000>[0-9]</color> Minutes", shown); // a second or more
+        }
     }
 }

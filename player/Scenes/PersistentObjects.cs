@@ -45,6 +45,9 @@ namespace Player
             foreach (string field in s_Popups)
                 typeof(PopupManager).GetField(field).SetValue(popupManager, BuildPopup(field, popups.transform));
             OnClick(popupManager.ExitGame.specialButton, api.ExitApp);
+            Share share = Add<Share>(popupManager.NewHighscore.gameObject); // the end screen's new best: shared with its own prefix
+            share.shareInterface = share.nonShareInterface = new GameObject[0];
+            OnClick(Button("NewHighscore Share", popupManager.NewHighscore.transform, "SHARE"), share.HighscoreShareTapped);
 
             GameObject overlays = Obj("OverlayManager", canvas.transform);
             OverlayManager overlayManager = Add<OverlayManager>(overlays);

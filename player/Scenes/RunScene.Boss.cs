@@ -53,7 +53,7 @@ namespace Player
             intro.AddEvent(new AnimationEvent { time = 1f, functionName = "PopupBoss" });
             controller.SetStateClip("Intro", intro);
             controller.SetDefaultState("Intro");
-            controller.SetStateClip("Idle", AnimClip("Boss Idle", 1f), true);
+            controller.SetStateClip("Idle", AnimClip("Boss Idle", 1f));
             controller.AddExitTransition("Intro", "Idle");
             controller.SetStateClip("Death", AnimClip("Boss Death", 1f));
             controller.AddTransition(null, "Death", "Death", 1);

@@ -1,7 +1,6 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): no ad network here; Initialize marks the SDK ready,
 // Show prints the placement and reports at once that the ad was watched to the end.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
 {
@@ -14,22 +13,14 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        internal static readonly List<string> s_Shown = new List<string>();
-        internal static string s_GameId;
-
         public static bool isSupported { get { return true; } }
         public static bool isInitialized { get; private set; }
         public static bool isShowing { get { return false; } }
-        internal static bool s_TestMode;
 
-        public static void Initialize(string gameId) { Initialize(gameId, false); }
-
-        public static void Initialize(string gameId, bool testMode)
+        public static void Initialize(string gameId)
         {
-            s_GameId = gameId;
-            s_TestMode = testMode;
             isInitialized = true;
-            Console.WriteLine("[Ads] Initialize gameId=" + gameId + (testMode ? " (test mode)" : ""));
+            Console.WriteLine("[Ads] Initialize gameId=" + gameId);
         }
         public static bool IsReady(string placementId) { return isInitialized; }
 
@@ -42,7 +33,6 @@ namespace UnityEngine.Advertisements
                 options?.resultCallback?.Invoke(ShowResult.Failed);
                 return;
             }
-            s_Shown.Add(placement);
             Console.WriteLine("[Ads] Show " + placement + ": finished");
             options?.resultCallback?.Invoke(ShowResult.Finished);
         }
@@ -50,9 +40,6 @@ namespace UnityEngine.Advertisements
         internal static void ResetStandIn()
         {
             isInitialized = false;
-            s_TestMode = false;
-            s_GameId = null;
-            s_Shown.Clear();
         }
     }
 }

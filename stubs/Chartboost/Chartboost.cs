@@ -17,7 +17,6 @@ namespace ChartboostSDK
     public class Chartboost : UnityEngine.MonoBehaviour
     {
         internal static readonly HashSet<string> s_CachedMoreApps = new HashSet<string>();
-        internal static int s_MoreAppsShown;
 
         public static bool hasMoreApps(CBLocation location) { return location != null && s_CachedMoreApps.Contains(location.Name); }
 
@@ -33,14 +32,12 @@ namespace ChartboostSDK
         {
             if (location == null) return;
             if (!hasMoreApps(location)) cacheMoreApps(location);
-            s_MoreAppsShown++;
             Console.WriteLine("[Chartboost] showMoreApps " + location.Name);
         }
 
         internal static void ResetStandIn()
         {
             s_CachedMoreApps.Clear();
-            s_MoreAppsShown = 0;
         }
     }
 }

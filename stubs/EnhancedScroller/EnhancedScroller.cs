@@ -12,8 +12,6 @@ namespace EnhancedUI.EnhancedScroller
     {
         public enum TweenType { immediate, easeInBounce }
 
-        /// <summary>Space between cells, in the same units as the cell sizes.</summary>
-        public float spacing;
         public bool snapUseCellSpacing;
         [NonSerialized] public ScrollerScrolledDelegate scrollerScrolled;
 
@@ -57,7 +55,7 @@ namespace EnhancedUI.EnhancedScroller
             {
                 m_Sizes[i] = Mathf.Max(0f, m_Delegate.GetCellViewSize(this, i));
                 m_Starts[i] = at;
-                at += m_Sizes[i] + spacing;
+                at += m_Sizes[i];
             }
             SetScrollPosition(scrollPositionFactor * ScrollSize);
         }
@@ -89,14 +87,13 @@ namespace EnhancedUI.EnhancedScroller
             if (n == 0) { jumpComplete?.Invoke(); return; }
             int i = Mathf.Clamp(dataIndex, 0, n - 1);
             // The offsets place that point of the cell (cellOffset, 0..1 of its size) at that point of the view
-            // (scrollerOffset, 0..1 of its size); with useSpacing the spacing above the cell stays in view too.
+            // (scrollerOffset, 0..1 of its size); the cells have no spacing between them.
             float pos = m_Starts[i] + cellOffset * m_Sizes[i] - scrollerOffset * ViewportSize;
-            if (useSpacing && i > 0) pos -= spacing;
             SetScrollPosition(pos);
             jumpComplete?.Invoke();
         }
 
-        /// <summary>The cell at that distance from the top of the list; the spacing below a cell counts as that cell's.</summary>
+        /// <summary>The cell at that distance from the top of the list.</summary>
         public int GetCellViewIndexAtPosition(float position)
         {
             int n = m_Sizes.Length;
@@ -105,7 +102,7 @@ namespace EnhancedUI.EnhancedScroller
             while (lo < hi)
             {
                 int mid = (lo + hi) / 2;
-                if (position < m_Starts[mid] + m_Sizes[mid] + spacing) hi = mid;
+                if (position < m_Starts[mid] + m_Sizes[mid]) hi = mid;
                 else lo = mid + 1;
             }
             return lo;
@@ -154,9 +151,7 @@ namespace EnhancedUI.EnhancedScroller
                 EnhancedScrollerCellView view = m_Delegate.GetCellView(this, i, i);
                 if (view == null) continue;
                 m_Recycled.Remove(view);
-                view.cellIndex = i;
                 view.dataIndex = i;
-                view.active = true;
                 view.transform.SetParent(m_Container, false);
                 view.gameObject.SetActive(true);
                 m_Active.Add(view);
@@ -167,27 +162,18 @@ namespace EnhancedUI.EnhancedScroller
                 EnhancedScrollerCellView v = m_Active[k];
                 Vector3 p = new Vector3(0f, -m_Starts[v.dataIndex], 0f);
                 v.transform.localPosition = p;
-                if (v.transform is RectTransform rt)
-                {
-                    rt.anchoredPosition = new Vector2(0f, p.y);
-                    rt.sizeDelta = new Vector2(rt.sizeDelta.x, m_Sizes[v.dataIndex]);
-                }
+                if (v.transform is RectTransform rt) rt.sizeDelta = new Vector2(rt.sizeDelta.x, m_Sizes[v.dataIndex]);
                 v.transform.SetSiblingIndex(k);
             }
             // The container is the scrolled content: it moves up as the list scrolls down.
             m_Container.localPosition = new Vector3(0f, m_ScrollPosition, 0f);
-            if (m_Container is RectTransform crt)
-            {
-                crt.anchoredPosition = new Vector2(0f, m_ScrollPosition);
-                crt.sizeDelta = new Vector2(crt.sizeDelta.x, ContentSize);
-            }
+            if (m_Container is RectTransform crt) crt.sizeDelta = new Vector2(crt.sizeDelta.x, ContentSize);
         }
 
         void Recycle(EnhancedScrollerCellView v)
         {
             m_Active.Remove(v);
             if (v == null) return;
-            v.active = false;
             v.transform.SetParent(m_RecycledHolder, false);
             v.gameObject.SetActive(false);
             if (!m_Recycled.Contains(v)) m_Recycled.Add(v);
@@ -207,13 +193,7 @@ namespace EnhancedUI.EnhancedScroller
             {
                 var go = new GameObject(childName, typeof(RectTransform));
                 go.transform.SetParent(transform, false);
-                if (go.transform is RectTransform rt)
-                {
-                    rt.anchorMin = new Vector2(0f, 1f);
-                    rt.anchorMax = new Vector2(1f, 1f);
-                    rt.pivot = new Vector2(0.5f, 1f);
-                    rt.sizeDelta = new Vector2(0f, 0f);
-                }
+                if (go.transform is RectTransform rt) rt.sizeDelta = new Vector2(0f, 0f);
                 t = go.transform;
             }
             t.gameObject.SetActive(active);

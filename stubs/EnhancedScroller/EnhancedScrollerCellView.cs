@@ -1,5 +1,5 @@
 // Stand-in for the EnhancedScroller plug-in's cell view base (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView):
-// the scroller recycles views by cellIdentifier and tells each one its cell and data index.
+// the scroller recycles views by cellIdentifier and tells each one its data index.
 using System;
 using UnityEngine;
 
@@ -9,9 +9,7 @@ namespace EnhancedUI.EnhancedScroller
     {
         /// <summary>Views with the same identifier are interchangeable: a recycled one is reused for any cell of that kind.</summary>
         public string cellIdentifier;
-        [NonSerialized] public int cellIndex;
         [NonSerialized] public int dataIndex;
-        [NonSerialized] public bool active;
 
         public virtual void RefreshCellView() { }
     }

@@ -1,8 +1,7 @@
 // Stand-in for the Google Play Games plug-in (GooglePlayGames, .BasicApi, .Native.PInvoke, and the Java API types
 // that src/Com/Google/** names): no Play Games service here; Activate installs a local sign-in as Social.Active that
-// signs in a local player and keeps the reported scores and achievement progress in memory.
+// signs in a local player and prints the reported scores and achievement progress.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi;
@@ -15,12 +14,12 @@ namespace GooglePlayGames
 
         public static bool DebugLogEnabled { get; set; }
 
-        public static PlayGamesPlatform Instance { get { return s_Instance ?? (s_Instance = new PlayGamesPlatform(PlayGamesClientConfiguration.DefaultConfiguration)); } }
+        public static PlayGamesPlatform Instance { get { return s_Instance ?? (s_Instance = new PlayGamesPlatform()); } }
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
             if (s_Instance != null) { Log("InitializeInstance: already initialized"); return; }
-            s_Instance = new PlayGamesPlatform(configuration);
+            s_Instance = new PlayGamesPlatform();
         }
 
         public static PlayGamesPlatform Activate()
@@ -32,43 +31,25 @@ namespace GooglePlayGames
         }
 
         readonly LocalPlayer m_LocalUser = new LocalPlayer();
-        internal readonly PlayGamesClientConfiguration m_Configuration;
-        /// <summary>Best score reported per leaderboard id, and progress (percent) per achievement id.</summary>
-        internal readonly Dictionary<string, long> m_Scores = new Dictionary<string, long>();
-        internal readonly Dictionary<string, double> m_Achievements = new Dictionary<string, double>();
-        internal int m_AchievementsUIShown, m_LeaderboardUIShown;
-
-        internal PlayGamesPlatform(PlayGamesClientConfiguration configuration) { m_Configuration = configuration; }
 
         public ILocalUser localUser { get { return m_LocalUser; } }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             if (!m_LocalUser.authenticated) { Log("ReportScore can only be called after authentication."); callback?.Invoke(false); return; }
-            if (!m_Scores.TryGetValue(board, out long best) || score > best) m_Scores[board] = score;
-            Console.WriteLine("[PlayGames] ReportScore " + board + " " + score + " (best " + m_Scores[board] + ")");
+            Console.WriteLine("[PlayGames] ReportScore " + board + " " + score);
             callback?.Invoke(true);
         }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             if (!m_LocalUser.authenticated) { Log("ReportProgress can only be called after authentication."); callback?.Invoke(false); return; }
-            if (!m_Achievements.TryGetValue(achievementID, out double had) || progress > had) m_Achievements[achievementID] = progress;
-            Console.WriteLine("[PlayGames] ReportProgress " + achievementID + " " + progress + "%" + (m_Achievements[achievementID] >= 100 ? " (unlocked)" : ""));
+            Console.WriteLine("[PlayGames] ReportProgress " + achievementID + " " + progress + "%" + (progress >= 100 ? " (unlocked)" : ""));
             callback?.Invoke(true);
         }
 
-        public void ShowAchievementsUI()
-        {
-            m_AchievementsUIShown++;
-            Console.WriteLine("[PlayGames] ShowAchievementsUI: " + m_Achievements.Count + " achievements reported");
-        }
-
-        public void ShowLeaderboardUI()
-        {
-            m_LeaderboardUIShown++;
-            Console.WriteLine("[PlayGames] ShowLeaderboardUI: " + m_Scores.Count + " leaderboards reported");
-        }
+        public void ShowAchievementsUI() { Console.WriteLine("[PlayGames] ShowAchievementsUI"); }
+        public void ShowLeaderboardUI() { Console.WriteLine("[PlayGames] ShowLeaderboardUI"); }
 
         static void Log(string msg) { if (DebugLogEnabled) Console.WriteLine("[PlayGames] " + msg); }
 
@@ -93,20 +74,14 @@ namespace GooglePlayGames.BasicApi
 {
     public struct PlayGamesClientConfiguration
     {
-        internal static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
-
         public class Builder
         {
             public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
         }
     }
 
-    public enum CommonStatusCodes
-    {
-        SuccessCached = -1, Success = 0, ServiceMissing = 1, ServiceVersionUpdateRequired = 2, ServiceDisabled = 3,
-        SignInRequired = 4, InvalidAccount = 5, ResolutionRequired = 6, NetworkError = 7, InternalError = 8,
-        DeveloperError = 10, Error = 13, Interrupted = 14, Timeout = 15, Canceled = 16,
-    }
+    /// <summary>The plug-in's status codes; src/GooglePlayGames/GooglePlayGamesInterfaces.cs only names the type.</summary>
+    public enum CommonStatusCodes { }
 
     /// <summary>Player statistics as the plug-in hands them over; nothing in the game asks for them.</summary>
     public class PlayerStats { }

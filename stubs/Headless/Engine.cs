@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine.Headless
 {
-    /// <summary>Something the frame loop advances once a frame after Update (animations, particles, sounds).</summary>
+    /// <summary>Something the frame loop advances once a frame after Update (animations, sounds).</summary>
     internal interface ITick
     {
         void Tick();
@@ -17,7 +17,7 @@ namespace UnityEngine.Headless
 
     public static class Engine
     {
-        public enum Phase { AfterFixedUpdate, AfterUpdate, EndOfFrame }
+        public enum Phase { AfterUpdate, EndOfFrame }
 
         /// <summary>Game time that one frame lasts (unscaled).</summary>
         public const float FrameStep = 1f / 60f;
@@ -55,8 +55,8 @@ namespace UnityEngine.Headless
             s_ScenesByIndex = new Dictionary<int, SceneInfo>();
             s_Resources = new List<(string, Object)>();
             s_DeferDepth = 0; s_AssetDepth = 0;
-            s_DontDestroy = new SceneData("DontDestroyOnLoad", -1, ++s_SceneHandles);
-            s_Active = new SceneData("", -1, ++s_SceneHandles);
+            s_DontDestroy = new SceneData("DontDestroyOnLoad", ++s_SceneHandles);
+            s_Active = new SceneData("", ++s_SceneHandles);
             s_Scenes.Add(s_Active);
             s_Building = null;
             QuitRequested = false;
@@ -73,9 +73,7 @@ namespace UnityEngine.Headless
             Advertisements.Advertisement.ResetStandIn();
             Purchasing.StandInStore.ResetStandIn();
             ChartboostSDK.Chartboost.ResetStandIn();
-            Analytics.Analytics.ResetStandIn();
             global::GooglePlayDownloader.resetPath();
-            AndroidJavaObject.s_Calls.Clear();
         }
 
         // ---- scenes ----
@@ -83,7 +81,6 @@ namespace UnityEngine.Headless
         sealed class SceneInfo
         {
             public string name;
-            public int index;
             public Action build;
         }
 
@@ -97,7 +94,7 @@ namespace UnityEngine.Headless
         /// <summary>Registers a scene of the build: its build index, its name and the code that creates its objects.</summary>
         public static void RegisterScene(int buildIndex, string name, Action build)
         {
-            var info = new SceneInfo { name = name, index = buildIndex, build = build };
+            var info = new SceneInfo { name = name, build = build };
             s_ScenesByName[name] = info;
             s_ScenesByIndex[buildIndex] = info;
         }
@@ -141,7 +138,7 @@ namespace UnityEngine.Headless
                         s_Scenes.Remove(sd);
                     }
                 }
-                var scene = new SceneData(load.info.name, load.info.index, ++s_SceneHandles);
+                var scene = new SceneData(load.info.name, ++s_SceneHandles);
                 s_Scenes.Add(scene);
                 if (load.mode == LoadSceneMode.Single) s_Active = scene;
                 using (DeferAwake())
@@ -154,7 +151,6 @@ namespace UnityEngine.Headless
                 }
                 if (load.mode == LoadSceneMode.Single)
                     SceneManager.RaiseActiveSceneChanged(old.Handle, scene.Handle);
-                SceneManager.RaiseSceneLoaded(scene.Handle, load.mode);
                 load.op.Complete();
             }
         }
@@ -436,7 +432,6 @@ namespace UnityEngine.Headless
                 Broadcast("FixedUpdate", mb => mb.m_Started && mb.m_Enabled);
                 Physics.Simulate();
                 Time.s_InFixed = false;
-                ResumeCoroutines(Phase.AfterFixedUpdate);
             }
             Input.SendMouseEvents();
             RunStarts();
@@ -523,14 +518,12 @@ namespace UnityEngine.Headless
     internal sealed class SceneData
     {
         public readonly string name;
-        public readonly int buildIndex;
         public readonly int handle;
         public bool loaded = true;
 
-        public SceneData(string name, int buildIndex, int handle)
+        public SceneData(string name, int handle)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
             this.handle = handle;
         }
 

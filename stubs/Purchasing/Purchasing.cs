@@ -8,9 +8,9 @@ using System.Linq;
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum InitializationFailureReason { NoProductsAvailable }
 
     public static class GooglePlay { public const string Name = "GooglePlay"; }
     public static class AppleAppStore { public const string Name = "AppleAppStore"; }
@@ -42,17 +42,11 @@ namespace UnityEngine.Purchasing
     public class ConfigurationBuilder
     {
         readonly List<ProductDefinition> m_Products = new List<ProductDefinition>();
-        internal readonly List<IPurchasingModule> m_Modules = new List<IPurchasingModule>();
 
         ConfigurationBuilder() { }
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
-        {
-            var b = new ConfigurationBuilder();
-            b.m_Modules.Add(first);
-            b.m_Modules.AddRange(rest);
-            return b;
-        }
+        /// <summary>A builder for the store behind the modules; there is one store here (StandInStore), whatever the modules.</summary>
+        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
 
         /// <summary>The product definitions so far (a product id added twice keeps its first definition).</summary>
         public IReadOnlyList<ProductDefinition> products { get { return m_Products; } }

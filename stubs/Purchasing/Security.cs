@@ -16,7 +16,6 @@ namespace UnityEngine.Purchasing.Security
 
     public class IAPSecurityException : Exception
     {
-        public IAPSecurityException() { }
         public IAPSecurityException(string message) : base(message) { }
     }
 
@@ -33,13 +32,13 @@ namespace UnityEngine.Purchasing.Security
 
     public class CrossPlatformValidator
     {
-        readonly byte[] m_GoogleKey, m_AppleRoot;
+        readonly byte[] m_GoogleKey;
         readonly string m_BundleId;
 
+        /// <summary>Only Google Play receipts are checked here, so the Apple root certificate is not kept.</summary>
         public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appBundleId)
         {
             m_GoogleKey = googlePublicKey;
-            m_AppleRoot = appleRootCert;
             m_BundleId = appBundleId;
         }
 

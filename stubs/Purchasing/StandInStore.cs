@@ -24,16 +24,12 @@ namespace UnityEngine.Purchasing
         static bool s_ApproveNext;
         static int s_Transactions;
 
-        /// <summary>Every purchase the store completed, with what the listener answered.</summary>
-        internal static readonly List<(string productId, string transactionID, PurchaseProcessingResult result)> s_Processed = new List<(string, string, PurchaseProcessingResult)>();
-
         /// <summary>Test hook: the next purchase (only that one) is paid and gets a receipt.</summary>
         internal static void ApproveNextPurchase() { s_ApproveNext = true; }
 
         internal static void ResetStandIn()
         {
             s_ApproveNext = false;
-            s_Processed.Clear();
         }
 
         internal static void Initialize(IStoreListener listener, IEnumerable<ProductDefinition> definitions)
@@ -69,8 +65,7 @@ namespace UnityEngine.Purchasing
             product.transactionID = tx;
             product.receipt = IssueReceipt(product, tx);
             Console.WriteLine("[IAP] purchase of " + product.definition.storeSpecificId + ": approved, transaction " + tx);
-            PurchaseProcessingResult r = listener.ProcessPurchase(new PurchaseEventArgs(product));
-            s_Processed.Add((product.definition.id, tx, r));
+            listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
 
         /// <summary>A Unity IAP unified receipt whose payload carries Google Play-style purchase data and its signature.</summary>

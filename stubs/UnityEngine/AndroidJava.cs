@@ -1,9 +1,7 @@
 // Stand-in for the engine's Java bridge (UnityEngine.AndroidJavaObject / AndroidJavaClass): there is no Java VM here,
-// so the object stands for the phone: every call it receives prints one line (class, method, arguments) and is kept
-// for tests; a call returning an object gives a new stand-in for the result, a string gives the call's description,
-// a number 0.
+// so the object stands for the phone: every call it receives prints one line (class, method, arguments); a call
+// returning an object gives a new stand-in for the result, a string gives the call's description, a number 0.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
@@ -12,12 +10,9 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         static int s_NextId;
-        /// <summary>Every call received, as printed.</summary>
-        internal static readonly List<string> s_Calls = new List<string>();
 
         internal readonly string m_ClassName;
         internal readonly string m_Label;
-        internal bool m_Disposed;
 
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -38,7 +33,7 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args) { return Invoke<T>(m_ClassName, methodName, args, true); }
         public T GetStatic<T>(string fieldName) { return Field<T>(m_ClassName, fieldName); }
 
-        public void Dispose() { m_Disposed = true; }
+        public void Dispose() { }
 
         public override string ToString() { return m_Label; }
 
@@ -73,7 +68,6 @@ namespace UnityEngine
 
         static void Record(string line)
         {
-            s_Calls.Add(line);
             Console.WriteLine("[AndroidJava] " + line);
         }
 

@@ -1,16 +1,11 @@
 // Stand-in for UnityEngine's AnimationClip, legacy Animation/AnimationState and Animator (headless engine stand-in: no transform curves, only SetCurve on a script's field or property; states keep a time the frame loop advances).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
     public sealed class AnimationClip : Object
     {
         public AnimationClip() { }
@@ -18,7 +13,6 @@ namespace UnityEngine
 
         /// <summary>Seconds; settable in the stand-in (there are no curves to measure).</summary>
         public float length { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
         internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
         public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
         internal List<(string path, Type type, string name, AnimationCurve curve)> m_Curves = new List<(string, Type, string, AnimationCurve)>();
@@ -50,34 +44,16 @@ namespace UnityEngine
     {
         public float time { get; set; }
         public string functionName { get; set; }
-        public string stringParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
 
-        internal void Send(GameObject go)
-        {
-            object arg = objectReferenceParameter != null ? (object)objectReferenceParameter : stringParameter != null ? stringParameter : null;
-            go.SendMessage(functionName, arg, SendMessageOptions.DontRequireReceiver);
-        }
+        internal void Send(GameObject go) { go.SendMessage(functionName, null, SendMessageOptions.DontRequireReceiver); }
     }
 
-    /// <summary>A reference to engine-owned data: null once the data is gone, like a destroyed Object.</summary>
+    /// <summary>A reference to engine-owned data: false once the data is gone, like a destroyed Object.</summary>
     public abstract class TrackedReference
     {
         internal virtual bool IsAlive { get { return true; } }
 
-        static bool IsNull(TrackedReference x) { return ReferenceEquals(x, null) || !x.IsAlive; }
-
-        public static bool operator ==(TrackedReference x, TrackedReference y)
-        {
-            bool xn = IsNull(x), yn = IsNull(y);
-            if (xn || yn) return xn && yn;
-            return ReferenceEquals(x, y);
-        }
-
-        public static bool operator !=(TrackedReference x, TrackedReference y) { return !(x == y); }
-        public static implicit operator bool(TrackedReference exists) { return !IsNull(exists); }
-        public override bool Equals(object o) { return o is TrackedReference t ? this == t : o == null && !IsAlive; }
-        public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
+        public static implicit operator bool(TrackedReference exists) { return !ReferenceEquals(exists, null) && exists.IsAlive; }
     }
 
     public sealed class AnimationState : TrackedReference
@@ -85,7 +61,6 @@ namespace UnityEngine
         internal Animation m_Owner;
         internal bool m_Playing;
         internal float m_Time;
-        WrapMode m_WrapMode;
 
         internal AnimationState(Animation owner, string name, AnimationClip clip)
         {
@@ -100,26 +75,10 @@ namespace UnityEngine
         public AnimationClip clip { get; private set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
         public float time { get { return m_Time; } set { m_Time = value; } }
-        public float speed { get; set; } = 1f;
-        public float weight { get; set; }
-        public int layer { get; set; }
-
-        public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-
-        internal WrapMode EffectiveWrap
-        {
-            get
-            {
-                if (m_WrapMode != WrapMode.Default) return m_WrapMode;
-                if (clip != null && clip.wrapMode != WrapMode.Default) return clip.wrapMode;
-                if (m_Owner != null && m_Owner.wrapMode != WrapMode.Default) return m_Owner.wrapMode;
-                return WrapMode.Once;
-            }
-        }
     }
 
     /// <summary>Legacy animation: named states over clips; Play/Stop/IsPlaying and states whose time the frame loop advances.</summary>
-    public sealed class Animation : Behaviour, IEnumerable, ITick
+    public sealed class Animation : Behaviour, ITick
     {
         [Serializable]
         internal class ClipEntry
@@ -131,10 +90,8 @@ namespace UnityEngine
 
         AnimationClip m_Clip;
         List<ClipEntry> m_Clips = new List<ClipEntry>();
-        WrapMode m_WrapMode;
         public bool playAutomatically { get; set; } = true;
         [NonSerialized] List<AnimationState> m_States;
-        [NonSerialized] List<AnimationState> m_Queue;
 
         /// <summary>The default clip (Play() plays it); it belongs to the clip list under its own name.</summary>
         public AnimationClip clip
@@ -147,12 +104,6 @@ namespace UnityEngine
             }
         }
 
-        public WrapMode wrapMode
-        {
-            get { return m_WrapMode; }
-            set { m_WrapMode = value; foreach (AnimationState s in States) s.wrapMode = value; }
-        }
-
         List<AnimationState> States
         {
             get
@@ -162,7 +113,7 @@ namespace UnityEngine
                 m_States.RemoveAll(s => !m_Clips.Any(e => e.name == s.name && e.clip == s.clip));
                 foreach (ClipEntry e in m_Clips)
                     if (e.clip != null && !m_States.Any(s => s.name == e.name))
-                        m_States.Add(new AnimationState(this, e.name, e.clip) { wrapMode = m_WrapMode });
+                        m_States.Add(new AnimationState(this, e.name, e.clip));
                 return m_States;
             }
         }
@@ -170,8 +121,6 @@ namespace UnityEngine
         internal bool HasState(AnimationState s) { return !m_Destroyed && m_States != null && m_States.Exists(x => ReferenceEquals(x, s)) && m_Clips.Any(e => e.name == s.name && e.clip == s.clip); }
 
         public AnimationState this[string name] { get { return name == null ? null : States.FirstOrDefault(s => s.name == name); } }
-
-        public IEnumerator GetEnumerator() { return States.ToList().GetEnumerator(); }
 
         // ---- clips ----
 
@@ -195,24 +144,21 @@ namespace UnityEngine
 
         AnimationState DefaultState { get { return m_Clip == null ? null : States.FirstOrDefault(s => s.clip == m_Clip && s.name == m_Clip.name) ?? States.FirstOrDefault(s => s.clip == m_Clip); } }
 
-        public bool Play() { return Play(PlayMode.StopSameLayer); }
-        public bool Play(PlayMode mode) { return PlayState(DefaultState, mode); }
-        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-        public bool Play(string animation, PlayMode mode)
+        public bool Play() { return PlayState(DefaultState); }
+        public bool Play(string animation)
         {
             AnimationState s = this[animation];
             if (s == null) Debug.LogWarning("The AnimationState '" + animation + "' could not be played because it couldn't be found!");
-            return PlayState(s, mode);
+            return PlayState(s);
         }
 
-        /// <summary>Stops the others (same layer, or all) and plays the state; one already playing is not rewound, as in Unity.</summary>
-        bool PlayState(AnimationState state, PlayMode mode)
+        /// <summary>Stops the others (all states are on one layer) and plays the state; one already playing is not rewound, as in Unity.</summary>
+        bool PlayState(AnimationState state)
         {
             if (state == null) return false;
             foreach (AnimationState s in States)
-                if (!ReferenceEquals(s, state) && (mode == PlayMode.StopAll || s.layer == state.layer)) StopState(s);
+                if (!ReferenceEquals(s, state)) StopState(s);
             if (!state.m_Playing) state.m_Playing = true;
-            state.weight = 1f;
             return true;
         }
 
@@ -220,14 +166,12 @@ namespace UnityEngine
         {
             s.m_Playing = false;
             s.m_Time = 0f;
-            s.weight = 0f;
         }
 
         /// <summary>Stops every state and rewinds it, as Unity's Stop does.</summary>
         public void Stop()
         {
             foreach (AnimationState s in States) StopState(s);
-            m_Queue?.Clear();
         }
 
         internal override void OnEngineEnable()
@@ -245,38 +189,25 @@ namespace UnityEngine
             {
                 if (!s.m_Playing) continue;
                 float before = s.m_Time;
-                s.m_Time += dt * s.speed;
+                s.m_Time += dt;
                 // The clip's events are sent to this object as playback passes their time.
                 if (s.clip != null)
                     foreach (AnimationEvent e in s.clip.m_Events.ToList())
                         if (e.time > before && e.time <= s.m_Time || before == 0 && e.time == 0)
                             e.Send(gameObject);
-                WrapMode wrap = s.EffectiveWrap;
-                s.clip?.Sample(gameObject, wrap == WrapMode.Loop && s.length > 0 ? s.m_Time % s.length : Mathf.Min(s.m_Time, s.length));
-                if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong || wrap == WrapMode.ClampForever) continue;
-                if ((s.speed >= 0 && s.m_Time >= s.length) || (s.speed < 0 && s.m_Time <= 0)) StopState(s);
-            }
-            if (m_Queue != null && m_Queue.Count > 0 && !isPlaying)
-            {
-                AnimationState next = m_Queue[0];
-                m_Queue.RemoveAt(0);
-                PlayState(next, PlayMode.StopSameLayer);
+                s.clip?.Sample(gameObject, Mathf.Min(s.m_Time, s.length));
+                if (s.m_Time >= s.length) StopState(s);
             }
         }
     }
 
     // ---- Mecanim ----
 
-    public enum AvatarIKGoal { LeftFoot = 0, RightFoot = 1, LeftHand = 2, RightHand = 3 }
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
-
-    /// <summary>What the start can tell about a state: its length, whether it loops, its tag.</summary>
+    /// <summary>What the start can tell about a state: its length.</summary>
     [Serializable]
     internal class AnimatorStateDef
     {
         public float length = 1f;
-        public bool loop;
-        public string tag = "";
         public AnimatorStateDef() { }
     }
 
@@ -287,12 +218,6 @@ namespace UnityEngine
         public RuntimeAnimatorController() { }
         public int layerCount { get; set; } = 1;
 
-        /// <summary>Stand-in only: the length (seconds), looping and tag of a state of this controller (default 1 s, no loop).</summary>
-        public void SetStateLength(string stateName, float length, bool loop = false, string tag = "")
-        {
-            m_States[stateName] = new AnimatorStateDef { length = length, loop = loop, tag = tag ?? "" };
-        }
-
         // The controller's state machine, as its asset holds it: the clip a state plays (whose events fire on the
         // Animator's object) and the transitions between states.
         internal Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
@@ -302,10 +227,11 @@ namespace UnityEngine
         /// <summary>The state that the layer enters when the Animator starts (its entry).</summary>
         public void SetDefaultState(string stateName, int layer = 0) { m_Defaults[layer] = stateName; }
 
-        public void SetStateClip(string stateName, AnimationClip clip, bool loop = false)
+        /// <summary>The clip the state plays; the state lasts as long as the clip (a state without one lasts 1 s).</summary>
+        public void SetStateClip(string stateName, AnimationClip clip)
         {
             m_Clips[stateName] = clip;
-            SetStateLength(stateName, clip.length, loop);
+            m_States[stateName] = new AnimatorStateDef { length = clip.length };
         }
 
         /// <summary>From a state (null: any state) to another when the parameter (bool, int, trigger) equals the value.</summary>
@@ -333,20 +259,14 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string m_Name;
-        int m_FullPath, m_ShortName, m_TagHash;
-        float m_NormalizedTime, m_Length, m_Speed;
-        bool m_Loop;
+        int m_FullPath;
+        float m_NormalizedTime;
 
-        internal AnimatorStateInfo(string name, int layer, float normalizedTime, float length, float speed, bool loop, string tag)
+        internal AnimatorStateInfo(string name, int layer, float normalizedTime)
         {
             m_Name = name;
-            m_ShortName = Animator.StringToHash(name);
             m_FullPath = Animator.StringToHash(Animator.LayerName(layer) + "." + name);
             m_NormalizedTime = normalizedTime;
-            m_Length = length;
-            m_Speed = speed;
-            m_Loop = loop;
-            m_TagHash = Animator.StringToHash(tag ?? "");
         }
 
         /// <summary>True for the state's own name, or a path ending in "." and its name, or their hashes.</summary>
@@ -361,9 +281,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Mecanim without its state machine: parameters are stored; Play/CrossFade set the current state of a layer,
+    /// Mecanim without its state machine: parameters are stored; Play sets the current state of a layer,
     /// whose time the frame loop advances; normalizedTime is that time over the state's length (1 s unless the
-    /// start registered one with SetStateLength here or on the controller). No transitions happen by themselves.
+    /// controller gave the state a clip). No transitions happen by themselves.
     /// </summary>
     public class Animator : Behaviour, ITick
     {
@@ -375,19 +295,11 @@ namespace UnityEngine
         }
 
         RuntimeAnimatorController m_Controller;
-        Dictionary<string, AnimatorStateDef> m_StateDefs = new Dictionary<string, AnimatorStateDef>();
-        public float speed { get; set; } = 1f;
-        public AnimatorUpdateMode updateMode { get; set; } = AnimatorUpdateMode.Normal;
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
 
         [NonSerialized] Dictionary<int, float> m_Floats;
         [NonSerialized] Dictionary<int, int> m_Ints;
         [NonSerialized] Dictionary<int, bool> m_Bools;
         [NonSerialized] Dictionary<int, LayerState> m_Layers;
-        [NonSerialized] Dictionary<AvatarIKGoal, float> m_IKPositionWeights, m_IKRotationWeights;
-        [NonSerialized] Vector3 m_LookAtPosition;
-        [NonSerialized] float[] m_LookAtWeights = new float[5];
-        [NonSerialized] bool m_Playback;
 
         static readonly Dictionary<int, string> s_HashNames = new Dictionary<int, string>();
 
@@ -409,8 +321,7 @@ namespace UnityEngine
 
         AnimatorStateDef Def(string state)
         {
-            if (state != null && m_StateDefs.TryGetValue(state, out AnimatorStateDef d)) return d;
-            if (state != null && m_Controller != null && m_Controller.m_States.TryGetValue(state, out d)) return d;
+            if (state != null && m_Controller != null && m_Controller.m_States.TryGetValue(state, out AnimatorStateDef d)) return d;
             return new AnimatorStateDef();
         }
 
@@ -435,10 +346,8 @@ namespace UnityEngine
         /// <summary>A trigger stays set until ResetTrigger: there is no state machine to consume it.</summary>
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { Bools[id] = true; }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-        public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, StringToHash(stateName), layer, normalizedTime); }
-        public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
-        public void Play(int stateNameHash, int layer, float normalizedTime) { Enter(NameOf(stateNameHash), stateNameHash, layer, normalizedTime); }
+        public void Play(string stateName, int layer) { Enter(stateName, StringToHash(stateName), layer, float.NegativeInfinity); }
+        public void Play(int stateNameHash, int layer) { Enter(NameOf(stateNameHash), stateNameHash, layer, float.NegativeInfinity); }
 
         /// <summary>Makes the state current on the layer (-1 means 0). Without a normalized time, a state that is
         /// already current goes on, as in Unity; otherwise it starts at that point.</summary>
@@ -455,21 +364,21 @@ namespace UnityEngine
             if (!Layers.TryGetValue(layerIndex, out LayerState s)) return default(AnimatorStateInfo);
             AnimatorStateDef d = Def(s.name);
             float len = d.length > 0 ? d.length : 1f;
-            return new AnimatorStateInfo(s.name, layerIndex, s.time / len, d.length, speed, d.loop, d.tag);
+            return new AnimatorStateInfo(s.name, layerIndex, s.time / len);
         }
 
-        /// <summary>Advances the current states by that much time (times speed).</summary>
+        /// <summary>Advances the current states by that much time.</summary>
         public void Update(float deltaTime)
         {
-            if (!m_Playback && m_Controller != null)
+            if (m_Controller != null)
                 foreach (KeyValuePair<int, string> entry in m_Controller.m_Defaults)
                     if (!Layers.ContainsKey(entry.Key)) Enter(entry.Value, StringToHash(entry.Value), entry.Key, 0f);
-            if (m_Playback || m_Layers == null) return;
+            if (m_Layers == null) return;
             foreach (KeyValuePair<int, LayerState> layer in m_Layers.ToList())
             {
                 LayerState s = layer.Value;
                 float before = s.time;
-                s.time += deltaTime * speed;
+                s.time += deltaTime;
                 if (m_Controller == null) continue;
                 if (m_Controller.m_Clips.TryGetValue(s.name, out AnimationClip clip))
                     foreach (AnimationEvent e in clip.m_Events)
@@ -486,21 +395,18 @@ namespace UnityEngine
                 }
             }
         }
-        public void StopPlayback() { m_Playback = false; }
+        /// <summary>Nothing is recorded, so there is no playback to stop.</summary>
+        public void StopPlayback() { }
 
-        // ---- IK and look-at: stored only ----
+        // ---- look-at: no bones to turn ----
 
-        public void SetLookAtPosition(Vector3 lookAtPosition) { m_LookAtPosition = lookAtPosition; }
-        public void SetLookAtWeight(float weight) { SetLookAtWeight(weight, 0f, 1f, 0f, 0.5f); }
-        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight)
-        {
-            m_LookAtWeights = new[] { weight, bodyWeight, headWeight, eyesWeight, clampWeight };
-        }
+        public void SetLookAtPosition(Vector3 lookAtPosition) { }
+        public void SetLookAtWeight(float weight) { }
+        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight) { }
 
         /// <summary>Unity 5 resets an Animator's states and parameters when it is disabled or its object deactivated.</summary>
         internal override void OnEngineDisable()
         {
-            if (keepAnimatorControllerStateOnDisable) return;
             m_Layers = null;
             m_Floats = null;
             m_Ints = null;
@@ -510,7 +416,7 @@ namespace UnityEngine
         void ITick.Tick()
         {
             if (!isActiveAndEnabled) return;
-            Update(updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime);
+            Update(Time.deltaTime);
         }
     }
 }

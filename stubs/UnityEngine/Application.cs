@@ -6,11 +6,11 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
 
-    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
+    public enum SystemLanguage { English = 10, French = 14 }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum ThreadPriority { Normal = 2, High = 4 }
 
     public static class Application
     {
@@ -32,8 +32,7 @@ namespace UnityEngine
             Engine.QuitRequested = true;
         }
 
-        public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
-        public static void CaptureScreenshot(string filename, int superSize)
+        public static void CaptureScreenshot(string filename)
         {
             string path = System.IO.Path.IsPathRooted(filename) ? filename : System.IO.Path.Combine(Engine.DataPath, filename);
             var tex = new Texture2D(Screen.width, Screen.height);

@@ -22,47 +22,34 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public bool ignoreListenerPause { get; set; }
 
-        [NonSerialized] bool m_Playing, m_Paused;
-        [NonSerialized] float m_Time, m_Delay;
+        [NonSerialized] bool m_Playing;
+        [NonSerialized] float m_Time;
         [NonSerialized] List<float> m_OneShots;
-        /// <summary>For tests: the last clip that Play or PlayOneShot started, and how many were started.</summary>
-        [NonSerialized] internal AudioClip m_LastPlayed;
-        [NonSerialized] internal int m_PlayCount;
 
         List<float> OneShots { get { return m_OneShots ?? (m_OneShots = new List<float>()); } }
 
-        public bool isPlaying { get { return !m_Paused && (m_Playing || OneShots.Count > 0); } }
+        public bool isPlaying { get { return m_Playing || OneShots.Count > 0; } }
 
         public void Play()
         {
             if (clip == null) return;
             if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
             m_Playing = true;
-            m_Paused = false;
             m_Time = 0f;
-            m_Delay = 0f;
-            m_LastPlayed = clip;
-            m_PlayCount++;
         }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        public void PlayOneShot(AudioClip clip, float volumeScale)
+        public void PlayOneShot(AudioClip clip)
         {
             if (clip == null) { Debug.LogWarning("PlayOneShot was called with a null AudioClip."); return; }
             if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
             OneShots.Add(clip.length);
-            m_LastPlayed = clip;
-            m_PlayCount++;
         }
 
         public void Stop()
         {
             m_Playing = false;
-            m_Paused = false;
             m_Time = 0f;
-            m_Delay = 0f;
             OneShots.Clear();
         }
 
@@ -75,14 +62,12 @@ namespace UnityEngine
 
         void ITick.Tick()
         {
-            if (!isActiveAndEnabled || m_Paused) return;
-            if (AudioListener.pause && !ignoreListenerPause) return;
-            float step = Time.unscaledDeltaTime;
-            float dt = step * Math.Abs(pitch);
+            if (!isActiveAndEnabled) return;
+            if (AudioListener.pause) return;
+            float dt = Time.unscaledDeltaTime * Math.Abs(pitch);
             if (m_Playing)
             {
-                if (m_Delay > 0f) m_Delay -= step;
-                else if (clip == null) { m_Playing = false; m_Time = 0f; }
+                if (clip == null) { m_Playing = false; m_Time = 0f; }
                 else
                 {
                     m_Time += dt;
@@ -104,10 +89,9 @@ namespace UnityEngine
 
     public sealed class AudioListener : Behaviour
     {
-        static float s_Volume = 1f;
         public static bool pause { get; set; }
 
-        /// <summary>For Engine.Reset: not paused, full volume, as at launch.</summary>
-        internal static void ResetStandIn() { pause = false; s_Volume = 1f; }
+        /// <summary>For Engine.Reset: not paused, as at launch.</summary>
+        internal static void ResetStandIn() { pause = false; }
     }
 }

@@ -10,34 +10,19 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         float m_FieldOfView = 60f;
-        float m_Aspect = -1f;
-        Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
 
         public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float depth { get; set; }
 
         /// <summary>Vertical field of view in degrees.</summary>
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = Mathf.Clamp(value, 1e-5f, 179f); } }
 
-        /// <summary>Width over height of the camera's part of the screen, unless set.</summary>
-        public float aspect
-        {
-            get { return m_Aspect > 0 ? m_Aspect : pixelHeight > 0 ? pixelWidth / (float)pixelHeight : 1f; }
-            set { m_Aspect = value; }
-        }
+        /// <summary>Width over height of the camera's part of the screen.</summary>
+        public float aspect { get { return pixelHeight > 0 ? pixelWidth / (float)pixelHeight : 1f; } }
 
-        public Rect pixelRect
-        {
-            get
-            {
-                float x0 = Mathf.Clamp01(m_Rect.xMin), y0 = Mathf.Clamp01(m_Rect.yMin), x1 = Mathf.Clamp01(m_Rect.xMax), y1 = Mathf.Clamp01(m_Rect.yMax);
-                return new Rect(x0 * Screen.width, y0 * Screen.height, (x1 - x0) * Screen.width, (y1 - y0) * Screen.height);
-            }
-            set { m_Rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
-        }
+        /// <summary>The camera's part of the screen: all of it.</summary>
+        public Rect pixelRect { get { return new Rect(0f, 0f, Screen.width, Screen.height); } }
 
         public int pixelWidth { get { return (int)pixelRect.width; } }
         public int pixelHeight { get { return (int)pixelRect.height; } }
@@ -68,15 +53,12 @@ namespace UnityEngine
         Vector3 ViewportToLocal(float vx, float vy, float z)
         {
             float nx = 2f * vx - 1f, ny = 2f * vy - 1f;
-            if (orthographic) return new Vector3(nx * orthographicSize * aspect, ny * orthographicSize, z);
             float t = TanHalf;
             return new Vector3(nx * t * aspect * z, ny * t * z, z);
         }
 
         Vector3 LocalToViewport(Vector3 local)
         {
-            if (orthographic)
-                return new Vector3((local.x / (orthographicSize * aspect) + 1f) * 0.5f, (local.y / orthographicSize + 1f) * 0.5f, local.z);
             float t = TanHalf, z = local.z == 0 ? 1e-7f : local.z;
             return new Vector3((local.x / (z * t * aspect) + 1f) * 0.5f, (local.y / (z * t) + 1f) * 0.5f, local.z);
         }
@@ -101,7 +83,7 @@ namespace UnityEngine
         {
             Vector3 near = ViewportToLocal(v.x, v.y, nearClipPlane);
             Vector3 origin = ToWorld(near);
-            Vector3 dir = orthographic ? transform.rotation * Vector3.forward : transform.rotation * near;
+            Vector3 dir = transform.rotation * near;
             return new Ray(origin, dir);
         }
 

@@ -15,14 +15,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -32,35 +25,17 @@ namespace UnityEngine
         public void Reset() { }
     }
 
-    public class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal bool m_IsDone;
         public bool isDone { get { return m_IsDone; } }
-        public event Action<AsyncOperation> completed;
-        internal void Complete()
-        {
-            m_IsDone = true;
-            completed?.Invoke(this);
-        }
+        internal void Complete() { m_IsDone = true; }
     }
 
     /// <summary>A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested) and what it waits for.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Root;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal string m_MethodName;
         internal bool m_Done;
@@ -71,7 +46,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
-            m_Root = routine;
             m_Stack.Push(routine);
         }
 
@@ -92,7 +66,6 @@ namespace UnityEngine
                 case null: return phase == Engine.Phase.AfterUpdate;
                 case WaitForSeconds _: return phase == Engine.Phase.AfterUpdate && Time.time >= m_WaitUntil;
                 case WaitForEndOfFrame _: return phase == Engine.Phase.EndOfFrame;
-                case WaitForFixedUpdate _: return phase == Engine.Phase.AfterFixedUpdate;
                 case Coroutine c: return phase == Engine.Phase.AfterUpdate && c.m_Done;
                 case AsyncOperation a: return phase == Engine.Phase.AfterUpdate && a.isDone;
                 case CustomYieldInstruction y: return phase == Engine.Phase.AfterUpdate && !y.keepWaiting;

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
-        public int layer { get; set; }
 
         public string tag
         {
@@ -82,8 +81,7 @@ namespace UnityEngine
             using (Engine.DeferAwake())
             {
                 foreach (RequireComponent rc in type.GetCustomAttributes<RequireComponent>(true))
-                    foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                        if (req != null && GetComponent(req) == null) AddComponent(req);
+                    if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
                 c = AddComponentRaw(type);
             }
             return c;

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Input (headless engine stand-in): touches (also seen as mouse button 0, as on a
-// phone), keys and acceleration, all fed by the start one frame at a time; OnMouse* messages go to the
-// object under the touch.
+// phone) and keys, all fed by the start one frame at a time; OnMouse* messages go to the object under the
+// touch.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,17 +8,10 @@ using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     public enum KeyCode
@@ -35,7 +28,7 @@ namespace UnityEngine
     public static class Input
     {
         // The pointer (one finger, also mouse button 0) and the keys as they are this frame.
-        static bool s_Down, s_WasDown, s_Began, s_Ended;
+        static bool s_Down, s_Began, s_Ended;
         static Vector2 s_Pos, s_Delta;
         static GameObject s_Target;
         static bool s_TargetGiven;
@@ -44,7 +37,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_KeyUp = new HashSet<KeyCode>();
         static readonly Queue<Action> s_Queue = new Queue<Action>();
 
-        public static Vector3 acceleration { get; set; } = new Vector3(0, 0, -1);
         public static Vector3 mousePosition { get { return new Vector3(s_Pos.x, s_Pos.y, 0); } }
 
         public static int touchCount { get { return s_Down || s_Ended ? 1 : 0; } }
@@ -52,8 +44,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             if (index != 0 || touchCount == 0) throw new ArgumentException("Index out of bounds.");
-            TouchPhase phase = s_Began ? TouchPhase.Began : s_Ended ? TouchPhase.Ended : s_Delta != Vector2.zero ? TouchPhase.Moved : TouchPhase.Stationary;
-            return new Touch { fingerId = 0, position = s_Pos, rawPosition = s_Pos, deltaPosition = s_Delta, deltaTime = Time.unscaledDeltaTime, tapCount = 1, phase = phase };
+            return new Touch { position = s_Pos, deltaPosition = s_Delta };
         }
 
         public static bool GetMouseButton(int button) { return button == 0 && s_Down; }
@@ -67,11 +58,10 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Down = s_WasDown = s_Began = s_Ended = false;
+            s_Down = s_Began = s_Ended = false;
             s_Pos = s_Delta = Vector2.zero;
             s_Target = null;
             s_Held.Clear(); s_KeyDown.Clear(); s_KeyUp.Clear(); s_Queue.Clear();
-            acceleration = new Vector3(0, 0, -1);
         }
 
         /// <summary>Whether steps are still waiting for their frame.</summary>

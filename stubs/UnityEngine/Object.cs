@@ -140,7 +140,6 @@ namespace UnityEngine.Headless
             var go = new GameObject(src.name, src.transform is RectTransform);
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
             Transform st = src.transform, dt = go.transform;
             map[st] = dt;

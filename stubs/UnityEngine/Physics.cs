@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's physics (headless engine stand-in): box, sphere and capsule colliders with world
-// bounds (axis-aligned), trigger and collision messages between overlapping colliders where one side has a
+// Stand-in for UnityEngine's physics (headless engine stand-in): box colliders with world bounds
+// (axis-aligned), trigger and collision messages between overlapping colliders where one side has a
 // Rigidbody, and Raycast against the bounds. Nothing is simulated beyond that.
 using System.Collections.Generic;
 using System.Linq;
@@ -46,31 +46,6 @@ namespace UnityEngine
         internal override Bounds LocalBox { get { return new Bounds(center, size); } }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * radius * 2); } }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-
-        internal override Bounds LocalBox
-        {
-            get
-            {
-                Vector3 size = Vector3.one * radius * 2;
-                size[direction] = Mathf.Max(height, radius * 2);
-                return new Bounds(center, size);
-            }
-        }
-    }
-
     public class Rigidbody : Component
     {
         public bool isKinematic { get; set; }
@@ -96,8 +71,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-
         static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
 
         static List<Collider> LiveColliders()
@@ -105,15 +78,13 @@ namespace UnityEngine
             return Engine.Live<Collider>().Where(c => c.enabled).ToList();
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
             bool found = false;
             foreach (Collider c in LiveColliders())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!found || h.distance < hitInfo.distance))
                 {
                     hitInfo = h;

@@ -16,22 +16,6 @@ namespace UnityEngine
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set
-            {
-                if (m_Materials.Length == 0) m_Materials = new Material[1];
-                m_Materials[0] = value;
-            }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
-
         /// <summary>This renderer's own copy of its first material, made on first access, as Unity does.</summary>
         public Material material
         {
@@ -40,7 +24,11 @@ namespace UnityEngine
                 if (m_Materials.Length == 0) m_Materials = new Material[1];
                 return Instance(0);
             }
-            set { sharedMaterial = value; }
+            set
+            {
+                if (m_Materials.Length == 0) m_Materials = new Material[1];
+                m_Materials[0] = value;
+            }
         }
 
         public Material[] materials
@@ -51,7 +39,6 @@ namespace UnityEngine
                 for (int i = 0; i < result.Length; i++) result[i] = Instance(i);
                 return result;
             }
-            set { sharedMaterials = value; }
         }
 
         Material Instance(int i)
@@ -80,46 +67,27 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        Shader m_Shader;
         Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
-        Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
         Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
-        Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
-        List<string> m_Keywords = new List<string>();
 
         Material() { }
-        public Material(Shader shader) { m_Shader = shader; name = shader != null ? shader.name : "New Material"; }
+        public Material(Shader shader) { name = shader != null ? shader.name : "New Material"; }
 
         public Material(Material source)
         {
             if (source == null) throw new ArgumentNullException("source");
             name = source.name;
-            m_Shader = source.m_Shader;
-            CopyPropertiesFromMaterial(source);
-            m_Keywords = new List<string>(source.m_Keywords);
-            renderQueue = source.renderQueue;
+            m_Colors = new Dictionary<string, Color>(source.m_Colors);
+            m_Offsets = new Dictionary<string, Vector2>(source.m_Offsets);
         }
-        public int renderQueue { get; set; } = 2000;
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
-        // Unset colours read white (the shaders' usual default); other unset values read zero.
+        // Unset colours read white (the shaders' usual default); unset offsets read zero; nothing reads floats back.
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
         public Color GetColor(string name) { return m_Colors.TryGetValue(name, out Color c) ? c : Color.white; }
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
+        public void SetFloat(string name, float value) { }
         public void SetTextureOffset(string name, Vector2 value) { m_Offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { return m_Offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero; }
-
-        public void CopyPropertiesFromMaterial(Material mat)
-        {
-            m_Colors = new Dictionary<string, Color>(mat.m_Colors);
-            m_Floats = new Dictionary<string, float>(mat.m_Floats);
-            m_Vectors = new Dictionary<string, Vector4>(mat.m_Vectors);
-            m_Textures = new Dictionary<string, Texture>(mat.m_Textures);
-            m_Offsets = new Dictionary<string, Vector2>(mat.m_Offsets);
-            m_Scales = new Dictionary<string, Vector2>(mat.m_Scales);
-        }
     }
 
     public sealed class Shader : Object
@@ -128,40 +96,31 @@ namespace UnityEngine
         Shader() { }
     }
 
-    public enum TextureFormat
-    {
-        Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, R16 = 9, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14,
-        RHalf = 15, RGHalf = 16, RGBAHalf = 17, RFloat = 18, RGFloat = 19, RGBAFloat = 20, PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31,
-        PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ATC_RGB4 = 35, ATC_RGBA8 = 36, ETC2_RGB = 45, ETC2_RGBA8 = 47
-    }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture : Object
     {
         protected int m_Width, m_Height;
     }
 
+    /// <summary>Pixels kept as 8-bit RGBA whatever the format asked for.</summary>
     public sealed class Texture2D : Texture
     {
-        TextureFormat m_Format;
-        bool m_MipChain;
         Color32[] m_Pixels;
 
         Texture2D() { }
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+        public Texture2D(int width, int height)
         {
             m_Width = width;
             m_Height = height;
-            m_Format = format;
-            m_MipChain = mipmap;
         }
+
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
         Color32[] Pixels { get { return m_Pixels ?? (m_Pixels = new Color32[Math.Max(0, m_Width * m_Height)]); } }
 
         /// <summary>Reads the screen: there is none headless, so the area reads as black.</summary>
-        public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        public void ReadPixels(Rect source, int destX, int destY)
         {
             Color32[] p = Pixels;
             var black = new Color32(0, 0, 0, 255);
@@ -261,31 +220,17 @@ namespace UnityEngine
     {
         public Sprite() { }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
-        }
-
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-        public Vector2 pivot { get; set; }
-        public float pixelsPerUnit { get; set; } = 100f;
+        /// <summary>A sprite of that area of the texture; nothing reads the area back, as nothing is drawn.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
-
-    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
 
     public static class RenderSettings
     {
         public static bool fog { get; set; }
         public static Color fogColor { get; set; }
-        public static FogMode fogMode { get; set; }
-        public static float fogDensity { get; set; }
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; }
         public static Color ambientLight { get; set; }
-        public static float ambientIntensity { get; set; }
-        public static Material skybox { get; set; }
 
         static RenderSettings() { ResetStandIn(); }
 
@@ -294,13 +239,9 @@ namespace UnityEngine
         {
             fog = false;
             fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-            fogMode = FogMode.ExponentialSquared;
-            fogDensity = 0.01f;
             fogStartDistance = 0f;
             fogEndDistance = 300f;
             ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-            ambientIntensity = 1f;
-            skybox = null;
         }
     }
 

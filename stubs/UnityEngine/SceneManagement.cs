@@ -16,14 +16,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return m_Data?.name; } }
         public int handle { get { return m_Data?.handle ?? 0; } }
-        public bool IsValid() { return m_Data != null; }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            SceneData d = m_Data;
-            return Engine.s_Objects.Where(g => g.m_Scene == d && g.transform.parent == null && !g.m_Destroyed).ToArray();
-        }
 
         public static bool operator ==(Scene a, Scene b) { return a.m_Data == b.m_Data; }
         public static bool operator !=(Scene a, Scene b) { return !(a == b); }
@@ -34,11 +26,9 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static event UnityAction<Scene, Scene> activeSceneChanged;
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        internal static void ResetEvents() { activeSceneChanged = null; sceneLoaded = null; }
+        internal static void ResetEvents() { activeSceneChanged = null; }
         internal static void RaiseActiveSceneChanged(Scene from, Scene to) { activeSceneChanged?.Invoke(from, to); }
-        internal static void RaiseSceneLoaded(Scene s, LoadSceneMode mode) { sceneLoaded?.Invoke(s, mode); }
 
         public static int sceneCount { get { return Engine.s_Scenes.Count; } }
         public static Scene GetActiveScene() { return Engine.s_Active.Handle; }

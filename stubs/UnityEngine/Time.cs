@@ -4,13 +4,13 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_UnscaledTime, s_Delta, s_UnscaledDelta, s_TimeScale = 1f, s_FixedTime, s_Realtime, s_LevelLoad;
+        static float s_Time, s_Delta, s_UnscaledDelta, s_TimeScale = 1f, s_FixedTime, s_Realtime;
         internal static float s_FixedAccumulator;
         internal static bool s_InFixed;
 
         internal static void Reset()
         {
-            s_Time = s_UnscaledTime = s_Delta = s_UnscaledDelta = s_FixedTime = s_Realtime = s_FixedAccumulator = s_LevelLoad = 0f;
+            s_Time = s_Delta = s_UnscaledDelta = s_FixedTime = s_Realtime = s_FixedAccumulator = 0f;
             s_TimeScale = 1f;
             frameCount = 0;
             s_InFixed = false;
@@ -22,13 +22,11 @@ namespace UnityEngine
             s_UnscaledDelta = step;
             s_Delta = step * s_TimeScale;
             s_Time += s_Delta;
-            s_UnscaledTime += step;
             s_Realtime += step;
         }
 
         public static float time { get { return s_InFixed ? s_FixedTime : s_Time; } }
         public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_Delta; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
         public static float realtimeSinceStartup { get { return s_Realtime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;

@@ -155,23 +155,13 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return m_Children.ToList().GetEnumerator(); }
     }
 
-    /// <summary>RectTransform's layout values are plain values: nothing lays them out.</summary>
+    /// <summary>RectTransform's size is a plain value: nothing lays it out; the pivot is the centre.</summary>
     public sealed class RectTransform : Transform
     {
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition;
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
 
-        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+        public Rect rect { get { return new Rect(-0.5f * sizeDelta.x, -0.5f * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 
-        internal void CopyFrom(RectTransform o)
-        {
-            anchorMin = o.anchorMin; anchorMax = o.anchorMax; anchoredPosition = o.anchoredPosition;
-            sizeDelta = o.sizeDelta; pivot = o.pivot; offsetMin = o.offsetMin; offsetMax = o.offsetMax;
-        }
+        internal void CopyFrom(RectTransform o) { sizeDelta = o.sizeDelta; }
     }
 }

@@ -4,50 +4,28 @@ using UnityEngine.Headless;
 
 namespace UnityEngine.EventSystems
 {
-    /// <summary>The base of the UI components: a MonoBehaviour whose life-cycle methods subclasses override.</summary>
+    /// <summary>The base of the UI components: a MonoBehaviour.</summary>
     public abstract class UIBehaviour : MonoBehaviour
     {
-        protected virtual void Awake() { }
-        protected virtual void OnEnable() { }
-        protected virtual void Start() { }
-        protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IInitializePotentialDragHandler : IEventSystemHandler { }
     public interface IBeginDragHandler : IEventSystemHandler { }
-    public interface IDragHandler : IEventSystemHandler { }
     public interface IEndDragHandler : IEventSystemHandler { }
-    public interface IScrollHandler : IEventSystemHandler { }
-    public interface ISubmitHandler : IEventSystemHandler { }
 
-    public abstract class AbstractEventData
+    public class BaseEventData
     {
-    }
-
-    public class BaseEventData : AbstractEventData
-    {
-        readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public bool eligibleForClick { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
     }
 
     public class EventSystem : UIBehaviour
@@ -67,7 +45,7 @@ namespace UnityEngine.EventSystems
             set { s_Current = value; }
         }
 
-        protected override void OnEnable() { s_Current = this; }
-        protected override void OnDisable() { if (s_Current == this) s_Current = null; }
+        void OnEnable() { s_Current = this; }
+        void OnDisable() { if (s_Current == this) s_Current = null; }
     }
 }

@@ -10,11 +10,8 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
-    public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
-    public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
+    public enum PersistentListenerMode { EventDefined, Void, Int, String }
 
     /// <summary>One inspector-wired call: a target object, a method name and, by mode, a fixed argument.</summary>
     [Serializable]
@@ -24,7 +21,6 @@ namespace UnityEngine.Events
         public string methodName;
         public PersistentListenerMode mode;
         public object argument;
-        public UnityEventCallState callState = UnityEventCallState.RuntimeOnly;
 
         public PersistentCall() { }
 
@@ -42,12 +38,7 @@ namespace UnityEngine.Events
             {
                 case PersistentListenerMode.Void: return ps.Length == 0;
                 case PersistentListenerMode.Int: return ps.Length == 1 && ps[0].ParameterType == typeof(int);
-                case PersistentListenerMode.Float: return ps.Length == 1 && ps[0].ParameterType == typeof(float);
                 case PersistentListenerMode.String: return ps.Length == 1 && ps[0].ParameterType == typeof(string);
-                case PersistentListenerMode.Bool: return ps.Length == 1 && ps[0].ParameterType == typeof(bool);
-                case PersistentListenerMode.Object:
-                    return ps.Length == 1 && typeof(Object).IsAssignableFrom(ps[0].ParameterType)
-                        && (argument == null || ps[0].ParameterType.IsInstanceOfType(argument));
                 default:
                     if (ps.Length != eventArgs.Length) return false;
                     for (int i = 0; i < ps.Length; i++)
@@ -84,7 +75,7 @@ namespace UnityEngine.Events
         {
             foreach (PersistentCall pc in m_PersistentCalls.ToList())
             {
-                if (pc.callState == UnityEventCallState.Off || pc.target == null || string.IsNullOrEmpty(pc.methodName)) continue;
+                if (pc.target == null || string.IsNullOrEmpty(pc.methodName)) continue;
                 MethodInfo m = pc.Find(ArgumentTypes);
                 if (m == null)
                 {
@@ -121,17 +112,5 @@ namespace UnityEngine.Events
         internal override Type[] ArgumentTypes { get { return new[] { typeof(T0) }; } }
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
         public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }, d => ((UnityAction<T0>)d)(arg0)); }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0, T1> : UnityEventBase
-    {
-        internal override Type[] ArgumentTypes { get { return new[] { typeof(T0), typeof(T1) }; } }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        internal override Type[] ArgumentTypes { get { return new[] { typeof(T0), typeof(T1), typeof(T2) }; } }
     }
 }

@@ -1,7 +1,7 @@
-// Stand-in for UnityEngine.Canvas and CanvasGroup (headless engine stand-in: state holders; Selectable honours a CanvasGroup's interactable/blocksRaycasts).
+// Stand-in for UnityEngine.Canvas and CanvasGroup (headless engine stand-in: state holders; Selectable honours a CanvasGroup's interactable).
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay }
 
     public sealed class Canvas : Behaviour
     {
@@ -13,7 +13,5 @@ namespace UnityEngine
         float m_Alpha = 1f;
         public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 }

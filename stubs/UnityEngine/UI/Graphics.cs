@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Graphic, MaskableGraphic, Text and Image (headless engine stand-in: state holders, nothing drawn or laid out).
+// Stand-in for UnityEngine.UI.Graphic, Text and Image (headless engine stand-in: state holders, nothing drawn or laid out).
 using System;
 using UnityEngine.EventSystems;
 
@@ -13,21 +13,16 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] protected string m_Text = "";
         [SerializeField] int m_FontSize = 14;
-        [SerializeField] int m_MinSize = 10, m_MaxSize = 40;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
 
         [SerializeField] Sprite m_Sprite;

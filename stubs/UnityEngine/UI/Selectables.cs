@@ -17,46 +17,30 @@ namespace UnityEngine.UI
         public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
         public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
-        /// <summary>Interactable, and no enabled CanvasGroup above it (up to one that ignores its parents) forbids it.</summary>
-        public virtual bool IsInteractable() { return m_Interactable && CanvasGroupAllows(gameObject, g => g.interactable); }
-
-        internal static bool CanvasGroupAllows(GameObject go, Func<CanvasGroup, bool> allows)
+        /// <summary>Interactable, and no enabled CanvasGroup above it forbids it.</summary>
+        public virtual bool IsInteractable()
         {
-            for (Transform t = go.transform; t != null; t = t.parent)
-            {
-                bool stop = false;
+            if (!m_Interactable) return false;
+            for (Transform t = transform; t != null; t = t.parent)
                 foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
-                {
-                    if (!g.enabled) continue;
-                    if (!allows(g)) return false;
-                    if (g.ignoreParentGroups) stop = true;
-                }
-                if (stop) break;
-            }
+                    if (g.enabled && !g.interactable) return false;
             return true;
         }
 
         /// <summary>
         /// A tap lifting on an object (called by Input): the click goes, as the EventSystem sends it, to the first
         /// object from there up the hierarchy that has an active IPointerClickHandler (Button presses, Toggle flips).
-        /// Nothing is hit where a CanvasGroup blocks raycasts.
         /// </summary>
         internal static void Press(GameObject go)
         {
             if (go == null || !go.activeInHierarchy) return;
-            if (!CanvasGroupAllows(go, g => g.blocksRaycasts)) return;
             for (Transform t = go.transform; t != null; t = t.parent)
             {
                 var handlers = new List<IPointerClickHandler>();
                 foreach (Component c in t.gameObject.GetComponents<Component>())
                     if (c is IPointerClickHandler h && (!(c is Behaviour b) || b.isActiveAndEnabled)) handlers.Add(h);
                 if (handlers.Count == 0) continue;
-                var data = new PointerEventData(EventSystem.current)
-                {
-                    position = Input.mousePosition, pressPosition = Input.mousePosition, button = PointerEventData.InputButton.Left,
-                    clickCount = 1, clickTime = Time.unscaledTime, eligibleForClick = true,
-                    pointerPress = t.gameObject, rawPointerPress = go, pointerEnter = go
-                };
+                var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
                 foreach (IPointerClickHandler h in handlers)
                 {
                     try { h.OnPointerClick(data); }
@@ -67,7 +51,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
 
@@ -88,7 +72,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable, IPointerClickHandler
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
@@ -164,10 +148,8 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
-        [Serializable] public class ScrollEvent : UnityEvent<float> { }
         [SerializeField] float m_Value;
         [SerializeField] int m_NumberOfSteps;
-        [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
         public int numberOfSteps { get { return m_NumberOfSteps; } set { m_NumberOfSteps = Math.Max(0, Math.Min(11, value)); } }
 
         public float value
@@ -178,15 +160,7 @@ namespace UnityEngine.UI
                 if (m_NumberOfSteps > 1) v = Mathf.Round(v * (m_NumberOfSteps - 1)) / (m_NumberOfSteps - 1);
                 return v;
             }
-            set { Set(value, true); }
-        }
-
-        internal void Set(float input, bool sendCallback)
-        {
-            float before = value;
-            m_Value = Mathf.Clamp01(input);
-            if (before == value) return;
-            if (sendCallback) m_OnValueChanged.Invoke(value);
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 }

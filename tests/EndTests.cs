@@ -250,15 +250,5 @@ namespace Tests
                 Assert.Contains("deathBy" + cause + "=1", output.Text);
             }
         }
-
-        [Fact]
-        public void TheReviveScreensTipNamesTheDeathsCause()
-        {
-            Phone phone = Run();
-            Assert.True(WaitFor(phone, () => Hero.isDying, 40));
-            PlayerDeath cause = TipDatabase.nextTip;
-            phone.Execute("wait 1.1");
-            Assert.Contains("Tip Text: Tip: " + cause, phone.Execute("show")); // the cause's own tips
-        }
     }
 }

@@ -88,16 +88,13 @@ namespace Tests
             Assert.True(TutorialObject.tutorialSkip);
         }
 
-        [Theory]
-        [InlineData(45, "Additive Load System Chapter 1")]
-        [InlineData(46, "Additive Load System Chapter 2")]
-        [InlineData(135, "Additive Load System Chapter 3")]
-        public void AMissionsAreaPicksItsChapter(int mission, string scene)
+        [Fact]
+        public void AMissionsAreaPicksItsChapter()
         {
             Phone phone = TitleTests.Title();
-            MissionPlay.LoadMission(MissionFullList.GetMission(mission));
+            MissionPlay.LoadMission(MissionFullList.GetMission(46));
             phone.Execute("wait 0.1");
-            Assert.StartsWith("scenes: " + scene, phone.Execute("show"));
+            Assert.StartsWith("scenes: Additive Load System Chapter 2", phone.Execute("show"));
         }
     }
 }

@@ -219,6 +219,7 @@ namespace Tests
             Assert.Contains("Death: Death by " + (cause == PlayerDeath.Mook ? "an Enemy" : cause == PlayerDeath.Pitfall ? "a Pit" : "a Trap"), shown);
             Assert.Contains("Revive Info: REVIVE", shown);
             Assert.Contains("Revive Price: 5", shown);
+            Assert.Contains("Tip Text: Tip: " + cause, shown); // the cause's own tips
             Assert.Equal(PlayerDeath.None, TipDatabase.nextTip); // the tip was shown
         }
 

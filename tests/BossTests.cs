@@ -1,4 +1,4 @@
-// The chapter boss (issue 6), met in a returning launch's run once the boss spawner's level of spawners have run: its
+// The chapter boss, met in a returning launch's run once the boss spawner's level of spawners have run: its
 // banner, its warned lanes and shots, the windows in which slashes hurt it, and its death, which ends the area.
 using System;
 using System.IO;

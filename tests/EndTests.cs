@@ -1,4 +1,4 @@
-// After the run (issue 7): the revive screen, the slot machine, the end screens (EndScreenMission in the chapters,
+// After the run: the revive screen, the slot machine, the end screens (EndScreenMission in the chapters,
 // EndScreen with the three missions in the first play), their buttons, sharing, analytics and the death tips.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The run (issue 5), started as a returning launch starts it (straight into the next mission's chapter scene), past
+// The run, started as a returning launch starts it (straight into the next mission's chapter scene), past
 // its area loading: the route, the controls, enemies and traps, pickups and buffs, the HUD, the pause and the death.
 using System;
 using System.Linq;
@@ -61,7 +61,7 @@ namespace Tests
                 Component pickup = Ahead<Component>(2, 40, c => c is CollectableObject || c is CollectableBuffObject);
                 if (pickup != null && Lane(Local(pickup)) != HeroLane) phone.Execute("tap " + Lanes[Lane(Local(pickup))]);
                 RunnerEnemyBoss boss = UnityEngine.Object.FindObjectOfType<RunnerEnemyBoss>();
-                if (boss != null && boss.runnerEnemy.attackableTransform.activeSelf) phone.Execute("tap " + Lanes[HeroLane]); // the boss (issue 6), when open
+                if (boss != null && boss.runnerEnemy.attackableTransform.activeSelf) phone.Execute("tap " + Lanes[HeroLane]); // the boss, when open
                 phone.Execute("wait 0.1");
             }
         }
@@ -85,7 +85,7 @@ namespace Tests
             Assert.True(Score.distanceCount > 100 && Score.currentScore > Score.distanceCount);
             Assert.Contains("Score: " + Score.GetScore(true), phone.Execute("show"));
 
-            // The boss (issue 6) comes; its death ends the area: the next one loads and the route goes on in it.
+            // The boss comes; its death ends the area: the next one loads and the route goes on in it.
             Assert.True(WaitFor(phone, () => Hero.IsBossBattle(), 30));
             Collect(phone, 40, () => !Hero.IsBossBattle()); // its slashes meet the boss when it opens up
             Assert.Equal(1, Score.bossCount);

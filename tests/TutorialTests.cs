@@ -1,4 +1,4 @@
-// The first play (issue 6): a first launch's intro brings the hero into the tutorial, whose steps ask for moves and a
+// The first play: a first launch's intro brings the hero into the tutorial, whose steps ask for moves and a
 // quota of slashes; its end ends the first play, so the next boot is a returning launch. The dojo replays it.
 using System.Linq;
 using Player;

@@ -1,4 +1,4 @@
-// The chapter's boss (issue 6): a spawner of its own (RunnerEnemySpawnerChapterBoss) whose wave brings the boss, which
+// The chapter's boss: a spawner of its own (RunnerEnemySpawnerChapterBoss) whose wave brings the boss, which
 // rides ahead of the hero, switches lanes and attacks: its Animator's states (prepare, attack) warn the lane and shoot
 // a projectile down it (RunnerEnemyGridProjectile); after its attacks it is open to a slash (its weak point shows).
 using System.Linq;

@@ -1,4 +1,4 @@
-// The first play (issue 6). Area 1 holds the intro: its tile (TileLoopIntro, which the area's tile set takes while the
+// The first play. Area 1 holds the intro: its tile (TileLoopIntro, which the area's tile set takes while the
 // tutorial is on) and, shown only on the first play, the failsafe that shows the intro's steps (RunnerIntro) and that
 // tile once the area is in; the last step brings the hero in. Chapter 1's run scenes hold the tutorial, which the HUD
 // shows in a tutorial run: a step a move, a slash quota, a timed step and the end, which ends the first play.

@@ -1,7 +1,8 @@
 // The run scenes: "Encampment" (build index 2, the first-play run and chapter 1's run scene) and "Additive Load System
 // Chapter 1..3" (4, 5, 6), one builder for all, by chapter: the hero's rig (RunnerHero, its model and costume, the
 // cameras, the effect pools), the HUD (RunScene.Hud.cs), TileCanvas with the pickups, the enemy spawners and their
-// spawn folders (RunScene.Spawns.cs), the pause, revive, slot-machine and end objects, and the area loader. Issue 6 adds the bosses and the first-play tutorial. Art and sounds are blank placeholders.
+// spawn folders (RunScene.Spawns.cs), the chapter's boss (RunScene.Boss.cs), the pause, revive, slot-machine and end
+// objects, the first-play tutorial (RunScene.Tutorial.cs) and the area loader. Art and sounds are blank placeholders.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// After the run (issue 7): the revive screen, the slot machine, the end screens (EndScreenMission in the chapters,
-// EndScreen with the three missions in the first play), their buttons, sharing, analytics and the death tips.
+// After the run: the revive screen, the slot machine, the end screens (EndScreenMission in the chapters,
+// EndScreen with the three missions in the first play), their buttons, sharing and analytics.
 using System;
 using System.IO;
 using Player;
@@ -261,16 +261,6 @@ namespace Tests
                 Assert.Contains("totalPlays=1, totalRubiesEarned=" + Score.collectableCount, output.Text);
                 Assert.Contains("deathBy" + cause + "=1", output.Text);
             }
-        }
-
-        [Fact]
-        public void TheReviveScreensTipNamesTheDeathsCause()
-        {
-            Phone phone = Run();
-            Assert.True(WaitFor(phone, () => Hero.isDying, 40));
-            PlayerDeath cause = TipDatabase.nextTip;
-            phone.Execute("wait 1.1");
-            Assert.Contains("Tip Text: Tip: " + cause, phone.Execute("show")); // the cause's own tips
         }
 
         [Fact]

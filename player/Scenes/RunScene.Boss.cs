@@ -1,4 +1,4 @@
-// The chapter's boss (issue 6): a spawner of its own (RunnerEnemySpawnerChapterBoss) whose wave brings the boss, which
+// The chapter's boss: a spawner of its own (RunnerEnemySpawnerChapterBoss) whose wave brings the boss, which
 // rides ahead of the hero, switches lanes and attacks: its Animator's states (prepare, attack) warn the lane and shoot
 // a projectile down it (RunnerEnemyGridProjectile); after its attacks it is open to a slash (its weak point shows).
 using System.Linq;
@@ -53,7 +53,7 @@ namespace Player
             intro.AddEvent(new AnimationEvent { time = 1f, functionName = "PopupBoss" });
             controller.SetStateClip("Intro", intro);
             controller.SetDefaultState("Intro");
-            controller.SetStateClip("Idle", AnimClip("Boss Idle", 1f), true);
+            controller.SetStateClip("Idle", AnimClip("Boss Idle", 1f));
             controller.AddExitTransition("Intro", "Idle");
             controller.SetStateClip("Death", AnimClip("Boss Death", 1f));
             controller.AddTransition(null, "Death", "Death", 1);

@@ -453,9 +453,9 @@ public class RunnerHero : MonoBehaviour {
 
 	/// <summary>
 	/// One spawner runs at a time. When it is done the next one is picked: the tutorial's queue in
-	/// order (from its quota step on), else the mission's first spawner, then its only-spawners, the chapter boss (every
-	/// bossInterval spawns, or every boss-spawner level spawns in a regular mission) or the spawners
-	/// open at the current level plus the mission's added ones.
+	/// order (from its quota step on), else the mission's first spawner, then its only-spawners, the
+	/// chapter boss (every bossInterval spawns, or every boss-spawner level spawns in a regular
+	/// mission) or the spawners open at the current level plus the mission's added ones.
 	/// </summary>
 	void UpdateSpawner(){
 		if(runningSpawner != null && runningSpawner.IsRunning()){

@@ -338,8 +338,9 @@ public class RunnerHero : MonoBehaviour {
 		for(; i >= 0 && i < laid.Length; i += step){
 			Vector3 to = laid[i].position - position;
 			float length = to.magnitude;
-			if(new Vector3(to.x, 0, to.z).sqrMagnitude > 0.0001f){
-				heading = Quaternion.LookRotation(new Vector3(to.x, 0, to.z) * step);
+			Vector3 flat = new Vector3(to.x, 0, to.z);
+			if(flat.sqrMagnitude > 0.0001f){
+				heading = Quaternion.LookRotation(flat * step);
 			}
 			if(length >= distance){
 				position += to / length * distance;

@@ -1,7 +1,6 @@
 // The chapter boss, met in a returning launch's run once the boss spawner's level of spawners have run: its
 // banner, its warned lanes and shots, the windows in which slashes hurt it, and its death, which ends the area.
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -34,9 +33,7 @@ namespace Tests
         /// <summary>A returning launch's run (no god mode), played until the boss comes.</summary>
         static Phone ToTheBoss()
         {
-            string data = Fresh.NewDataFolder();
-            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"TimesAppOpened\":\"i:1\"}");
-            Phone phone = IntroTests.Installed(data);
+            Phone phone = IntroTests.Returning();
             phone.Execute("wait 0.2");
             for (float t = 0; t < 60 && !Hero.IsBossBattle(); t += 0.05f) Play(phone);
             Assert.True(Hero.IsBossBattle() && !Hero.isDying);

@@ -88,9 +88,7 @@ namespace Tests
         [Fact]
         public void ARunPlayedAfterLeavingOneWithLiveEnemiesRevives()
         {
-            string data = Fresh.NewDataFolder();
-            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"TimesAppOpened\":\"i:1\"," + TitleTests.Money(0, 100) + "}");
-            Phone phone = IntroTests.Installed(data); // a returning launch's run, left from its pause once its enemies are out
+            Phone phone = IntroTests.Returning(TitleTests.Money(0, 100)); // its run, left from its pause once its enemies are out
             TitleTests.Run(phone, "wait 2", "tap Pause", "tap Quit", "wait 1", "tap Quick Play");
             Die(phone);
             phone.Execute("tap Revive");

@@ -19,6 +19,14 @@ namespace Tests
             return phone;
         }
 
+        /// <summary>A returning launch, booted (with these other saves): it goes straight into the next mission's run.</summary>
+        public static Phone Returning(string saves = "")
+        {
+            string data = Fresh.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"TimesAppOpened\":\"i:1\"" + (saves == "" ? "" : "," + saves) + "}");
+            return Installed(data);
+        }
+
         [Fact]
         public void AFirstLaunchShowsTheLogoAndGoesToTheFirstPlay()
         {

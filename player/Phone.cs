@@ -120,9 +120,12 @@ namespace Player
         string Tap(string name)
         {
             List<GameObject> named = Named(name);
-            int nth = 1, space = name.LastIndexOf(' ');
-            if (named.Count == 0 && space > 0 && int.TryParse(name.Substring(space + 1), NumberStyles.None, CultureInfo.InvariantCulture, out nth) && nth > 0)
+            int nth = 1, number, space = name.LastIndexOf(' ');
+            if (named.Count == 0 && space > 0 && int.TryParse(name.Substring(space + 1), NumberStyles.None, CultureInfo.InvariantCulture, out number) && number > 0)
+            {
+                nth = number;
                 named = Named(name = name.Substring(0, space));
+            }
             if (named.Count < nth) return "no active object named " + name + (nth > 1 ? " (" + nth + ")" : "");
             List<GameObject> pressable = named.Where(Pressable).ToList();
             GameObject target = (pressable.Count >= nth ? pressable : named)[nth - 1];

@@ -31,6 +31,7 @@ namespace Tests
             Assert.Contains(Ask, asked);
             Assert.Contains("Text: Yes", asked);
             Assert.Contains("Text: No", asked);
+            Assert.Equal("no active object named Lane Left", phone.Execute("tap Lane Left"));
 
             using (var output = new Output())
             {

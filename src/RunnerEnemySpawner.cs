@@ -190,9 +190,7 @@ public class RunnerEnemySpawner : MonoBehaviour
 				running = false;
 			return;
 		}
-		Vector3 point;
-		Quaternion heading;
-		if (Time.time < nextSpawn || !OnRoute(spawnDistance, out point, out heading))
+		if (Time.time < nextSpawn || !OnRoute(spawnDistance, out _, out _))
 			return;
 		EnemySpawn e = enemySpawn[wave];
 		if (e.dontSpawnTillDeath && e.leftCurrent == e.amount && !allowEnd)

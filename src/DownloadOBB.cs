@@ -125,6 +125,10 @@ public class DownloadOBB : MonoBehaviour
 		if (firstSceneDownloader.error != null)
 		{
 			Debug.Log(firstSceneDownloader.error);
+			// Shows the buttons again, as the own server's error does.
+			loadingObject.gameObject.SetActive(false);
+			confirmButton.gameObject.SetActive(true);
+			exitButton.gameObject.SetActive (true);
 		}
 		else
 		{
@@ -200,7 +204,9 @@ public class DownloadOBB : MonoBehaviour
 			}
 			GooglePlayDownloader.resetPath();
 			checkPath();
+			Application.LoadLevel ("First Scene");
 		}
+		request.Dispose();
 	}
 
 	public void __loadMainLevel(string var)

@@ -47,6 +47,20 @@ namespace Tests
         }
 
         [Fact]
+        public void YesWritesTheFileThatTheServerSendsAndGoesOnToFirstScene()
+        {
+            Phone phone = Fresh.Boot();
+            string served = Path.Combine(Fresh.NewDataFolder(), "main.obb");
+            File.WriteAllBytes(served, new byte[] { 1 });
+            typeof(DownloadOBB).GetField("serverUrl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(Object.FindObjectOfType<DownloadOBB>(), "file://" + served); // a server that answers
+            phone.Execute("tap Yes");
+
+            Assert.StartsWith("scenes: First Scene", phone.Execute("show"));
+            Assert.NotNull(GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.GetExpansionFilePath()));
+        }
+
+        [Fact]
         public void NoQuitsTheGame()
         {
             Phone phone = Fresh.Boot();

@@ -3,7 +3,7 @@ using UnityEngine.Analytics;
 using System.Collections.Generic;
 
 /// <summary>
-/// Per-session totals, sent as a single "session" event.
+/// Per-session totals, sent as the "session" and "sessionDeaths" events.
 /// </summary>
 public class PlaySessionAnalytics
 {
@@ -20,7 +20,8 @@ public class PlaySessionAnalytics
 	
 	/// <summary>
 	/// Sends the totals plus a death count for every death type; the keys are event names on the
-	/// analytics side, so renaming them splits the data.
+	/// analytics side, so renaming them splits the data. The service takes at most 10 parameters an
+	/// event, so the counts past the tenth go, with the session number, in "sessionDeaths".
 	/// </summary>
 	public void ReportSession()
 	{
@@ -36,7 +37,11 @@ public class PlaySessionAnalytics
 			{ "totalSkippedRewardedAdsPlayed", TotalSkippedRewardedAdsPlayed },
 			{ "deathByNone", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.None) },
 			{ "deathByBerserker", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.Berserker) },
-			{ "deathByBoss", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.Boss) },
+			{ "deathByBoss", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.Boss) }
+		};
+		var deaths = new Dictionary<string, object>
+		{
+			{ "sessionNumber", SessionNumber },
 			{ "deathByInstantMook", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.SuddenMook) },
 			{ "deathByJumper", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.Jumper) },
 			{ "deathByMook", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.Mook) },
@@ -48,5 +53,6 @@ public class PlaySessionAnalytics
 			{ "deathByProjectile", AnalyticsSystem.Instance.GetPlayerDeathData (PlayerDeath.Projectile) }
         };
 		Analytics.CustomEvent (customEvent, items);
+		Analytics.CustomEvent ("sessionDeaths", deaths);
 	}
 }

@@ -258,6 +258,7 @@ namespace Tests
                 Assert.Contains("[Analytics] gamePlay {sessionNumber=1, missionNumber=1, isMissionReplay=False, numberOfRevives=0, characterUsed=0, weaponUsed=0, earnedRubies=" + Score.collectableCount, output.Text);
                 Assert.Contains("totalPlays=1, totalRubiesEarned=" + Score.collectableCount, output.Text);
                 Assert.Contains("deathBy" + cause + "=1", output.Text);
+                Assert.DoesNotMatch(@"\[Analytics\] \w+ \{([^,}]*, ){10}", output.Text); // the service takes at most 10 parameters an event
             }
         }
 

@@ -24,6 +24,7 @@ public class ReplayScreenshot : MonoBehaviour
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         string destination = string.Empty;
         // The file name has one-second resolution, so two captures in the same second overwrite
         // each other.

@@ -107,6 +107,7 @@ public class Share : MonoBehaviour {
 		screenTexture.Apply();
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		string destination = Path.Combine( Application.persistentDataPath, "yureiNinjaScreenshot.png");
 		File.WriteAllBytes(destination, dataToSave);
 		

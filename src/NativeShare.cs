@@ -1,3 +1,5 @@
+using System.Collections;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,10 +13,18 @@ public class NativeShare : MonoBehaviour
     {
         // This path has to match where CaptureScreenshot writes a relative file name.
         string screenShotPath = Application.persistentDataPath + "/" + ScreenshotName;
-        // The screenshot is written asynchronously, so the file may not exist yet when Share reads
-        // the path below.
+        // The screenshot is written asynchronously, so the last capture's file is removed and the
+        // share waits until this capture's file is there.
+        File.Delete(screenShotPath);
         Application.CaptureScreenshot(ScreenshotName);
-        Share("Scored " + (int)RunnerHero.current.hudSystem.currentScore.currentScore + " in #YureiNinja! Try to beat me: " + googleplayUrl , screenShotPath, string.Empty, string.Empty);
+        StartCoroutine(ShareWhenWritten("Scored " + (int)RunnerHero.current.hudSystem.currentScore.currentScore + " in #YureiNinja! Try to beat me: " + googleplayUrl , screenShotPath));
+    }
+
+    IEnumerator ShareWhenWritten(string shareText, string screenShotPath)
+    {
+        while (!File.Exists(screenShotPath))
+            yield return null;
+        Share(shareText, screenShotPath, string.Empty, string.Empty);
     }
 
     /// <summary>

@@ -107,6 +107,10 @@ public class IntroAPI : MonoBehaviour {
         sceneLoaded = true;
     }
 
+    void OnDestroy() {
+        SceneManager.activeSceneChanged -= SceneLoaded;
+    }
+
     void OnApplicationQuit() {
         Debug.LogError( "Collectibles " + ScoreTable.GetOverallScore().collectableCount );
         Debug.LogError( "SavingData" );

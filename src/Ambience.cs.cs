@@ -13,23 +13,29 @@ public class TileAmbience : MonoBehaviour{
 		gameObject.SetActive(true);
 		// The player ambience follows the hero's model and the other follows the hero root, so
 		// each picks up a different transform.
-		ParentTo(ambiencePlayer.transform,RunnerHero.current.playerModel.transform);
-		ParentTo(ambienceMainCharacter.transform,RunnerHero.current.transform);
+		ParentTo(ambiencePlayer != null ? ambiencePlayer.transform : null,RunnerHero.current.playerModel.transform);
+		ParentTo(ambienceMainCharacter != null ? ambienceMainCharacter.transform : null,RunnerHero.current.transform);
 	}
 	
 	public void DisableAmbience(){
 		gameObject.SetActive(false);
 		
-		ambienceMainCharacter.gameObject.SetActive(false);
 		// Reparenting back here keeps the pieces alive with the tile instead of leaving them on
-		// the hero after the swap.
-		ambienceMainCharacter.transform.parent = this.transform;
-		ambiencePlayer.gameObject.SetActive(false);
-		ambiencePlayer.transform.parent = this.transform;
-		
-		ambienceMainCharacter.transform.localPosition = ambiencePlayer.transform.localPosition = Vector3.zero;
-		ambienceMainCharacter.transform.localScale = ambiencePlayer.transform.localScale = Vector3.one;
-		ambienceMainCharacter.transform.localRotation = ambiencePlayer.transform.localRotation = Quaternion.identity;
+		// the hero after the swap. An unset slot is skipped, as in ParentTo.
+		if(ambienceMainCharacter != null){
+			ambienceMainCharacter.gameObject.SetActive(false);
+			ambienceMainCharacter.transform.parent = this.transform;
+			ambienceMainCharacter.transform.localPosition = Vector3.zero;
+			ambienceMainCharacter.transform.localScale = Vector3.one;
+			ambienceMainCharacter.transform.localRotation = Quaternion.identity;
+		}
+		if(ambiencePlayer != null){
+			ambiencePlayer.gameObject.SetActive(false);
+			ambiencePlayer.transform.parent = this.transform;
+			ambiencePlayer.transform.localPosition = Vector3.zero;
+			ambiencePlayer.transform.localScale = Vector3.one;
+			ambiencePlayer.transform.localRotation = Quaternion.identity;
+		}
 		
 	}
 	

@@ -73,6 +73,11 @@ namespace Tests
             string shown = phone.Execute("show");
             Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, DontDestroyOnLoad\n", shown);
             Assert.Contains("Alert: Catacombs", shown); // the area's name
+            // An area whose ambience leaves a slot unset: the other goes onto the hero, and back to the area at its end.
+            TileAmbience ambience = Hero.tileCanvas.GetTileSet().tileAmbience;
+            ambience.ambiencePlayer = null;
+            ambience.UseAmbience();
+            Assert.Equal(Hero.transform, ambience.ambienceMainCharacter.transform.parent);
             Vector3 start = Hero.transform.position;
             var headings = new System.Collections.Generic.HashSet<int>();
             for (int i = 0; i < 40; i++)
@@ -93,6 +98,7 @@ namespace Tests
             phone.Execute("wait 5");
             Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, Area 2, DontDestroyOnLoad\n", phone.Execute("show"));
             Assert.All(UnityEngine.Object.FindObjectsOfType<TileLoop>(), t => Assert.Equal("Area 2", t.gameObject.scene.name));
+            Assert.Equal(ambience.transform, ambience.ambienceMainCharacter.transform.parent);
         }
 
         [Fact]

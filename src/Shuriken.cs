@@ -115,7 +115,7 @@ public class Shuriken : MonoBehaviour
 
 		
 				transform.position = transform.position + dir;
-				GetComponent<Rigidbody> ().MovePosition (transform.position + dir);
+				GetComponent<Rigidbody> ().MovePosition (transform.position);
 		
 				UpdateSpeed ();
 		}

@@ -188,6 +188,13 @@ namespace Tests
                 }
                 int kills = Score.killCount;
                 phone.Execute("tap " + Lanes[HeroLane]);
+                Shuriken thrown = probe == 0 ? UnityEngine.Object.FindObjectOfType<Shuriken>() : null;
+                if (thrown != null) // its first frame's step: 400 * 0.4 units a second
+                {
+                    Vector3 from = thrown.transform.position;
+                    phone.Execute("wait 0.0167");
+                    Assert.Equal(160f, Vector3.Distance(from, thrown.transform.position) / Time.deltaTime, 0);
+                }
                 phone.Execute("wait 1"); // a shuriken's flight
                 reached[probe] = Score.killCount > kills;
             }

@@ -137,10 +137,10 @@ public class EnemyPatternSystem : MonoBehaviour {
 							runnerEnemy.GetComponent<Rigidbody>().useGravity = true;
 						}
 						if(runnerEnemy){
-							// A negative vertical step is replaced by +100 before MovePosition is
+							// A negative vertical step is clamped to zero before MovePosition is
 							// called.
 							if(rigidbodyPosition.y < 0){
-								rigidbodyPosition.y = 100f;
+								rigidbodyPosition.y = 0f;
 							}
 							runnerEnemy.GetComponent<Rigidbody>().MovePosition(runnerEnemy.transform.position + rigidbodyPosition);
 						}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class RunnerEnemyBoss : MonoBehaviour
 {
 	/// <summary>
-	/// Set from the constructor, so it points at the most recently constructed boss; other scripts
+	/// Set when a boss is enabled, so it points at the most recently enabled boss; other scripts
 	/// reach the active boss through it.
 	/// </summary>
 	public static RunnerEnemyBoss current = null;
@@ -65,10 +65,10 @@ public class RunnerEnemyBoss : MonoBehaviour
 	bool justEndedAttack;
 
 	/// <summary>
-	/// Unity may construct MonoBehaviours more than once, so this registration runs per
-	/// construction, not per scene start.
+	/// Unity may construct MonoBehaviours more than once, and for prefabs too, so this registration
+	/// runs when the boss is enabled, not per construction.
 	/// </summary>
-	public RunnerEnemyBoss()
+	void OnEnable()
 	{
 		current = this;
 		InstantKill = false;

@@ -45,11 +45,10 @@ public class MovingTrap : MonoBehaviour {
     {
         if (anim != null)
         {
-            // Reports ended while the animation is still playing, not only after the trap has
-            // fired.
+            // Not ended while the animation is still playing, even once the trap has fired.
             if (anim.isPlaying)
             {
-                return true;
+                return false;
             }
         }
         return ended;

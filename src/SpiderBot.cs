@@ -7,7 +7,7 @@ public class SpiderBot : MonoBehaviour {
 
 	private void OnEnable(){
 		// Starts 30 units behind along its facing direction each time it is enabled.
-		transform.Translate(transform.forward * -30f);
+		transform.Translate(Vector3.forward * -30f);
 	}
 
 	void RandomSpeed(){
@@ -19,9 +19,9 @@ public class SpiderBot : MonoBehaviour {
 	private void Update(){
 		if(!runForward){
 			// The backward leg runs 1.5 times faster than the forward leg.
-			transform.Translate(transform.forward * -moveSpeed * 1.5f * Time.deltaTime);
+			transform.Translate(Vector3.forward * -moveSpeed * 1.5f * Time.deltaTime);
 		}else{
-			transform.Translate(transform.forward * moveSpeed * Time.deltaTime);
+			transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 		}
 		if(runForward){
 			if(transform.localPosition.z >= 0){

@@ -688,8 +688,8 @@ public class RunnerEnemy : MonoBehaviour
         RunnerHero.Vibrate();
 
         // With more than one life the hit only stuns, pushes back and costs a life. The kill path
-        // below runs only when the hit leaves one life or fewer. For example, life 3 takes two
-        // stun hits and dies on the third.
+        // below runs only when the hit leaves one life or fewer. For example, life 3 takes one
+        // stun hit and dies on the second.
         if(currentLife > 1)
         {
             PlaySound(soundHit);

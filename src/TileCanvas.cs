@@ -93,9 +93,8 @@ public class TileCanvas : MonoBehaviour {
 
 	public int currentTileSet = -1;
 	public bool HasNextTileSet(){
-		// With three sets and currentTileSet 2 this is still true, since it compares Length
-		// against index plus one.
-		return (tileSet.Length >= currentTileSet + 1);
+		// With three sets and currentTileSet 2 this is false: the last set has no next one.
+		return (tileSet.Length > currentTileSet + 1);
 	}
 
 	public SpawnableData GetRareCollectable(int forceCollectable){

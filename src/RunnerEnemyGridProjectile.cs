@@ -36,6 +36,7 @@ public class RunnerEnemyGridProjectile : MonoBehaviour
 	public void Reset()
 	{
 		passThroughGrid = false;
+		lastGetTransformPoint = Vector3.zero;
 		this.transform.LookAt(RunnerHero.current.GetLanePosition(attackGrid) + Vector3.up * 3.0f);
 	}
 	

@@ -38,7 +38,7 @@ public class SpawnableData
 	{
 		if (!initialized) return -1;
 		
-		for (int i = 0; i < spawnLimit; i++)
+		for (int i = 0; i < useableSpawn.Length; i++)
 		{
 			try
 			{

@@ -688,8 +688,8 @@ public class RunnerEnemy : MonoBehaviour
         RunnerHero.Vibrate();
 
         // With more than one life the hit only stuns, pushes back and costs a life. The kill path
-        // below runs only when the hit leaves one life or fewer. For example, life 3 takes one
-        // stun hit and dies on the second.
+        // below runs only once one life is left. For example, life 3 takes two stun hits and dies
+        // on the third.
         if(currentLife > 1)
         {
             PlaySound(soundHit);
@@ -714,12 +714,11 @@ public class RunnerEnemy : MonoBehaviour
                 GetComponent<RunnerEnemyBoss>().Damage();
             }
             ActivateState(m_Damage, true); m_Damage_bool = true;
-            // A boss that rides with the player is detached before its last life, so it stays in
-            // place for the killing hit.
-            if (currentLife <= 1)
+            // A boss that rides with the player is detached by the hit that leaves it one life, and
+            // that hit kills it where it stands.
+            if (currentLife <= 1 && bossParentToPlayer)
             {
-                if (bossParentToPlayer)
-                    transform.parent.parent = null;
+                transform.parent.parent = null;
             }
             else
             {

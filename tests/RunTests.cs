@@ -128,6 +128,14 @@ namespace Tests
             phone.Execute("tap " + Lanes[Lane(Local(Ahead<RunnerEnemy>(4, 12, e => !e.isDying)))]);
             Assert.Equal(kills + 1, Score.killCount);
             Assert.Contains("Combo Text: 2X", phone.Execute("show"));
+
+            // An enemy of two lives is only stunned by the first slash.
+            Assert.True(WaitFor(phone, () => Ahead<RunnerEnemy>(8, 12, e => !e.isDying) != null, 20));
+            RunnerEnemy tough = Ahead<RunnerEnemy>(8, 12, e => !e.isDying);
+            tough.life = 2;
+            tough.RestartVariables(); // as a pooled enemy is readied
+            phone.Execute("tap " + Lanes[Lane(Local(tough))]);
+            Assert.Equal((kills + 1, false), (Score.killCount, tough.isDying));
         }
 
         [Fact]

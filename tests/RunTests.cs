@@ -73,6 +73,11 @@ namespace Tests
             string shown = phone.Execute("show");
             Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, DontDestroyOnLoad\n", shown);
             Assert.Contains("Alert: Catacombs", shown); // the area's name
+            // An area whose ambience leaves a slot unset: the other goes onto the hero, and back to the area at its end.
+            TileAmbience ambience = Hero.tileCanvas.GetTileSet().tileAmbience;
+            ambience.ambiencePlayer = null;
+            ambience.UseAmbience();
+            Assert.Equal(Hero.transform, ambience.ambienceMainCharacter.transform.parent);
             Vector3 start = Hero.transform.position;
             var headings = new System.Collections.Generic.HashSet<int>();
             for (int i = 0; i < 40; i++)
@@ -93,6 +98,7 @@ namespace Tests
             phone.Execute("wait 5");
             Assert.StartsWith("scenes: Additive Load System Chapter 1, Area 1, Area 2, DontDestroyOnLoad\n", phone.Execute("show"));
             Assert.All(UnityEngine.Object.FindObjectsOfType<TileLoop>(), t => Assert.Equal("Area 2", t.gameObject.scene.name));
+            Assert.Equal(ambience.transform, ambience.ambienceMainCharacter.transform.parent);
         }
 
         [Fact]
@@ -122,6 +128,14 @@ namespace Tests
             phone.Execute("tap " + Lanes[Lane(Local(Ahead<RunnerEnemy>(4, 12, e => !e.isDying)))]);
             Assert.Equal(kills + 1, Score.killCount);
             Assert.Contains("Combo Text: 2X", phone.Execute("show"));
+
+            // An enemy of two lives is only stunned by the first slash.
+            Assert.True(WaitFor(phone, () => Ahead<RunnerEnemy>(8, 12, e => !e.isDying) != null, 20));
+            RunnerEnemy tough = Ahead<RunnerEnemy>(8, 12, e => !e.isDying);
+            tough.life = 2;
+            tough.RestartVariables(); // as a pooled enemy is readied
+            phone.Execute("tap " + Lanes[Lane(Local(tough))]);
+            Assert.Equal((kills + 1, false), (Score.killCount, tough.isDying));
         }
 
         [Fact]
@@ -182,6 +196,13 @@ namespace Tests
                 }
                 int kills = Score.killCount;
                 phone.Execute("tap " + Lanes[HeroLane]);
+                Shuriken thrown = probe == 0 ? UnityEngine.Object.FindObjectOfType<Shuriken>() : null;
+                if (thrown != null) // its first frame's step: 400 * 0.4 units a second
+                {
+                    Vector3 from = thrown.transform.position;
+                    phone.Execute("wait 0.0167");
+                    Assert.Equal(160f, Vector3.Distance(from, thrown.transform.position) / Time.deltaTime, 0);
+                }
                 phone.Execute("wait 1"); // a shuriken's flight
                 reached[probe] = Score.killCount > kills;
             }

@@ -11,6 +11,6 @@ public class LoadingButton : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // Cutoff runs from 0 at the left screen edge to 1 at the right.
-        sprite.GetComponent<Renderer>().material.SetFloat( "_Cutoff", Mathf.InverseLerp( 0, Screen.width, Input.mousePosition.x ) );
+        sprite.material.SetFloat( "_Cutoff", Mathf.InverseLerp( 0, Screen.width, Input.mousePosition.x ) );
     }
 }

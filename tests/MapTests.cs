@@ -45,6 +45,7 @@ namespace Tests
         {
             Phone phone = TitleTests.Title(Stars(1, 1));
             Press(phone, "Icon 1");
+            Assert.DoesNotContain("Exception", TitleTests.Run(phone, "wait 0.1")); // Play's loading bar follows the finger
             string shown = phone.Execute("show");
             Assert.Contains("Mission: Mission 1", shown);
             Assert.Contains("Highscore: 1,000", shown);

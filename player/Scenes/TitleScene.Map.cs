@@ -149,7 +149,6 @@ namespace Player
             MissionPlay missionPlay = Add<MissionPlay>(play.gameObject);
             OnClick(play, missionPlay.SetTransition);
             // Its loading bar: a cutoff that follows the finger across the screen.
-            Add<MeshRenderer>(play.gameObject);
             Add<LoadingButton>(play.gameObject).sprite = play.image;
             Nav("Back", w, menus, MenuScreen.MapView);
             return view;

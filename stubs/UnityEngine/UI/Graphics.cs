@@ -8,8 +8,11 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] Color m_Color = Color.white;
+        [NonSerialized] Material m_Material;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        /// <summary>The material it draws with: here a default one of its own.</summary>
+        public virtual Material material { get { return m_Material ?? (m_Material = new Material((Shader)null)); } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 

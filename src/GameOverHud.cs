@@ -132,12 +132,10 @@ public class GameOverHud : MonoBehaviour
 		}
 		else
 		{
-			// After an ad, the screen waits for the reward flag, then revives once for free and
-			// clears the flag.
-			if (!this.rewardedAdsShown && this.reviveAdsRequest != null)
+			// Once an ad has set the reward flag, the screen revives once for free and clears the
+			// flag; an ad closed before its end leaves the countdown running.
+			if (!this.rewardedAdsShown && this.reviveAdsRequest != null && this.reviveAdsRequest.shouldReward)
 			{
-				if (!this.reviveAdsRequest.shouldReward)
-					return;
 				this.rewardedAdsShown = true;
 				this.reviveAdsRequest.shouldReward = false;
 				RunnerHero.current.ReviveCharacter(0);

@@ -86,6 +86,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAdClosedBeforeItsEndRevivesNotAndTheCountdownRunsOut()
+        {
+            Phone phone = Run("", 10);
+            Assert.Contains("Revive Info: WATCH AN AD FOR A FREE REVIVE", Die(phone));
+            phone.Execute("tap Revive");
+            var ad = (AdsRequest)typeof(GameOverHud).GetField("reviveAdsRequest", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Find<GameOverHud>());
+            ad.shouldReward = false; // as an ad closed before its end leaves it
+            phone.Execute("wait 5");
+            Assert.True(Hero.isDying && Hero.endScreenWindowActive);
+        }
+
+        [Fact]
         public void ARunPlayedAfterLeavingOneWithLiveEnemiesRevives()
         {
             Phone phone = IntroTests.Returning(TitleTests.Money(0, 100)); // its run, left from its pause once its enemies are out

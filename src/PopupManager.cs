@@ -76,7 +76,7 @@ public class PopupManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This closes only the first open popup it finds, and then the loop stops.
+    /// This closes every open popup, without the close sound.
     /// </summary>
     public void CloseAllPopupSilent()
     {
@@ -85,7 +85,6 @@ public class PopupManager : MonoBehaviour
             if (popup.IsOpen())
             {
                 popup.CloseSilent();
-                break;
             }
         }
     }

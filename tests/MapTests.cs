@@ -80,8 +80,9 @@ namespace Tests
         {
             Phone phone = TitleTests.Title(Stars(1, 1));
             Press(phone, "Icon 1");
-            TitleTests.Run(phone, "tap Play", "wait 1");
+            TitleTests.Run(phone, "tap Skip", "key Escape", "tap Play", "wait 1"); // two popups open: the transition closes both
             Assert.StartsWith("scenes: Additive Load System Chapter 1", phone.Execute("show"));
+            Assert.False(PopupManager.Instance.AnyPopupIsOpen());
             Assert.Equal(1, RunnerHero.SelectedMission.missionId);
             Assert.Same(MissionFullList.GetMission(1), RunnerHero.SelectedMission);
             Assert.Equal(1, AnalyticsSystem.currentGamePlay.MissionNumber);

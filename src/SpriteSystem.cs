@@ -94,7 +94,7 @@ public class SpriteSystem : MonoBehaviour {
 	{
 		if(temp!=text.text)
 		{
-			DestroyImages( text.transform );
+			DestroyImages( transform );
 			Rebuild();
 		}
 	}

@@ -168,7 +168,9 @@ public class TitleScreenWeaponPreview : MonoBehaviour {
 		if(preview){
 			PlayerCostume costume = titleScreenCharacter.costume[titleScreenCharacter.currentCharacter].GetComponent<PlayerCostume>();
 			// Both hands add 90 degrees of yaw over the source's local rotation.
-			EquipToPlayer(weaponSets[id].weaponRight.gameObject,weaponSetsSource[id].weaponRight.gameObject,costume.rightHand,90);
+			if(weaponSets[id].weaponRight != null && weaponSetsSource[id].weaponRight != null){
+				EquipToPlayer(weaponSets[id].weaponRight.gameObject,weaponSetsSource[id].weaponRight.gameObject,costume.rightHand,90);
+			}
 			if(weaponSets[id].weaponLeft != null && weaponSetsSource[id].weaponLeft != null){
 				EquipToPlayer(weaponSets[id].weaponLeft.gameObject,weaponSetsSource[id].weaponLeft.gameObject,costume.leftHand,90);
 			}

@@ -9,10 +9,10 @@ public class MapView : Menu
         if (camera)
         {
             camera.SetActive(true);
+            // Each enable lines the main view pivot up with the map camera's position and rotation.
+            TitleScreenMainCameraPivot.current.transform.position = camera.transform.position;
+            TitleScreenMainCameraPivot.current.transform.rotation = camera.transform.rotation;
         }
-        // Each enable lines the main view pivot up with the map camera's position and rotation.
-        TitleScreenMainCameraPivot.current.transform.position = camera.transform.position;
-        TitleScreenMainCameraPivot.current.transform.rotation = camera.transform.rotation;
         MissionMapUI.Instance.Snap();
         MissionMapUI.Instance.EnableDisableMapPoints(true);
     }

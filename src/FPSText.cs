@@ -21,7 +21,7 @@ public class FPSText : MonoBehaviour
 		this.timeleft -= Time.deltaTime;
 		// Adds timeScale over deltaTime per frame, so the shown figure drops to zero while the
 		// game is paused.
-		this.accum += Time.timeScale / Time.deltaTime;
+		this.accum += Time.deltaTime > 0f ? Time.timeScale / Time.deltaTime : 0f;
 		this.frames++;
 		if ((double) this.timeleft <= 0.0)
 		{

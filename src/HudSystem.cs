@@ -416,7 +416,10 @@ public class HudSystem : MonoBehaviour
 				}
 				nextSoundQueuePlay = Time.time + 0.05f;
 			}
-			pickupSoundQueue--;
+			if (pickupSoundQueue > 0)
+			{
+				pickupSoundQueue--;
+			}
 		}
 	}
 
@@ -904,15 +907,15 @@ public class HudSystem : MonoBehaviour
 		{
 			return;
 		}
-		// Health is held at exactly 1. Values above 1 are clamped, and a value below 0 is also
-		// reset to 1, so with maxHealth 1 the only values that can be stored are 0 and 1.
+		// Health is held between 0 and 1. Values above 1 are clamped to 1 and values below 0 to 0,
+		// so with maxHealth 1 the only values that can be stored are 0 and 1.
 		if (newHealth > 1)
 		{
 			newHealth = 1;
 		}
 		if (newHealth < 0)
 		{
-			newHealth = 1;
+			newHealth = 0;
 		}
 		health = newHealth;
 	}

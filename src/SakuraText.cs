@@ -26,6 +26,7 @@ public class SakuraText : MonoBehaviour
 	public void ForceUpdate()
 	{
 		ScoreTable.LoadData();
+		score = -1;
 	}
 
 	public void AddAmount(int i)

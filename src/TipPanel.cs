@@ -32,7 +32,7 @@ public class TipPanel : MonoBehaviour {
 				return tip;
 			}
 		
-			tip = "Against a " + tip;
+			tip = "Against " + tip;
 			return tip;
 		}else{
 			if(tip == "Game Tips"){

@@ -11,12 +11,11 @@ public class MissionView : Menu
 	private void OnEnable ()
 	{
 		TitleScreenMainCameraPivot.current.currentPivot = pivot;
-		// This reads camera before the null check below, so a missing camera fails here first.
-		TitleScreenMainCameraPivot.current.transform.position = camera.transform.position;
-		TitleScreenMainCameraPivot.current.transform.rotation = camera.transform.rotation;
 
 		if(camera)
 		{
+			TitleScreenMainCameraPivot.current.transform.position = camera.transform.position;
+			TitleScreenMainCameraPivot.current.transform.rotation = camera.transform.rotation;
 			camera.SetActive(true);
 		}
 

@@ -532,8 +532,8 @@ public class EndScreenMission : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds the mission panel and restarts the star animation. StopAllCoroutines also stops the
-	/// score count-up and ChangeText if they are still running.
+	/// Builds the mission panel and restarts the star animation; the score count-up and ChangeText
+	/// go on.
 	/// </summary>
 	public void Open(MissionMapSettings missionSettings, float stars){
 		missionPlayLatest.justUnlocked = false;
@@ -573,8 +573,8 @@ public class EndScreenMission : MonoBehaviour {
 			missionPlayLatest.gameObject.SetActive(false);
 		}
 		UpdateQuota();
-		StopAllCoroutines();
-		StartCoroutine(TransitionStars(stars));
+		StopCoroutine("TransitionStars");
+		StartCoroutine("TransitionStars", stars);
 		for(int i=0; i<missionDetails.Length; i++){
 			textStars[i].text = missionSettings.GetMissionGoal()[i].ToString("n0");
 			missionDetails[i] = new MissionDetail(missionSettings.GetMissionType(), missionSettings.GetMissionTypeSecondary(), 0, missionSettings.GetMissionGoal()[i], false);

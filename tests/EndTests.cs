@@ -159,6 +159,22 @@ namespace Tests
         }
 
         [Fact]
+        public void UnlockingAllStarsBeforeTheRecordsAreSavedStillSavesAndReportsTheRun()
+        {
+            using (var output = new Output())
+            {
+                Phone phone = Run(TitleTests.Money(6000, 0) + ",\"HighScore\":\"i:10\"");
+                Die(phone);
+                phone.Execute("tap Skip");
+                // A held touch skips the details; the stars are bought before the results' records are saved.
+                foreach (string c in new[] { "touch 360 640", "wait 1.2", "release", "tap Unlock All Stars", "tap UnlockMission OK", "wait 1" })
+                    phone.Execute(c);
+                Assert.Equal((3, (int)Score.currentScore), (MissionChecker.GetMissionStars(1), PlayerPrefs.GetInt("HighScore")));
+                Assert.Contains("[PlayGames] ReportScore LEADERBOARD_ID_SCORE " + (int)Score.currentScore, output.Text);
+            }
+        }
+
+        [Fact]
         public void TheFirstPlaysEndScreenAdvancesTheThreeMissionsKeepsThemAndRenewsThemWhenAllAreDone()
         {
             string data = Fresh.NewDataFolder();

@@ -62,8 +62,11 @@ public class EndScreen : MonoBehaviour {
         UpdateHighscore();
         Time.timeScale = 1f;
 
-        // Stops transitions left over from an earlier showing before new ones start.
+        // Stops transitions left over from an earlier showing before new ones start; this showing
+        // may renew the missions again and adds its run to them.
         StopAllCoroutines();
+        missionRenewed = false;
+        justCompleted = false;
 
         // The labels start at the saved totals, which do not yet include this run; ChangeText
         // counts them up.
@@ -129,7 +132,7 @@ public class EndScreen : MonoBehaviour {
         HasSpecialText(missionGui[i].headerText, data);
 
         bool isComplete = AllMissionsComplete();
-        // missionRenewed limits RenewMissions to one call per screen instance.
+        // missionRenewed limits RenewMissions to one call here; OnEnable clears it for the showing.
         if (isComplete)
         {
             AlertCollectable();
@@ -565,8 +568,8 @@ public class EndScreen : MonoBehaviour {
 
     bool missionRenewed = false;
     /// <summary>
-    /// Runs at most once per screen instance. It advances the preset; at the last preset it stops,
-    /// otherwise it draws and animates three new missions.
+    /// Runs at most once in Awake and once per showing. It advances the preset; at the last preset
+    /// it stops, otherwise it draws and animates three new missions.
     /// </summary>
     private void RenewMissions()
     {

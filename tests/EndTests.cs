@@ -202,6 +202,22 @@ namespace Tests
         }
 
         [Fact]
+        public void MissionsLeftDoneRenewWhenTheEndScreenOpensAndTheNextOnesDoneInTheSameRunRenewToo()
+        {
+            string data = Fresh.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Mission0-0\":\"i:1\",\"Mission0-1\":\"i:500\",\"Mission0-2\":\"i:50\"," +
+                "\"Mission1-0\":\"i:199\",\"Mission1-1\":\"i:1\",\"Mission1-2\":\"i:10\"}"); // the first preset done, the next one a ruby short
+            Phone phone = FirstPlayDeath(data, () => Hero.hudSystem.AddCollectable(CollectableType.Ruby));
+            phone.Execute("tap Skip");
+            phone.Execute("wait 2");
+            Assert.Contains("Reward: 100 Rubies", phone.Execute("show"));
+            foreach (string c in new[] { "touch 10 10", "release", "wait 2" }) phone.Execute(c);
+            Assert.Contains("Reward: 300 Rubies", phone.Execute("show"));
+            foreach (string c in new[] { "touch 10 10", "release", "wait 2" }) phone.Execute(c);
+            Assert.Equal(2, PlayerPrefs.GetInt("MissionLevel"));
+        }
+
+        [Fact]
         public void AfterTheLastPresetTheMissionsShowAsDone()
         {
             string data = Fresh.NewDataFolder();

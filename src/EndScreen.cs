@@ -462,6 +462,8 @@ public class EndScreen : MonoBehaviour {
                 startingNumber = 0;
                 break;
             case MissionType.Upgrade:
+                // The buff level is the progress itself, so only its rise past the stored value is added.
+                addNumber -= mission.currentValue;
                 break;
             case MissionType.RunWithoutRubies:
                 startingNumber = 0;

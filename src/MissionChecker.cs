@@ -6,7 +6,8 @@ public class MissionChecker : MonoBehaviour {
     {
         if (IsMissionUnlocked(x))
         {
-            if (GetMissionStars(x) == -1)
+            // A missing key (mission 1 before anything is stored) is unplayed, as -1 is.
+            if (PlayerPrefs.GetFloat("Star Mission " + x, -1) == -1)
             {
                 return false;
             }

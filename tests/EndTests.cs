@@ -218,6 +218,23 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFirstPlaysEndScreenKeepsAnUpgradeMissionAtTheBuffsLevelAndItsReplayIsNoReplay()
+        {
+            string data = Fresh.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"BUFF_Magnet\":\"i:1\"}");
+            Phone phone = FirstPlayDeath(data, () => MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Upgrade, MissionType_Secondary.BuffMagnet, 1, 3, true),
+                new MissionDetail(MissionType.Jump, 0, 0, 10, true), new MissionDetail(MissionType.Slide, 0, 0, 10, true) }); // no preset has it
+            phone.Execute("tap Skip");
+            phone.Execute("wait 3");
+            Assert.Contains("Mission 1 Progress: 33%", phone.Execute("show")); // level 1 of 3, not upgraded since
+            Assert.Equal(1, MissionDetail.GetMission(0).currentValue);
+
+            phone.Execute("tap Replay");
+            phone.Execute("wait 1");
+            Assert.False(AnalyticsSystem.currentGamePlay.IsMissionReplay); // mission 1 holds no stars yet
+        }
+
+        [Fact]
         public void AfterTheLastPresetTheMissionsShowAsDone()
         {
             string data = Fresh.NewDataFolder();

@@ -193,6 +193,9 @@ public class MissionPauseScreen : MonoBehaviour {
         endScore.currentScore = RunnerHero.current.hudSystem.currentScore.currentScore;
 
         endScore.killCount = RunnerHero.current.hudSystem.currentScore.killCount;
+        endScore.killCountBerserker = RunnerHero.current.hudSystem.currentScore.killCountBerserker;
+        endScore.killCountJumper = RunnerHero.current.hudSystem.currentScore.killCountJumper;
+        endScore.killCountSuddenMook = RunnerHero.current.hudSystem.currentScore.killCountSuddenMook;
         endScore.killShurikenCount = RunnerHero.current.hudSystem.currentScore.killShurikenCount;
         endScore.killSwipeSlash = RunnerHero.current.hudSystem.currentScore.killSwipeSlash;
         endScore.time = RunnerHero.current.hudSystem.currentScore.time;
@@ -209,6 +212,7 @@ public class MissionPauseScreen : MonoBehaviour {
         endScore.bashed = RunnerHero.current.hudSystem.currentScore.bashed;
         endScore.powerups = RunnerHero.current.hudSystem.currentScore.powerups;
         endScore.revive = RunnerHero.current.hudSystem.currentScore.revive;
+        endScore.activeSkillUse = RunnerHero.current.hudSystem.currentScore.activeSkillUse;
 
         if (MissionDetail.MissionMax())
         {
@@ -264,6 +268,10 @@ public class MissionPauseScreen : MonoBehaviour {
             case MissionType.Score:
             case MissionType.Multiplier:
             case MissionType.RunWithoutRubies:
+                completeScore = 0;
+                break;
+            // The buff level is the progress itself, so the stored progress is not added to it.
+            case MissionType.Upgrade:
                 completeScore = 0;
                 break;
             case MissionType.Unlock:

@@ -339,9 +339,9 @@ namespace Tests
         }
 
         [Fact]
-        public void ThePauseScreenShowsTheRunsShurikenSwipeKillAndSurviveTimeProgress()
+        public void ThePauseScreenShowsTheRunsShurikenSwipeKillSurviveTimeBerserkerKillSkillUseAndUpgradeProgress()
         {
-            Phone phone = Run();
+            Phone phone = Run("\"BUFF_Magnet\":\"i:1\"");
             MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Shuriken, 0, 0, 10, true),
                 new MissionDetail(MissionType.SwipeKill, 0, 0, 10, true), new MissionDetail(MissionType.SurviveTime, 0, 0, 10, true) }; // no preset has them
             phone.Execute("wait 1.5");
@@ -353,6 +353,18 @@ namespace Tests
             Assert.Contains("Mission 1: Shuriken <color=#ff0000>9</color> Enemies", shown);
             Assert.Contains("Mission 2: Swipe Kill <color=#ff0000>9</color> Enemies", shown);
             Assert.Matches("Mission 3: Survive <color=#ff0000>[0-9]</color> Minutes", shown); // a second or more
+
+            phone.Execute("tap Resume");
+            phone.Execute("wait 4.2"); // the countdown
+            MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Kill, MissionType_Secondary.Berserker, 0, 10, true),
+                new MissionDetail(MissionType.UseSkill, 0, 0, 10, true), new MissionDetail(MissionType.Upgrade, MissionType_Secondary.BuffMagnet, 1, 3, true) };
+            Hero.EnemyKilled(0, false, PlayerDeath.Berserker);
+            Hero.hudSystem.AddActiveSkillUse(); // as the skill's use counts it
+            phone.Execute("tap Pause");
+            shown = phone.Execute("show");
+            Assert.Contains("Mission 1: Beat <color=#ff0000>9</color>", shown);
+            Assert.Contains("Mission 2: Use <color=#ff0000>9</color>", shown);
+            Assert.Contains("Mission 3 Progress: 33%", shown); // level 1 of 3
         }
     }
 }

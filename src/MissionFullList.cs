@@ -37,7 +37,7 @@ public class MissionFullList : MonoBehaviour {
 
     public void CheckAndUnlockNextMission(int currentMission)
     {
-        if (currentMission + 1 >= mission.Length)
+        if (currentMission + 1 > mission.Length)
         {
             return;
         }

@@ -2,6 +2,7 @@
 // EndScreen with the three missions in the first play), their buttons, sharing and analytics.
 using System;
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -17,12 +18,12 @@ namespace Tests
 
         static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-        /// <summary>A mission started from the title (as its Play button does), after waiting there (ads come after 10 s).</summary>
-        static Phone Run(string saves = "", float atTitle = 0)
+        /// <summary>A mission (else the first) started from the title (as its Play button does), after waiting there (ads come after 10 s).</summary>
+        static Phone Run(string saves = "", float atTitle = 0, int mission = 1)
         {
             Phone phone = TitleTests.Title("\"TimesAppOpened\":\"i:1\"" + (saves == "" ? "" : "," + saves));
             phone.Execute("wait " + atTitle);
-            MissionPlay.LoadMission(MissionFullList.GetMission(1));
+            MissionPlay.LoadMission(MissionFullList.GetMission(mission));
             phone.Execute("wait 0.5");
             return phone;
         }
@@ -156,6 +157,16 @@ namespace Tests
                 phone.Execute("tap UnlockMission OK");
                 Assert.Equal((3, 1000 + 2 * rubies), (MissionChecker.GetMissionStars(1), PlayerPrefs.GetInt("collectableCountOverall")));
             }
+        }
+
+        [Fact]
+        public void StarsOnTheSecondToLastMissionUnlockTheLast()
+        {
+            string saves = string.Join(",", Enumerable.Range(1, 134).Select(i => "\"Star Mission " + i + "\":\"f:" + (i == 134 ? -1 : 3) + "\""));
+            Phone phone = Run(saves, 0, 134); // a shuriken mission: 18 for its first star
+            for (int i = 0; i < 18; i++) Hero.EnemyKilled(0, true, PlayerDeath.Mook);
+            End(phone);
+            Assert.Equal((1, true), (MissionChecker.GetMissionStars(134), MissionChecker.IsMissionUnlocked(135)));
         }
 
         [Fact]

@@ -78,9 +78,14 @@ public class MissionPlayLatest : MonoBehaviour
 
 		justUnlocked = true;
 
+		if (!MissionChecker.IsMissionUnlocked(mission.missionId))
+		{
+			MissionChecker.UnlockMission(mission.missionId);
+		}
+
 		if (buyStars == true)
 		{
-			MissionChecker.SetStar (RunnerHero.current.GetMission().missionId, 3);
+			MissionChecker.SetStar (mission.missionId, 3);
 		}
 	}
 

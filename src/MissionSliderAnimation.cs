@@ -28,11 +28,11 @@ public class MissionSliderAnimation : MonoBehaviour
 
             newAnchoredPosition.x += script.toAdd;
 
-            // Aims for one toAdd past the current width every frame, so the exact-equality check
-            // below is unlikely to pass.
+            // The width takes the whole step at once, as the fill does, so the check below ends the
+            // expand phase on this frame.
             float newWidth = layoutSize.preferredWidth + script.toAdd;
 
-            layoutSize.preferredWidth = Mathf.Lerp(layoutSize.preferredWidth, newWidth, Time.deltaTime * 25);
+            layoutSize.preferredWidth = newWidth;
 
             sliderFill.sizeDelta = newAnchoredPosition;
 

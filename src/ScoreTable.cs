@@ -395,8 +395,9 @@ public class ScoreTable
 
     public string GetScore(bool formatted)
     {
-        // Uses the current culture's group separators; 12345 becomes 12,345 in English cultures.
-        return ((int)currentScore).ToString("n0");
+        // Formatted, uses the current culture's group separators; 12345 becomes 12,345 in English
+        // cultures.
+        return formatted ? ((int)currentScore).ToString("n0") : GetScore();
     }
 
     public string GetScore()

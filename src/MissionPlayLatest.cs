@@ -114,7 +114,8 @@ public class MissionPlayLatest : MonoBehaviour
 
         MissionFullList.Instance.CheckAndUnlockNextMission(RunnerHero.current.GetMission().missionId);
 
-        if (MissionFullList.GetLockedMissionStatic().missionId -RunnerHero.current.GetMission().missionId <= 1)
+        // With every mission unlocked there is no locked one, and the newest unlocked one is next.
+        if (MissionFullList.GetLockedMissionStatic() != null && MissionFullList.GetLockedMissionStatic().missionId -RunnerHero.current.GetMission().missionId <= 1)
         {
             missionLatest = MissionFullList.GetLockedMissionStatic();
         }

@@ -160,13 +160,14 @@ namespace Tests
         }
 
         [Fact]
-        public void StarsOnTheSecondToLastMissionUnlockTheLast()
+        public void StarsOnTheSecondToLastMissionUnlockTheLastAndTheEndScreenOffersIt()
         {
             string saves = string.Join(",", Enumerable.Range(1, 134).Select(i => "\"Star Mission " + i + "\":\"f:" + (i == 134 ? -1 : 3) + "\""));
             Phone phone = Run(saves, 0, 134); // a shuriken mission: 18 for its first star
             for (int i = 0; i < 18; i++) Hero.EnemyKilled(0, true, PlayerDeath.Mook);
-            End(phone);
+            string shown = End(phone);
             Assert.Equal((1, true), (MissionChecker.GetMissionStars(134), MissionChecker.IsMissionUnlocked(135)));
+            Assert.Contains("Header: MissionUnlocked", shown); // every mission unlocked: the newest is next
         }
 
         [Fact]

@@ -2,6 +2,7 @@
 // EndScreen with the three missions in the first play), their buttons, sharing and analytics.
 using System;
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -17,12 +18,12 @@ namespace Tests
 
         static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-        /// <summary>A mission started from the title (as its Play button does), after waiting there (ads come after 10 s).</summary>
-        static Phone Run(string saves = "", float atTitle = 0)
+        /// <summary>A mission (else the first) started from the title (as its Play button does), after waiting there (ads come after 10 s).</summary>
+        static Phone Run(string saves = "", float atTitle = 0, int mission = 1)
         {
             Phone phone = TitleTests.Title("\"TimesAppOpened\":\"i:1\"" + (saves == "" ? "" : "," + saves));
             phone.Execute("wait " + atTitle);
-            MissionPlay.LoadMission(MissionFullList.GetMission(1));
+            MissionPlay.LoadMission(MissionFullList.GetMission(mission));
             phone.Execute("wait 0.5");
             return phone;
         }
@@ -171,6 +172,33 @@ namespace Tests
         }
 
         [Fact]
+        public void StarsOnTheSecondToLastMissionUnlockTheLastAndTheEndScreenOffersIt()
+        {
+            string saves = string.Join(",", Enumerable.Range(1, 134).Select(i => "\"Star Mission " + i + "\":\"f:" + (i == 134 ? -1 : 3) + "\""));
+            Phone phone = Run(saves, 0, 134); // a shuriken mission: 18 for its first star
+            for (int i = 0; i < 18; i++) Hero.EnemyKilled(0, true, PlayerDeath.Mook);
+            string shown = End(phone);
+            Assert.Equal((1, true), (MissionChecker.GetMissionStars(134), MissionChecker.IsMissionUnlocked(135)));
+            Assert.Contains("Header: MissionUnlocked", shown); // every mission unlocked: the newest is next
+        }
+
+        [Fact]
+        public void UnlockingAllStarsBeforeTheRecordsAreSavedStillSavesAndReportsTheRun()
+        {
+            using (var output = new Output())
+            {
+                Phone phone = Run(TitleTests.Money(6000, 0) + ",\"HighScore\":\"i:10\"");
+                Die(phone);
+                phone.Execute("tap Skip");
+                // A held touch skips the details; the stars are bought before the results' records are saved.
+                foreach (string c in new[] { "touch 360 640", "wait 1.2", "release", "tap Unlock All Stars", "tap UnlockMission OK", "wait 1" })
+                    phone.Execute(c);
+                Assert.Equal((3, (int)Score.currentScore), (MissionChecker.GetMissionStars(1), PlayerPrefs.GetInt("HighScore")));
+                Assert.Contains("[PlayGames] ReportScore LEADERBOARD_ID_SCORE " + (int)Score.currentScore, output.Text);
+            }
+        }
+
+        [Fact]
         public void TheFirstPlaysEndScreenAdvancesTheThreeMissionsKeepsThemAndRenewsThemWhenAllAreDone()
         {
             string data = Fresh.NewDataFolder();
@@ -195,6 +223,39 @@ namespace Tests
             shown = phone.Execute("show");
             Assert.Contains("Mission 1: Collect <color=#ff0000>200</color> Rubies", shown); // the next preset
             Assert.Equal((1, 50, 100), (PlayerPrefs.GetInt("MissionLevel"), PlayerPrefs.GetInt("Mission0-2"), PlayerPrefs.GetInt("collectableCountOverall")));
+        }
+
+        [Fact]
+        public void MissionsLeftDoneRenewWhenTheEndScreenOpensAndTheNextOnesDoneInTheSameRunRenewToo()
+        {
+            string data = Fresh.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Mission0-0\":\"i:1\",\"Mission0-1\":\"i:500\",\"Mission0-2\":\"i:50\"," +
+                "\"Mission1-0\":\"i:199\",\"Mission1-1\":\"i:1\",\"Mission1-2\":\"i:10\"}"); // the first preset done, the next one a ruby short
+            Phone phone = FirstPlayDeath(data, () => Hero.hudSystem.AddCollectable(CollectableType.Ruby));
+            phone.Execute("tap Skip");
+            phone.Execute("wait 2");
+            Assert.Contains("Reward: 100 Rubies", phone.Execute("show"));
+            foreach (string c in new[] { "touch 10 10", "release", "wait 2" }) phone.Execute(c);
+            Assert.Contains("Reward: 300 Rubies", phone.Execute("show"));
+            foreach (string c in new[] { "touch 10 10", "release", "wait 2" }) phone.Execute(c);
+            Assert.Equal(2, PlayerPrefs.GetInt("MissionLevel"));
+        }
+
+        [Fact]
+        public void TheFirstPlaysEndScreenKeepsAnUpgradeMissionAtTheBuffsLevelAndItsReplayIsNoReplay()
+        {
+            string data = Fresh.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"BUFF_Magnet\":\"i:1\"}");
+            Phone phone = FirstPlayDeath(data, () => MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Upgrade, MissionType_Secondary.BuffMagnet, 1, 3, true),
+                new MissionDetail(MissionType.Jump, 0, 0, 10, true), new MissionDetail(MissionType.Slide, 0, 0, 10, true) }); // no preset has it
+            phone.Execute("tap Skip");
+            phone.Execute("wait 3");
+            Assert.Contains("Mission 1 Progress: 33%", phone.Execute("show")); // level 1 of 3, not upgraded since
+            Assert.Equal(1, MissionDetail.GetMission(0).currentValue);
+
+            phone.Execute("tap Replay");
+            phone.Execute("wait 1");
+            Assert.False(AnalyticsSystem.currentGamePlay.IsMissionReplay); // mission 1 holds no stars yet
         }
 
         [Fact]
@@ -303,9 +364,9 @@ namespace Tests
         }
 
         [Fact]
-        public void ThePauseScreenShowsTheRunsShurikenSwipeKillAndSurviveTimeProgress()
+        public void ThePauseScreenShowsTheRunsShurikenSwipeKillSurviveTimeBerserkerKillSkillUseAndUpgradeProgress()
         {
-            Phone phone = Run();
+            Phone phone = Run("\"BUFF_Magnet\":\"i:1\"");
             MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Shuriken, 0, 0, 10, true),
                 new MissionDetail(MissionType.SwipeKill, 0, 0, 10, true), new MissionDetail(MissionType.SurviveTime, 0, 0, 10, true) }; // no preset has them
             phone.Execute("wait 1.5");
@@ -317,6 +378,18 @@ namespace Tests
             Assert.Contains("Mission 1: Shuriken <color=#ff0000>9</color> Enemies", shown);
             Assert.Contains("Mission 2: Swipe Kill <color=#ff0000>9</color> Enemies", shown);
             Assert.Matches("Mission 3: Survive <color=#ff0000>[0-9]</color> Minutes", shown); // a second or more
+
+            phone.Execute("tap Resume");
+            phone.Execute("wait 4.2"); // the countdown
+            MissionDetail.currentMission = new[] { new MissionDetail(MissionType.Kill, MissionType_Secondary.Berserker, 0, 10, true),
+                new MissionDetail(MissionType.UseSkill, 0, 0, 10, true), new MissionDetail(MissionType.Upgrade, MissionType_Secondary.BuffMagnet, 1, 3, true) };
+            Hero.EnemyKilled(0, false, PlayerDeath.Berserker);
+            Hero.hudSystem.AddActiveSkillUse(); // as the skill's use counts it
+            phone.Execute("tap Pause");
+            shown = phone.Execute("show");
+            Assert.Contains("Mission 1: Beat <color=#ff0000>9</color>", shown);
+            Assert.Contains("Mission 2: Use <color=#ff0000>9</color>", shown);
+            Assert.Contains("Mission 3 Progress: 33%", shown); // level 1 of 3
         }
     }
 }

@@ -22,21 +22,22 @@ public class TileAmbience : MonoBehaviour{
 		
 		// Reparenting back here keeps the pieces alive with the tile instead of leaving them on
 		// the hero after the swap. An unset slot is skipped, as in ParentTo.
-		if(ambienceMainCharacter != null){
-			ambienceMainCharacter.gameObject.SetActive(false);
-			ambienceMainCharacter.transform.parent = this.transform;
-			ambienceMainCharacter.transform.localPosition = Vector3.zero;
-			ambienceMainCharacter.transform.localScale = Vector3.one;
-			ambienceMainCharacter.transform.localRotation = Quaternion.identity;
-		}
-		if(ambiencePlayer != null){
-			ambiencePlayer.gameObject.SetActive(false);
-			ambiencePlayer.transform.parent = this.transform;
-			ambiencePlayer.transform.localPosition = Vector3.zero;
-			ambiencePlayer.transform.localScale = Vector3.one;
-			ambiencePlayer.transform.localRotation = Quaternion.identity;
-		}
+		ReturnHere(ambienceMainCharacter);
+		ReturnHere(ambiencePlayer);
 		
+	}
+	
+	/// <summary>
+	/// Switches the piece off and puts it back under this tile; an unset piece is skipped.
+	/// </summary>
+	void ReturnHere(Component piece){
+		if(piece != null){
+			piece.gameObject.SetActive(false);
+			piece.transform.parent = this.transform;
+			piece.transform.localPosition = Vector3.zero;
+			piece.transform.localScale = Vector3.one;
+			piece.transform.localRotation = Quaternion.identity;
+		}
 	}
 	
 	/// <summary>

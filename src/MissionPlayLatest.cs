@@ -115,9 +115,10 @@ public class MissionPlayLatest : MonoBehaviour
         MissionFullList.Instance.CheckAndUnlockNextMission(RunnerHero.current.GetMission().missionId);
 
         // With every mission unlocked there is no locked one, and the newest unlocked one is next.
-        if (MissionFullList.GetLockedMissionStatic() != null && MissionFullList.GetLockedMissionStatic().missionId -RunnerHero.current.GetMission().missionId <= 1)
+        MissionMapSettings locked = MissionFullList.GetLockedMissionStatic();
+        if (locked != null && locked.missionId -RunnerHero.current.GetMission().missionId <= 1)
         {
-            missionLatest = MissionFullList.GetLockedMissionStatic();
+            missionLatest = locked;
         }
         else
         {

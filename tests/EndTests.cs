@@ -235,9 +235,9 @@ namespace Tests
             phone.Execute("tap Skip");
             phone.Execute("wait 2");
             Assert.Contains("Reward: 100 Rubies", phone.Execute("show"));
-            foreach (string c in new[] { "touch 10 10", "release", "wait 2" }) phone.Execute(c);
+            TitleTests.Run(phone, "touch 10 10", "release", "wait 2");
             Assert.Contains("Reward: 300 Rubies", phone.Execute("show"));
-            foreach (string c in new[] { "touch 10 10", "release", "wait 2" }) phone.Execute(c);
+            TitleTests.Run(phone, "touch 10 10", "release", "wait 2");
             Assert.Equal(2, PlayerPrefs.GetInt("MissionLevel"));
         }
 

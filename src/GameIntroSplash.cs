@@ -28,7 +28,7 @@ public class GameIntroSplash : MonoBehaviour
 		if ((Object) this.textLevelArea != (Object) null)
 			this.textLevelArea.text = MissionWindow.GetAreaName(missionSettings.GetAreaNumber());
 		if ((Object) this.textMissionLevel != (Object) null)
-			this.textMissionLevel.text = "Mission " + (object) missionSettings.missionId;
+			this.textMissionLevel.text = "Mission " + missionSettings.missionId;
 		ScoreTable.Init();
 		if ((Object) this.textHighscore != (Object) null)
 			this.textHighscore.text = ScoreTable.HighScore.ToString("n0");
@@ -37,54 +37,54 @@ public class GameIntroSplash : MonoBehaviour
 		this.textTipParent.SetActive(false);
 		// One entry per goal value; an empty goal array fails further down at the last-entry
 		// lookup.
-		MissionDetail[] missionDetailArray = new MissionDetail[missionSettings.GetMissionGoal().Length];
+		MissionDetail[] missionDetails = new MissionDetail[missionSettings.GetMissionGoal().Length];
 		// Saved stars count down by one per goal, so 1.5 saved stars gives the first slider a
 		// complete star and the rest incomplete ones.
 		float savedStars = MissionWindow.GetSavedStars(missionSettings.missionId);
 		// sliderStars must hold at least as many entries as there are goals, while textStars may
 		// be shorter.
-		for (int index = 0; index < missionDetailArray.Length; ++index)
+		for (int index = 0; index < missionDetails.Length; ++index)
 		{
-			if ((double) savedStars >= 1.0)
+			if (savedStars >= 1f)
 				this.sliderStars[index].sprite = this.starComplete;
-			else if ((double) savedStars > 0.0)
+			else if (savedStars > 0f)
 				this.sliderStars[index].sprite = this.starIncomplete;
 			else
 				this.sliderStars[index].sprite = this.starIncomplete;
 			--savedStars;
-			missionDetailArray[index] = new MissionDetail(missionSettings.GetMissionType(), missionSettings.GetMissionTypeSecondary(), 0, missionSettings.GetMissionGoal()[index], false);
+			missionDetails[index] = new MissionDetail(missionSettings.GetMissionType(), missionSettings.GetMissionTypeSecondary(), 0, missionSettings.GetMissionGoal()[index], false);
 			if (index < this.textStars.Length && (Object) this.textStars[index] != (Object) null)
 			{
 				if (missionSettings.GetMissionType() == MissionType.SurviveTime)
 				{
 					// Survival goals are seconds shown as minutes and seconds, so 125 shows as
 					// 2:05.
-					int a = missionSettings.GetMissionGoal()[index];
-					int num2 = Mathf.FloorToInt((float)a / 60f);
-					int num3 = Mathf.FloorToInt((float)(a - num2 * 60));
-					string str = string.Format("{0:0}:{1:00}", (object)num2, (object)num3);
-					this.textStars[index].text = "<color=#ff0000>" + str + "</color> " + missionDetailArray[index].GetSuffix();
+					int goalSeconds = missionSettings.GetMissionGoal()[index];
+					int minutes = Mathf.FloorToInt(goalSeconds / 60f);
+					int seconds = Mathf.FloorToInt(goalSeconds - minutes * 60);
+					string timeText = string.Format("{0:0}:{1:00}", minutes, seconds);
+					this.textStars[index].text = "<color=#ff0000>" + timeText + "</color> " + missionDetails[index].GetSuffix();
 				}
 				else
-					this.textStars[index].text = "<color=#ff0000>" + missionSettings.GetMissionGoal()[index].ToString("n0") + "</color> " + missionDetailArray[index].GetSuffix();
+					this.textStars[index].text = "<color=#ff0000>" + missionSettings.GetMissionGoal()[index].ToString("n0") + "</color> " + missionDetails[index].GetSuffix();
 			}
 		}
 		// The secondary line always describes the hardest, last goal.
-		MissionDetail missionDetail = missionDetailArray[missionSettings.GetMissionGoal().Length - 1];
-		string str1 = missionDetail.GetPrefix() + " <color=#ff0000>";
-		string str2 = "</color> " + missionDetail.GetSuffix();
+		MissionDetail missionDetail = missionDetails[missionSettings.GetMissionGoal().Length - 1];
+		string prefix = missionDetail.GetPrefix() + " <color=#ff0000>";
+		string suffix = "</color> " + missionDetail.GetSuffix();
 		if ((Object) this.textMissionSecondary != (Object) null)
 		{
 			if (missionDetail.missionType == MissionType.SurviveTime)
 			{
 				int goalValue = missionDetail.goalValue;
-				int num2 = Mathf.FloorToInt((float)goalValue / 60f);
-				int num3 = Mathf.FloorToInt((float)(goalValue - num2 * 60));
-				string str3 = string.Format("{0:0}:{1:00}", (object)num2, (object)num3);
-				this.textMissionSecondary.text = str1 + str3 + str2;
+				int minutes = Mathf.FloorToInt(goalValue / 60f);
+				int seconds = Mathf.FloorToInt(goalValue - minutes * 60);
+				string timeText = string.Format("{0:0}:{1:00}", minutes, seconds);
+				this.textMissionSecondary.text = prefix + timeText + suffix;
 			}
 			else
-				this.textMissionSecondary.text = str1 + missionDetail.goalValue.ToString("n0") + str2;
+				this.textMissionSecondary.text = prefix + missionDetail.goalValue.ToString("n0") + suffix;
 		}
 		// The tip panel, hidden earlier, is only shown when the mission has tip text.
 		if (missionSettings.missionMapDetails.missionTip != string.Empty)

@@ -30,8 +30,8 @@ public class GameIntroScreen : MonoBehaviour
 		string key = "TimesAppOpened";
 		if (!PlayerPrefs.HasKey(key))
 		{
-			GameObject gameObject = Instantiate<GameObject>(this.logoIntro);
-			gameObject.GetComponent<LoadingIntro>().DontTransitionToSecond();
+			GameObject intro = Instantiate<GameObject>(this.logoIntro);
+			intro.GetComponent<LoadingIntro>().DontTransitionToSecond();
 			RunnerHero.FirstPlay = true;
 			TutorialObject.tutorialSkip = false;
 			AdditiveLoadSystem.isIntroLoad = false;
@@ -43,7 +43,7 @@ public class GameIntroScreen : MonoBehaviour
 			// the next unplayed mission.
 			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + 1);
 			RunnerHero.SelectedMission = MissionFullList.GetUnplayedMissionStatic();
-			Debug.Log(("Selected Mission is " + RunnerHero.SelectedMission.missionId));
+			Debug.Log("Selected Mission is " + RunnerHero.SelectedMission.missionId);
 			if ((Object) RunnerHero.SelectedMission.missionMapDetails.special != (Object) null)
 			{
 			}
@@ -77,8 +77,8 @@ public class GameIntroScreen : MonoBehaviour
 
 	private void loadAPI()
 	{
-		GameObject gObj = Instantiate<GameObject>(introAPI);
-		DontDestroyOnLoad(gObj);
+		GameObject api = Instantiate<GameObject>(introAPI);
+		DontDestroyOnLoad(api);
 	}
 
 	/// <summary>

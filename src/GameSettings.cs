@@ -45,7 +45,7 @@ public static class GameSettings
 	{
 		string key = "Settings" + variable;
 		if (RunnerHero.DebugMode)
-			Debug.Log((object) ("Loading " + key));
+			Debug.Log("Loading " + key);
 		if (PlayerPrefs.HasKey(key))
 			return PlayerPrefs.GetInt(key);
 		// A missing key is written with the current default so it exists on the next launch.
@@ -56,14 +56,14 @@ public static class GameSettings
 	private static void Set(ref int variable, string varname, int value)
 	{
 		if (RunnerHero.DebugMode)
-			Debug.Log((object) ("Set " + varname + " " + (object) variable + " " + (object) variable + " " + (object) value));
+			Debug.Log("Set " + varname + " " + variable + " " + variable + " " + value);
 		// Writing the same value again skips the disk save.
 		if (variable == value)
 			return;
 		variable = value;
 		varname = "Settings" + varname;
 		if (RunnerHero.DebugMode)
-			Debug.Log((object) ("Set " + varname + " " + (object) variable));
+			Debug.Log("Set " + varname + " " + variable);
 		PlayerPrefs.SetInt(varname, value);
 		PlayerPrefs.Save();
 	}
@@ -75,7 +75,7 @@ public static class GameSettings
 		variable = value;
 		varname = "Settings" + varname;
 		if (RunnerHero.DebugMode)
-			Debug.Log((object) ("Set " + varname + " " + (object) variable));
+			Debug.Log("Set " + varname + " " + variable);
 		PlayerPrefs.SetInt(varname, value ? 1 : 0);
 		PlayerPrefs.Save();
 	}
@@ -84,16 +84,16 @@ public static class GameSettings
 	/// The field is passed by reference and read after Init runs, so the very first getter call
 	/// returns the saved value.
 	/// </summary>
-	private static bool GetObj(ref bool obj)
+	private static bool GetObj(ref bool setting)
 	{
 		GameSettings.Init();
-		return obj;
+		return setting;
 	}
 
-	private static int GetObj(ref int obj)
+	private static int GetObj(ref int setting)
 	{
 		GameSettings.Init();
-		return obj;
+		return setting;
 	}
 
 	public static bool GetMusic()

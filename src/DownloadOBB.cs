@@ -49,12 +49,12 @@ public class DownloadOBB : MonoBehaviour
 		loadingObject.gameObject.SetActive (false);
 		// 1 means the main file exists, -1 that it is missing, and -2 that there is no expansion
 		// path. Any other value only shows the UI.
-		int num = this.checkOBBFile ();
-		if (num == 1) 
+		int obbStatus = this.checkOBBFile ();
+		if (obbStatus == 1) 
 		{
 			Application.LoadLevel ("First Scene");
 		} 
-		else if (num == -1) 
+		else if (obbStatus == -1) 
 		{
 			//need obb download
 			exitButtonText.text = "No";
@@ -65,7 +65,7 @@ public class DownloadOBB : MonoBehaviour
 			this.text.text = "We recommend downloading\nthe game using a wi-fi\nconnection\n\nwould you like to continue?";
 			this.downloaderUI.SetActive (true);
 		} 
-		else if (num == -2) 
+		else if (obbStatus == -2) 
 		{
 			// Only the exit button is offered here, with no retry.
 			this.text.text = "External Storage is not available";

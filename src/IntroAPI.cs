@@ -65,9 +65,9 @@ public class IntroAPI : MonoBehaviour {
         }
 
         //forces child to be active
-        foreach (Transform _go in transform) {
-            if (!_go.gameObject.activeSelf) {
-                _go.gameObject.SetActive( true );
+        foreach (Transform _child in transform) {
+            if (!_child.gameObject.activeSelf) {
+                _child.gameObject.SetActive( true );
             }
         }
         //forces managers to be active
@@ -102,7 +102,7 @@ public class IntroAPI : MonoBehaviour {
 
     }
 
-    private void SceneLoaded( UnityEngine.SceneManagement.Scene arg0, UnityEngine.SceneManagement.Scene arg1 ) {
+    private void SceneLoaded( UnityEngine.SceneManagement.Scene replacedScene, UnityEngine.SceneManagement.Scene newScene ) {
         Debug.Log( "scene loaded" );
         sceneLoaded = true;
     }

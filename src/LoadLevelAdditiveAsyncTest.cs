@@ -9,7 +9,7 @@ public class LoadLevelAdditiveAsyncTest : MonoBehaviour {
         if (RunnerHero.DebugMode)
             Debug.Log( level );
         // Starts the additive load without waiting for it, unlike LoadCouroutine.
-        AsyncOperation async = Application.LoadLevelAdditiveAsync( level );
+        Application.LoadLevelAdditiveAsync( level );
     }
 
     IEnumerator LoadCouroutine( string level ) {

@@ -25,10 +25,9 @@ public class ReplayScreenshot : MonoBehaviour
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToPNG();
         Destroy(screenTexture);
-        string destination = string.Empty;
         // The file name has one-second resolution, so two captures in the same second overwrite
         // each other.
-        destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
+        string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
         File.WriteAllBytes(destination, dataToSave);
         isProcessing = false;
     }

@@ -43,9 +43,7 @@ public class SpotAudioListener : MonoBehaviour {
 		if (allowSoundOff>Time.realtimeSinceStartup)
 			return;
 		
-		bool yes = transformOwner!=null;
-		
-		if (yes)
+		if (transformOwner!=null)
 		{
 			transform.position = transformOwner.position;
 			// Released once the owner is destroyed or inactive. While a clip still plays, UnAssign

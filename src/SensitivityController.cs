@@ -26,15 +26,15 @@ public class SensitivityController : MonoBehaviour {
 	/// <summary>
 	/// Maps any nonzero value to 2 (for example 1 becomes 2) and syncs the toggle, without saving.
 	/// </summary>
-	public void ChangeToggle(int val)
+	public void ChangeToggle(int newSensitivity)
 	{
-		if(val != 0)
+		if(newSensitivity != 0)
         {
-			val = 2;
+			newSensitivity = 2;
 		}
 
 		bool isChoosingFast = false;
-		if(val == 2)
+		if(newSensitivity == 2)
         {
 			isChoosingFast = true;
 		}
@@ -43,7 +43,7 @@ public class SensitivityController : MonoBehaviour {
         {
 			toggle.isOn = isChoosingFast;
 		}
-		sensitivity = val;
+		sensitivity = newSensitivity;
 	}
 	
 	/// <summary>

@@ -50,53 +50,53 @@ public class AwardCamera : MonoBehaviour
 			this.dioramaText.text = string.Empty;
 		if (Input.touchCount == 2)
 		{
-			Camera allCamera = Camera.allCameras[0];
+			Camera sceneCamera = Camera.allCameras[0];
 			Touch touch1 = Input.GetTouch(0);
 			Touch touch2 = Input.GetTouch(1);
-			Vector2 vector2_1 = touch1.position - touch1.deltaPosition;
-			Vector2 vector2_2 = touch2.position - touch2.deltaPosition;
-			float magnitude1 = (vector2_1 - vector2_2).magnitude;
-			float magnitude2 = (touch1.position - touch2.position).magnitude;
+			Vector2 touch1Previous = touch1.position - touch1.deltaPosition;
+			Vector2 touch2Previous = touch2.position - touch2.deltaPosition;
+			float previousDistance = (touch1Previous - touch2Previous).magnitude;
+			float currentDistance = (touch1.position - touch2.position).magnitude;
 			// A pinch outwards gives a negative value, which brings the camera closer; zoom stays
 			// between 5 and 21.
-			float num1 = (float) ((double) magnitude1 - (double) magnitude2 * 1.0);
-			Vector3 localPosition = allCamera.transform.localPosition;
-			localPosition.z += num1 * 0.1f;
-			if ((double) localPosition.z < 5.0)
+			float pinchDelta = previousDistance - currentDistance * 1f;
+			Vector3 localPosition = sceneCamera.transform.localPosition;
+			localPosition.z += pinchDelta * 0.1f;
+			if (localPosition.z < 5f)
 				localPosition.z = 5f;
-			if ((double) localPosition.z > 21.0)
+			if (localPosition.z > 21f)
 				localPosition.z = 21f;
-			allCamera.transform.localPosition = localPosition;
+			sceneCamera.transform.localPosition = localPosition;
 			// Clearing lastMouse stops a jump in rotation when one finger is lifted after a pinch.
 			this.lastMouse = Vector2.zero;
 		}
 		else if (Input.GetMouseButton(0) || Input.touchCount == 1)
 		{
 			Vector3 eulerAngles = this.transform.localRotation.eulerAngles;
-			Vector3 vector3;
+			Vector3 pointer;
 			if (Input.touchCount == 1)
-				vector3 = (Vector3) Input.GetTouch(0).position;
+				pointer = Input.GetTouch(0).position;
 			else
-				vector3 = Input.mousePosition;
+				pointer = Input.mousePosition;
 			// The first frame of a drag only records where it started.
 			if (this.lastMouse != Vector2.zero)
 			{
 				// Vertical movement tilts and horizontal movement turns, 0.2 degrees per pixel.
-				Vector3 vector3_1 = new Vector3(vector3.y - this.lastMouse.y, vector3.x - this.lastMouse.x, 0.0f) * 0.2f;
-				Vector3 euler = eulerAngles + vector3_1;
+				Vector3 drag = new Vector3(pointer.y - this.lastMouse.y, pointer.x - this.lastMouse.x, 0.0f) * 0.2f;
+				Vector3 euler = eulerAngles + drag;
 				// Tilt stays between 45 and 85 degrees and turn between 50 and 130.
-				if ((double) euler.x < 45.0)
+				if (euler.x < 45f)
 					euler.x = 45f;
-				if ((double) euler.x > 85.0)
+				if (euler.x > 85f)
 					euler.x = 85f;
-				float num1 = 50f;
-				if ((double) euler.y < (double) num1)
-					euler.y = num1;
-				if ((double) euler.y > 180.0 - (double) num1)
-					euler.y = (float) (180.0 - (double) num1 * 1.0);
+				float turnLimit = 50f;
+				if (euler.y < turnLimit)
+					euler.y = turnLimit;
+				if (euler.y > 180f - turnLimit)
+					euler.y = 180f - turnLimit * 1f;
 				this.transform.localRotation = Quaternion.Euler(euler);
 			}
-			this.lastMouse = (Vector2) vector3;
+			this.lastMouse = pointer;
 		}
 		else
 			this.lastMouse = Vector2.zero;

@@ -36,9 +36,9 @@ public class CharacterUseSystem : MonoBehaviour
         }
     }
 
-    void SetIcon(bool val)
+    void SetIcon(bool show)
     {
-        buyRubyIcon.gameObject.SetActive(val);
+        buyRubyIcon.gameObject.SetActive(show);
     }
 
     void Update()
@@ -109,14 +109,14 @@ public class CharacterUseSystem : MonoBehaviour
     }
     public void Buy()
     {
-        bool val = false;
+        bool spent = false;
         if (currencySakura)
-            val = ScoreTable.SpendSakura(GetCost());
+            spent = ScoreTable.SpendSakura(GetCost());
         else
-            val = ScoreTable.SpendCurrency(GetCost());
+            spent = ScoreTable.SpendCurrency(GetCost());
 
         // A failed spend unlocks nothing and only offers the premium shop.
-        if (!val)
+        if (!spent)
         {
             if (currencySakura)
             {

@@ -9,11 +9,11 @@ public class CollectableBuffObject : MonoBehaviour {
     {
         // The copy is parented briefly so it takes deathObject's local pose relative to this
         // pickup. It is then detached so that hiding the pickup leaves it alive.
-        Transform newParent = (Transform)Instantiate(deathObject);
-        newParent.transform.parent = transform;
-        newParent.transform.localPosition = deathObject.transform.localPosition;
-        newParent.transform.localRotation = deathObject.transform.localRotation;
-        newParent.transform.parent = null;
+        Transform copy = (Transform)Instantiate(deathObject);
+        copy.transform.parent = transform;
+        copy.transform.localPosition = deathObject.transform.localPosition;
+        copy.transform.localRotation = deathObject.transform.localRotation;
+        copy.transform.parent = null;
 
         transform.parent.gameObject.SetActive(false);
     }

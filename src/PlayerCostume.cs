@@ -132,16 +132,16 @@ public class PlayerCostume : MonoBehaviour
 	/// Sets the float on every material, waits blinkLength seconds, then sets it to 0, not to the
 	/// value it had before.
 	/// </summary>
-	private IEnumerator CoroutineDamageBlink(string materialName, float val, float blinkLength)
+	private IEnumerator CoroutineDamageBlink(string propertyName, float value, float blinkLength)
 	{
 		foreach (Material material in this.modelObject.materials)
 		{
-			material.SetFloat(materialName, val);
+			material.SetFloat(propertyName, value);
 		}
 		yield return new WaitForSeconds(blinkLength);
-		foreach (Material material2 in this.modelObject.materials)
+		foreach (Material material in this.modelObject.materials)
 		{
-			material2.SetFloat(materialName, 0f);
+			material.SetFloat(propertyName, 0f);
 		}
 		yield break;
 	}
@@ -212,9 +212,9 @@ public class PlayerCostume : MonoBehaviour
 		}
 		if (this.UseBuffMaterial())
 		{
-			foreach (Material material2 in this.modelObject.materials)
+			foreach (Material material in this.modelObject.materials)
 			{
-				material2.SetFloat("_BuffTime", RunnerHero.current.currentBuff.useLeft);
+				material.SetFloat("_BuffTime", RunnerHero.current.currentBuff.useLeft);
 			}
 			// hasChanged makes the reset below run once when the buff ends, not every frame.
 			this.hasChanged = true;
@@ -222,9 +222,9 @@ public class PlayerCostume : MonoBehaviour
 		}
 		if (this.hasChanged)
 		{
-			foreach (Material material3 in this.modelObject.materials)
+			foreach (Material material in this.modelObject.materials)
 			{
-				material3.SetFloat("_BuffTime", 0f);
+				material.SetFloat("_BuffTime", 0f);
 			}
 			this.hasChanged = false;
 		}

@@ -14,11 +14,6 @@ public class PlatformObjectStatic : MonoBehaviour
 	private void Awake()
 	{
 		this.initialize = false;
-		Transform transform = base.transform;
-		if (this.innerObject != null)
-		{
-			transform = this.innerObject;
-		}
 		if (this.crate)
 		{
 			// Crates with no lag set default to 0.4 s. The spawner's shared lag only ever rises,

@@ -34,21 +34,21 @@ public class TileCanvas : MonoBehaviour {
 	}
 
 	public SpawnableData GetCollectableSpawn(bool enemyloot, bool spawnRare){
-		SpawnableData s = genericCollectableSpawn[0];
+		SpawnableData spawn = genericCollectableSpawn[0];
 		if(TutorialObject.tutorialSkip && !enemyloot){
 			// Counted down once per non-enemy collectable request, so the distance is measured in
 			// spawns, not world units.
 			nextCollectableSakura--;
 			if(nextCollectableSakura < 0){
 				RandomizeNextSakuraDistance();
-				s = genericCollectableSpawn[1];	
+				spawn = genericCollectableSpawn[1];	
 			}
 		}
 		// Falls back to the first generic collectable whenever the chosen one refuses to spawn.
-		if (!s.CanSpawn()) {
-			s = genericCollectableSpawn[0];
+		if (!spawn.CanSpawn()) {
+			spawn = genericCollectableSpawn[0];
 		}
-		return s;
+		return spawn;
 	}
 
 	public int debugBuff = -1;
@@ -272,8 +272,7 @@ public class TileCanvas : MonoBehaviour {
 		}
 
 		tileSetAsyncScenesLoading [setid] = true;
-		int tilesetScene = setid;
-		StartCoroutine(AdditiveLoadNextTile(tilesetScene));
+		StartCoroutine(AdditiveLoadNextTile(setid));
 	}
 	IEnumerator AdditiveLoadNextTile(int loadScene){
 		nextTileIsLoading = true;
@@ -358,11 +357,11 @@ public class TileCanvas : MonoBehaviour {
 		}
 		Transform[] transformPath = new Transform[amount];
 		
-		int newId = 0;
+		int pathIndex = 0;
 		for(int i = start; i <= end; i++){
 			for(int j = 0; j < currentLoop[i].tilePivot.pivots.Count; j++){
-				transformPath[newId] = currentLoop[i].tilePivot.pivots[j];
-				newId++;
+				transformPath[pathIndex] = currentLoop[i].tilePivot.pivots[j];
+				pathIndex++;
 			}
 		}
 		return transformPath;
@@ -464,7 +463,7 @@ public class TileCanvas : MonoBehaviour {
 
 		int[] candidates = new int[GetGameTiles().Length];
 		
-		int newId = 0;
+		int candidateCount = 0;
 
 		GameTile[] gameTiles = GetGameTiles();
 		for(int i = 0; i < candidates.Length; i++){
@@ -485,7 +484,7 @@ public class TileCanvas : MonoBehaviour {
 			// were found, the scan restarts at index 0 with the queue dropped.
 			if(queueTurnTile){
 				if(i == candidates.Length - 1){
-					if(gameTiles[i].tile.rotationY == 0 && newId == 0){
+					if(gameTiles[i].tile.rotationY == 0 && candidateCount == 0){
 						i = -1;
 						queueTurnTile = false;
 						continue;
@@ -521,8 +520,8 @@ public class TileCanvas : MonoBehaviour {
 			if(IsUsed (i)){
 				continue;
 			}
-			candidates[newId] = i;
-			newId++;
+			candidates[candidateCount] = i;
+			candidateCount++;
 			
 			
 		}
@@ -531,8 +530,8 @@ public class TileCanvas : MonoBehaviour {
 		}
 		// Shifting the seed avoids repeating the same roll as the flip roll in ForceChangeTile.
 		Random.seed+=25;
-		// If no candidate passed, newId is 0 and this returns candidates[0], which is index 0.
-		return candidates[Random.Range(0, newId)];
+		// If no candidate passed, candidateCount is 0 and this returns candidates[0], which is index 0.
+		return candidates[Random.Range(0, candidateCount)];
 		
 	}
 
@@ -714,12 +713,12 @@ public class TileCanvas : MonoBehaviour {
 		}else{
 			toPath = currentLoop[toId].tilePivot.pivots.Count - 1;
 		}
-		Transform movePath = currentLoop[moveId].tilePivot.pivots[fromPath];
-		Transform toPath2 = currentLoop[toId].tilePivot.pivots[toPath];
-		Debug.DrawLine(movePath.position, toPath2.position, Color.red);
+		Transform movePivot = currentLoop[moveId].tilePivot.pivots[fromPath];
+		Transform toPivot = currentLoop[toId].tilePivot.pivots[toPath];
+		Debug.DrawLine(movePivot.position, toPivot.position, Color.red);
 
 		//MAIN
-		currentLoop[moveId].transform.Translate(toPath2.position - movePath.position, Space.World);
+		currentLoop[moveId].transform.Translate(toPivot.position - movePivot.position, Space.World);
 	}
 
 	int addTo = 0;

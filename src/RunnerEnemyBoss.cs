@@ -218,10 +218,10 @@ public class RunnerEnemyBoss : MonoBehaviour
 		stateInfo[0] = this.runnerEnemy.enemyAnimator.GetCurrentAnimatorStateInfo(0);
 		stateInfo[1] = this.runnerEnemy.enemyAnimator.GetCurrentAnimatorStateInfo(1);
 
-		foreach (BossAttackData bossAttack in bossAttack)
+		foreach (BossAttackData attack in bossAttack)
 		{
 			if (justPrepared)
-			if (stateInfo[bossAttack.layer].IsName(bossAttack.state))
+			if (stateInfo[attack.layer].IsName(attack.state))
 			{
 				if (laneProjectile.spawnObject != null)
 				{
@@ -258,10 +258,10 @@ public class RunnerEnemyBoss : MonoBehaviour
 				}
 				else
 				{
-					RunnerHero.current.GenerateLaneParticle(bossAttack.laneAttack, laneParticle);
+					RunnerHero.current.GenerateLaneParticle(attack.laneAttack, laneParticle);
 					
 					if (!bossAttackIsParticleOnly)
-						RunnerHero.current.KillOnLane(this.runnerEnemy.playerDeath, bossAttack.laneAttack);
+						RunnerHero.current.KillOnLane(this.runnerEnemy.playerDeath, attack.laneAttack);
 				}
 
 				// Picks a random lane for the next projectile, used unless bossCanOnlyShootInfront
@@ -285,9 +285,9 @@ public class RunnerEnemyBoss : MonoBehaviour
 		
 		// Warns the player on the lanes that the coming attack will hit, before CheckAttack fires
 		// it.
-		foreach (BossAttackData bossAttack in bossGridAlert)
+		foreach (BossAttackData gridAlert in bossGridAlert)
 		{
-			if (stateInfo[bossAttack.layer].IsName(bossAttack.state))
+			if (stateInfo[gridAlert.layer].IsName(gridAlert.state))
 			{
 				justPrepared = true;
 
@@ -300,16 +300,16 @@ public class RunnerEnemyBoss : MonoBehaviour
 				}
 				else
 				{	
-					RunnerHero.current.AlertOnLane(bossAttack.laneAttack);
+					RunnerHero.current.AlertOnLane(gridAlert.laneAttack);
 				}
 			}
 		}
 		
 		
 		bool wasVulnerable = false;
-		foreach (BossVulnerableData bossVulnerable in bossVulnerable)
+		foreach (BossVulnerableData vulnerable in bossVulnerable)
 		{
-			if (stateInfo[bossVulnerable.layer].IsName(bossVulnerable.state))
+			if (stateInfo[vulnerable.layer].IsName(vulnerable.state))
 			{
 				wasVulnerable = true;
 			}
@@ -366,13 +366,13 @@ public class RunnerEnemyBoss : MonoBehaviour
 		switch (UnityEngine.Random.Range(0, 3))
 		{
 			case 0:
-				currentPositionX = -4.0f;	
+				currentPositionX = -RunnerHero.laneWidth;	
 			break;
 			case 1:
 				currentPositionX = 0.0f;
 			break;
 			case 2:
-				currentPositionX = 4.0f;
+				currentPositionX = RunnerHero.laneWidth;
 			break;
 		}
 	}

@@ -28,28 +28,28 @@ public class Shuriken : MonoBehaviour
 				KillTarget (target);
 		}
 
-		private void KillTarget (Transform obj)
+		private void KillTarget (Transform hitTarget)
 		{
 				// Any null along the way, such as the hero or its sound library, just retires the
 				// shuriken.
 				try {
-						RunnerEnemy tmp = obj.transform.GetComponentInParent<RunnerEnemy> ();
+						RunnerEnemy enemy = hitTarget.transform.GetComponentInParent<RunnerEnemy> ();
 			
 						// A hit with no RunnerEnemy on it or above it only retires the shuriken.
-						if (tmp == null) {
+						if (enemy == null) {
 								KillMe ();
 								return;
 						}
-						tmp.KillMe (true);
+						enemy.KillMe (true);
 
 						RunnerHero.current.PlaySound3DClip (shurikenHit, transform);
 						RunnerHero.current.PlaySound3DClip (RunnerHero.current.playerModel.soundLibrary.hitConfirm [0], transform);
 						KillMe ();
 			
-						if (tmp.shadowObject != null)
-								RunnerHero.current.ImpactObject (transform, tmp.shadowObject.position, true, true);
+						if (enemy.shadowObject != null)
+								RunnerHero.current.ImpactObject (transform, enemy.shadowObject.position, true, true);
 						else
-								RunnerHero.current.ImpactObject (tmp.transform, tmp.transform.position, true, true);
+								RunnerHero.current.ImpactObject (enemy.transform, enemy.transform.position, true, true);
 				} catch (System.NullReferenceException) {
 						KillMe ();
 				}

@@ -25,7 +25,7 @@ public class RunnerEnemyGridProjectile : MonoBehaviour
 		if (deathObject == null)
 			return;
 		
-		Transform newDeathObject = Transform.Instantiate(deathObject) as Transform;
+		Transform newDeathObject = Transform.Instantiate(deathObject);
 		newDeathObject.transform.position = this.transform.position;
 		newDeathObject.gameObject.SetActive(true);
 	}
@@ -88,10 +88,10 @@ public class RunnerEnemyGridProjectile : MonoBehaviour
 		if (useCurrentLane)
 		{
 			useCurrentLane = false;
-			bool[] lu = RunnerHero.current.GetLaneBoolInPosition(this.transform.position);
-			for (int i = 0; i < lu.Length; i++)
+			bool[] lanes = RunnerHero.current.GetLaneBoolInPosition(this.transform.position);
+			for (int i = 0; i < lanes.Length; i++)
 			{
-				if (lu[i])
+				if (lanes[i])
 				{
 					attackGrid = i;
 					return;

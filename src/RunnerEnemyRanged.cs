@@ -25,9 +25,9 @@ public class RunnerEnemyRanged : MonoBehaviour
 		{
 			if (shootCooldownCount <= 0)
 			{
-				GameObject shoot = GameObject.Instantiate(ShootsProjectile) as GameObject;
-				shoot.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-				shoot.transform.rotation = transform.rotation;
+				GameObject projectile = GameObject.Instantiate(ShootsProjectile);
+				projectile.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+				projectile.transform.rotation = transform.rotation;
 
 				shootCount++;
 				// Every shootReload-th shot starts the longer 60 pause instead of shootCooldown; a

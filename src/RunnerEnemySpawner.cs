@@ -28,7 +28,7 @@ public class SpawnableData
 		spawnObject.SetActive(true);
 		for(int i = 0; i < spawnLimit; i++)
 		{
-			useableSpawn[i] = GameObject.Instantiate(spawnObject) as GameObject;
+			useableSpawn[i] = GameObject.Instantiate(spawnObject);
 			useableSpawn[i].SetActive(false);
 		}
 		initialized = true;

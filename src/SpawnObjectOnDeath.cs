@@ -10,10 +10,10 @@ public class SpawnObjectOnDeath : MonoBehaviour
 				// Skipped when only this component is disabled, since enabled is then false.
 				if(enabled)
 				{
-						Transform test = (Transform)Instantiate (deathObject);
-						test.transform.position = transform.position;
+						Transform spawned = Instantiate (deathObject);
+						spawned.transform.position = transform.position;
 						if (activateAfterSpawn)
-								test.gameObject.SetActive(true);
+								spawned.gameObject.SetActive(true);
 				}
 		}
 }

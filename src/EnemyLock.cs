@@ -7,7 +7,7 @@ public class EnemyLock : MonoBehaviour
     /// comparing.
     /// </summary>
     static bool currentProjectile = true;
-    bool noProjectile;
+    bool shownProjectile;
     public bool initLock = true;
     public Transform lockModel;
     public bool canShoot = true;
@@ -36,14 +36,14 @@ public class EnemyLock : MonoBehaviour
     }
 
     /// <summary>
-    /// noProjectile holds the last value applied, so the animation and material are only reapplied
+    /// shownProjectile holds the last value applied, so the animation and material are only reapplied
     /// when it changes, not restarted every frame.
     /// </summary>
     void UpdateVisuals(bool force)
     {
-        if (force || currentProjectile != noProjectile)
+        if (force || currentProjectile != shownProjectile)
         {
-            noProjectile = currentProjectile;
+            shownProjectile = currentProjectile;
 
             if (currentProjectile) ActivateWhite();
             else ActivateRed();

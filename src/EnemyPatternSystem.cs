@@ -86,68 +86,68 @@ public class EnemyPatternSystem : MonoBehaviour {
 			lastPosition = transform.localPosition;
 			noLastPosition = false;
 		}else{
-			Vector3 position = transform.localPosition - lastPosition;
+			Vector3 step = transform.localPosition - lastPosition;
 			lastPosition = transform.localPosition;
 			// Jumps of more than 20 units, such as an animation looping back, are ignored and not
 			// applied.
-			if(position.magnitude > 20){
+			if(step.magnitude > 20){
 				return;
 			}
 			if(RunnerHero.current.BackwardScene()){
 				// In the backward scene the forward step grows with hero speed. Example: speed
 				// value 0.5 gives 1.5 * 1.2 = 1.8 times.
-				position.z *= (1f+RunnerHero.current.GetSpeedValue())*1.2f;
+				step.z *= (1f+RunnerHero.current.GetSpeedValue())*1.2f;
 				if(speedZCurrent < speedZ){
-					position.z *= speedZCurrent;
+					step.z *= speedZCurrent;
 				}
 			}else{
-				position.z *= speedZCurrent;
+				step.z *= speedZCurrent;
 			}
 				if(moveLane < 0 || moveLane > 0){
 					float amount = Mathf.Lerp (0, moveLane, Time.deltaTime*5f);
 					moveLane -= amount;
 					if(moveLane < 0){
-						position.x += amount;
+						step.x += amount;
 						if(moveLane > -0.1f){
 							moveLane = 0;
 						}
 					}
 					if(moveLane > 0){
-						position.x += amount;
+						step.x += amount;
 						if(moveLane < 0.1f){
 							moveLane = 0;
 						}
 					}
 				}
 			try{
-				runnerEnemy.SetMecanimLocomotion(position.x*10, position.z*100);
-				if(position != Vector3.zero){
+				runnerEnemy.SetMecanimLocomotion(step.x*10, step.z*100);
+				if(step != Vector3.zero){
 					if(runnerEnemy.GetComponent<Rigidbody>() == null || !runnerEnemy.rigidBodyOn){
-						runnerEnemy.transform.Translate(position);
+						runnerEnemy.transform.Translate(step);
 					}else{
-						Vector3 rigidbodyPosition = Vector3.zero;
-						if(position.y > 0){
-							float positionY = position.y;
-							position.y = 0;
-							rigidbodyPosition = runnerEnemy.transform.rotation * position + Vector3.up * positionY * 3;
+						Vector3 rigidbodyStep = Vector3.zero;
+						if(step.y > 0){
+							float stepY = step.y;
+							step.y = 0;
+							rigidbodyStep = runnerEnemy.transform.rotation * step + Vector3.up * stepY * 3;
 							runnerEnemy.GetComponent<Rigidbody>().useGravity = true;
 						}else{
-							position.y = 0;
-							rigidbodyPosition = runnerEnemy.transform.rotation * position;
+							step.y = 0;
+							rigidbodyStep = runnerEnemy.transform.rotation * step;
 							runnerEnemy.GetComponent<Rigidbody>().useGravity = true;
 						}
 						if(runnerEnemy){
 							// A negative vertical step is clamped to zero before MovePosition is
 							// called.
-							if(rigidbodyPosition.y < 0){
-								rigidbodyPosition.y = 0f;
+							if(rigidbodyStep.y < 0){
+								rigidbodyStep.y = 0f;
 							}
-							runnerEnemy.GetComponent<Rigidbody>().MovePosition(runnerEnemy.transform.position + rigidbodyPosition);
+							runnerEnemy.GetComponent<Rigidbody>().MovePosition(runnerEnemy.transform.position + rigidbodyStep);
 						}
-						position.y = 0;
+						step.y = 0;
 					}
 					if(moveRotation && runnerEnemy){
-						runnerEnemy.playerModel.transform.localRotation = Quaternion.LookRotation(position);
+						runnerEnemy.playerModel.transform.localRotation = Quaternion.LookRotation(step);
 					}
 				}
 			}catch (UnassignedReferenceException){}

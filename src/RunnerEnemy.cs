@@ -165,10 +165,10 @@ public class RunnerEnemy : MonoBehaviour
     {
         if(enemyAnimator != null)
         {
-            EnemyPatternModel epm = enemyAnimator.GetComponent<EnemyPatternModel>();
-            if (epm != null)
+            EnemyPatternModel patternModel = enemyAnimator.GetComponent<EnemyPatternModel>();
+            if (patternModel != null)
             {
-                epm.IKenabledCurrent = epm.IKenabled;
+                patternModel.IKenabledCurrent = patternModel.IKenabled;
             }
         }
 
@@ -500,22 +500,22 @@ public class RunnerEnemy : MonoBehaviour
             return;
         for (int i = 0; i < rend.materials.Length; i++)
         {
-            Material tMaterial = rend.materials[i];
+            Material material = rend.materials[i];
             if (alpha < 0)
                 alpha = 0;
-            if (tMaterial)
-                tMaterial.SetFloat(materialName, alpha);
+            if (material)
+                material.SetFloat(materialName, alpha);
         }
     }
 
-    void Blink(float Length)
+    void Blink(float length)
     {
         if (RunnerHero.current.IsBulletTime())
         {
             return;
         }
         ResetBlink("_Blink");
-        StartCoroutine(BlinkCoroutine("_Blink", Length, 1));
+        StartCoroutine(BlinkCoroutine("_Blink", length, 1));
     }
 
     void BlinkDamage()
@@ -524,10 +524,10 @@ public class RunnerEnemy : MonoBehaviour
         StartCoroutine(BlinkDamageCoroutine());
     }
 
-    void InvincibilityBlink(float Length)
+    void InvincibilityBlink(float length)
     {
         ResetBlink("_Invincibility");
-        StartCoroutine(BlinkCoroutine("_Invincibility", Length, 3));
+        StartCoroutine(BlinkCoroutine("_Invincibility", length, 3));
     }
 
     IEnumerator BlinkDamageCoroutine()
@@ -737,10 +737,10 @@ public class RunnerEnemy : MonoBehaviour
 
         if (enemyAnimator != null)
         {
-            EnemyPatternModel epm = enemyAnimator.GetComponent<EnemyPatternModel>();
-            if (epm != null)
+            EnemyPatternModel patternModel = enemyAnimator.GetComponent<EnemyPatternModel>();
+            if (patternModel != null)
             {
-                epm.IKenabledCurrent = false;
+                patternModel.IKenabledCurrent = false;
             }
         }
         
@@ -1117,10 +1117,10 @@ public class RunnerEnemy : MonoBehaviour
 
         if (enemyAnimator != null)
         {
-            EnemyPatternModel epm = enemyAnimator.GetComponent<EnemyPatternModel>();
-            if (epm != null)
+            EnemyPatternModel patternModel = enemyAnimator.GetComponent<EnemyPatternModel>();
+            if (patternModel != null)
             {
-                epm.IKenabledCurrent = false;
+                patternModel.IKenabledCurrent = false;
             }
         }
 
@@ -1788,10 +1788,10 @@ public class RunnerEnemy : MonoBehaviour
             }
             return;
         }
-        float att = attackPrepareDistanceCurrent;
+        float prepareDistance = attackPrepareDistanceCurrent;
         // This is a symmetric window on the hero-local z axis, so it works for both forward and
-        // backward scenes. For example, with att = 5 it fires while z lies between -5 and 5.
-        if (attackPrepareDistanceCurrent != 0f && distance.z < att && distance.z > -att)
+        // backward scenes. For example, with prepareDistance = 5 it fires while z lies between -5 and 5.
+        if (attackPrepareDistanceCurrent != 0f && distance.z < prepareDistance && distance.z > -prepareDistance)
         {
             ActivateState(m_AttackPrepare);
             attackPrepareDistanceCurrent = 0f;
@@ -2102,8 +2102,8 @@ public class RunnerEnemy : MonoBehaviour
             case "EnemyTrigger":
                 {
                     EnemyTrigger enemyTrigger = hit.GetComponent<EnemyTrigger>();
-                    PlatformObjectStatic pos = null;
-                    MovingTrap mt = null;
+                    PlatformObjectStatic platform = null;
+                    MovingTrap trap = null;
                     if (enemyTrigger != null)
                     {
                         // Triggers marked backward-only fire only in backward scenes, and all the
@@ -2116,32 +2116,32 @@ public class RunnerEnemy : MonoBehaviour
                         else if (RunnerHero.current.BackwardScene())
                             return;
                         
-                        mt = enemyTrigger.movingTrap;
-                        pos = enemyTrigger.platformObjectStatic;
+                        trap = enemyTrigger.movingTrap;
+                        platform = enemyTrigger.platformObjectStatic;
                     
-                        if (pos != null)
+                        if (platform != null)
                         {
                             // A moving trap that is still active blocks the enemy no matter what
                             // platform state it has.
-                            if (mt != null && !mt.HasEndedOrNearEnd())
+                            if (trap != null && !trap.HasEndedOrNearEnd())
                             {
                                 CollidedWithAnObject();
                                 break;
                             }
 
-                            if (pos.crate)
+                            if (platform.crate)
                             {
                                 if (canDestroyDoodads)
                                 {
-                                    pos.Smash();
+                                    platform.Smash();
                                     break;
                                 }
                             }
-                            if (pos.pitfall)
+                            if (platform.pitfall)
                             {
                                 EnterPitfall(true);
                             }
-                            switch (pos.platformState)
+                            switch (platform.platformState)
                             {
                                 case PlatformState.Jump:
                                     Jump();

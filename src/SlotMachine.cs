@@ -43,19 +43,19 @@ public class SlotMachine : MonoBehaviour {
 	{
 		// A repeat of the previous pick moves to the next index and wraps, so with 3 rewards, a
 		// previous pick of 2 and a new pick of 2, the result is 0. reward must not be empty.
-		int array = Random.Range(0,reward.Length);
+		int pick = Random.Range(0,reward.Length);
 				
-		if(lastRandom == array) {
-			array++;
+		if(lastRandom == pick) {
+			pick++;
 		}
 		
-		array = array % reward.Length;
-		lastRandom = array;
+		pick = pick % reward.Length;
+		lastRandom = pick;
 		
-		spriteRenderer.sprite = reward[array].rewardSprite;
+		spriteRenderer.sprite = reward[pick].rewardSprite;
 		if (GameSettings.GetSound())
 			GetComponent<AudioSource>().PlayOneShot(audioRoll);
-		currentRoll = array;
+		currentRoll = pick;
 	}
 	
 	void ShowReward()

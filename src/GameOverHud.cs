@@ -29,16 +29,16 @@ public class GameOverHud : MonoBehaviour
 	private bool displayAds;
 
 	/// <summary>
-	/// Price rises with each showing: 5 for the first two, 10 for the second, 20 from the third on.
+	/// Price rises with each showing: 5 for the first, 10 for the second, 20 from the third on.
 	/// </summary>
 	private int RevivePrice()
 	{
-		int num = 5;
+		int price = 5;
 		if (this.timesReviveHudAppeared >= 3)
-			num = 20;
+			price = 20;
 		else if (this.timesReviveHudAppeared >= 2)
-			num = 10;
-		return num;
+			price = 10;
+		return price;
 	}
 
 	public void Revive()
@@ -142,27 +142,26 @@ public class GameOverHud : MonoBehaviour
 			}
 			else
 			{
-				float num1 = Time.realtimeSinceStartup - this.timeStart;
+				float elapsed = Time.realtimeSinceStartup - this.timeStart;
 				if (Input.GetMouseButtonDown(0))
 					this.timeStart -= 0.6f;
-				// Four seconds map onto f from 0 to 1; num3 counts down from 3 to 0.
-				float f = num1 * 0.25f;
-				if ((double) f >= 1.0)
+				// Four seconds map onto progress from 0 to 1; countdownValue counts down from 3 to 0.
+				float progress = elapsed * 0.25f;
+				if (progress >= 1f)
 					this.Skip();
-				float num2 = 3f;
-				float num3 = (1f - f) * num2;
-				// num3 only truncates to 3 at exactly f equal to 0, so this branch handles the
-				// very first frame.
-				if ((int) num3 == 3)
+				float countdownValue = (1f - progress) * 3f;
+				// countdownValue only truncates to 3 at exactly progress equal to 0, so this branch
+				// handles the very first frame.
+				if ((int) countdownValue == 3)
 				{
-					Color color = new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, 1f);
-					color.a = num3 - 3f;
-					if ((double) color.a > 0.949999988079071)
-						color = new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, 100f);
+					Color color = new Color(255f, 255f, 255f, 1f);
+					color.a = countdownValue - 3f;
+					if (color.a > 0.95f)
+						color = new Color(255f, 255f, 255f, 100f);
 					else
 					{
 						color.r = color.g = color.b = 0.0f;
-						color.a = (float) ((double) color.a * 0.5 + 0.5);
+						color.a = color.a * 0.5f + 0.5f;
 					}
 					this.backgroundFlash.color = color;
 					this.countDown.gameObject.SetActive(false);
@@ -183,7 +182,7 @@ public class GameOverHud : MonoBehaviour
 						}
 						// Swaps the sprite and plays its sound only when the whole-second step
 						// changes.
-						if ((int) num3 == index)
+						if ((int) countdownValue == index)
 						{
 							if ((Object) this.countDown.sprite != (Object) this.startCountDown[index])
 							{

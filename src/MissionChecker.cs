@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class MissionChecker : MonoBehaviour {
 
-    public static bool HasMissionBeenPlayed(int x)
+    public static bool HasMissionBeenPlayed(int missionId)
     {
-        if (IsMissionUnlocked(x))
+        if (IsMissionUnlocked(missionId))
         {
             // A missing key (mission 1 before anything is stored) is unplayed, as -1 is.
-            if (PlayerPrefs.GetFloat("Star Mission " + x, -1) == -1)
+            if (PlayerPrefs.GetFloat("Star Mission " + missionId, -1) == -1)
             {
                 return false;
             }
@@ -19,16 +19,16 @@ public class MissionChecker : MonoBehaviour {
         return false;
     }
 
-    public static bool IsMissionUnlocked(int x)
+    public static bool IsMissionUnlocked(int missionId)
     {
-        if (x <= 1)
+        if (missionId <= 1)
         {
             return true;
         }
 
-        if ( PlayerPrefs.HasKey("Star Mission " + x))
+        if ( PlayerPrefs.HasKey("Star Mission " + missionId))
         {
-            if (!IsMissionUnlockable(x))
+            if (!IsMissionUnlockable(missionId))
             {
                 return false;
             }
@@ -41,41 +41,41 @@ public class MissionChecker : MonoBehaviour {
         }
     }
 
-    public static int GetMissionStars(int x)
+    public static int GetMissionStars(int missionId)
     {
         // Stored as a float; a missing key reads as 0, so a locked mission and a zero-star one
         // both return 0.
-        return (int)PlayerPrefs.GetFloat("Star Mission " + x);
+        return (int)PlayerPrefs.GetFloat("Star Mission " + missionId);
     }
 
-    public static void SetStar(int x,int setStar)
+    public static void SetStar(int missionId,int stars)
     {
-        PlayerPrefs.SetFloat("Star Mission " + x, setStar);
+        PlayerPrefs.SetFloat("Star Mission " + missionId, stars);
         PlayerPrefs.Save();
     }
 
-    public static void UnlockMission(int x)
+    public static void UnlockMission(int missionId)
     {
-        if (!IsMissionUnlockable(x))
+        if (!IsMissionUnlockable(missionId))
         {
             return;
         }
 
-        Debug.LogError("Unlocking Mission " + x);
+        Debug.LogError("Unlocking Mission " + missionId);
         // -1 marks a mission as unlocked but not yet played; the key existing is what
         // IsMissionUnlocked checks.
-        SetStar(x, -1);
+        SetStar(missionId, -1);
     }
 
-    public static bool IsMissionUnlockable(int x)
+    public static bool IsMissionUnlockable(int missionId)
     {
-        if (x <= 1)
+        if (missionId <= 1)
         {
             return true;
         }
 
         // The previous mission needs at least one star; -1 (unplayed) and a missing key both fail.
-        if (GetMissionStars(x - 1) <= 0)
+        if (GetMissionStars(missionId - 1) <= 0)
         {
             return false;
         }

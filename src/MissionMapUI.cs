@@ -93,11 +93,11 @@ public class MissionMapUI : MonoBehaviour
 
 	public void EnableDisableMapPoints(bool toggle)
 	{
-		foreach(GameObject obj in missionObjects)
+		foreach(GameObject missionObject in missionObjects)
 		{
-			if(obj != null)
+			if(missionObject != null)
 			{
-				obj.SetActive(toggle);
+				missionObject.SetActive(toggle);
 			}
 		}
 	}
@@ -107,9 +107,9 @@ public class MissionMapUI : MonoBehaviour
 	/// </summary>
 	float convertToScroll (float positionZ)
 	{
-		float newPosition2 = positionZ/maxZ;
+		float fraction = positionZ/maxZ;
 
-		return scrollMax*newPosition2;
+		return scrollMax*fraction;
 	}
 
 	public MissionLevelIcon GetNewestIcon ()
@@ -154,11 +154,11 @@ public class MissionMapUI : MonoBehaviour
 	{
 		content.localPosition = new Vector3(0, (newestLevelY+spotOffset), 0);
 
-		Vector3 v = titleScreenCharacterSpot.position;
-		v.z -=10;
+		Vector3 characterPosition = titleScreenCharacterSpot.position;
+		characterPosition.z -=10;
 
 
-		titleScreenCharacter.transform.position = v;
+		titleScreenCharacter.transform.position = characterPosition;
 	}
 
 	// Update is called once per frame
@@ -237,24 +237,24 @@ public class MissionMapUI : MonoBehaviour
 	/// </summary>
 	void ChangeMapText (Vector3 newPosition)
 	{
-		int ma = 0;
+		int mapIndex = 0;
 
 		for(int i = 0; i<mapChecks.Length; i++)
 		{
 			if(newPosition.z >= mapChecks[i].localPosition.z)
 			{
-				ma = i;
+				mapIndex = i;
 			}
 		}
 
-		if(mapName.text != mapChecks[ma].name)
+		if(mapName.text != mapChecks[mapIndex].name)
 		{
-			mapName.text = mapChecks[ma].name;
+			mapName.text = mapChecks[mapIndex].name;
 
 			for(int i = 0; i<mapChecks.Length; i++)
 			{
 				// Keeps only the current map tile and its two neighbours active.
-				mapTiles[i].SetActive (ma == i || ma-1 == i || ma+1 == i);
+				mapTiles[i].SetActive (mapIndex == i || mapIndex-1 == i || mapIndex+1 == i);
 			}
 		}
 	}

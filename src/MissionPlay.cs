@@ -64,23 +64,23 @@ public class MissionPlay : MonoBehaviour
 		}
 
         // Scene by area: areas 0-2 load scene 4, 3-5 load 5, and 6-8 load 6.
-        int modeInt = 4;
+        int sceneIndex = 4;
 
         if (mission.GetAreaNumber() <= 8)
         {
-            modeInt = 6;
+            sceneIndex = 6;
         }
 		if(mission.GetAreaNumber() <= 5)
 		{
-			modeInt = 5;
+			sceneIndex = 5;
 		}
 
         if (mission.GetAreaNumber() <= 2)
         {
-            modeInt = 4;
+            sceneIndex = 4;
         }
 
 
-        LoadingScreen.LoadScene(modeInt);
+        LoadingScreen.LoadScene(sceneIndex);
 	}
 }

@@ -24,9 +24,9 @@ public class MissionSliderAnimation : MonoBehaviour
         }
         else
         {
-            Vector2 newAnchoredPosition = sliderFill.sizeDelta;
+            Vector2 newFillSize = sliderFill.sizeDelta;
 
-            newAnchoredPosition.x += script.toAdd;
+            newFillSize.x += script.toAdd;
 
             // The width takes the whole step at once, as the fill does, so the check below ends the
             // expand phase on this frame.
@@ -34,7 +34,7 @@ public class MissionSliderAnimation : MonoBehaviour
 
             layoutSize.preferredWidth = newWidth;
 
-            sliderFill.sizeDelta = newAnchoredPosition;
+            sliderFill.sizeDelta = newFillSize;
 
             if (layoutSize.preferredWidth == newWidth)
             {

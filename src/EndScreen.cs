@@ -606,8 +606,8 @@ public class EndScreen : MonoBehaviour {
     {
         for (int i = 0; i < 3; ++i)
         {
-            MissionDetail n = MissionDetail.GetMission(i);
-            if (n.goalValue > n.currentValue)
+            MissionDetail mission = MissionDetail.GetMission(i);
+            if (mission.goalValue > mission.currentValue)
             {
                 return false;
             }

@@ -435,32 +435,32 @@ public class EndScreenMission : MonoBehaviour {
 				yield return new WaitForEndOfFrame();
 			}
 		}
-		float val = 0;
+		float starFill = 0;
 		if(!justUnlockedAll){
 			for(int i=0; i<sliderStars.Length; i++){
-				val = 0;
+				starFill = 0;
 				if(stars >= 1){
-					val = 1;
+					starFill = 1;
 				}else if(stars > 0){
-					val = stars;
+					starFill = stars;
 				}
 				sliderStars[i].value = 0;
 				// Stops 0.03 short of the target, because the Lerp branch only gets closer and
-				// would never reach val exactly.
-				while(sliderStars[i].value < val - 0.03f){
+				// would never reach starFill exactly.
+				while(sliderStars[i].value < starFill - 0.03f){
 					if(justUnlockedAll){
 						sliderStars[i].value = 1;
 						break;
 					}
-					if(val >= 1){
+					if(starFill >= 1){
 						sliderStars[i].value += Time.deltaTime * 6f;
 					}else{
-						sliderStars[i].value = Mathf.Lerp (sliderStars[i].value, val, Time.deltaTime * 3f);
+						sliderStars[i].value = Mathf.Lerp (sliderStars[i].value, starFill, Time.deltaTime * 3f);
 					}
 					
 					yield return new WaitForEndOfFrame();
 				}
-				sliderStars[i].value = val;
+				sliderStars[i].value = starFill;
 				stars -= 1f;
 			}
 		}

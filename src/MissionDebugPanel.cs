@@ -27,18 +27,18 @@ public class MissionDebugPanel : MonoBehaviour {
     /// Waits four end-of-frames, hides the clone, waits four more, shows it again; the toggle
     /// reruns OnDisable and OnEnable on its components.
     /// </summary>
-    private IEnumerator Refresh(GameObject obj)
+    private IEnumerator Refresh(GameObject icon)
     {
         yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
-        obj.SetActive(false);
+        icon.SetActive(false);
         yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
-        obj.SetActive(true);
+        icon.SetActive(true);
     }
 
 }

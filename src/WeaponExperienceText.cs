@@ -16,14 +16,14 @@ public class WeaponExperienceText : MonoBehaviour {
 		
 		// Each unlocked id from 1 to 19 adds 10; id 0 is not counted. Example: 3 bought gives
 		// "+30% XP".
-		int max = 0;
+		int experience = 0;
 		for( int i = 1; i < 20; i++ ){
 			if( IsUnlocked( i ) )
-				max += 10;
+				experience += 10;
 		}
 		
-		currentExp = max;
-		return max;
+		currentExp = experience;
+		return experience;
 	}
 	
 	//Find if weapon is bought

@@ -89,7 +89,7 @@ public class EndScreen : MonoBehaviour {
     /// Overrides the header only for Tutorial and Upgrade; every other type keeps the text the
     /// caller set.
     /// </summary>
-    void HasSpecialText(Text text, MissionDetail mission)
+    void SetSpecialText(Text text, MissionDetail mission)
     {
         switch (mission.missionType)
         {
@@ -129,7 +129,7 @@ public class EndScreen : MonoBehaviour {
         missionGui[i].secondaryText.text = ((int)percent).ToString();
         if ((int)percent < 100) missionGui[i].secondaryText.text += "%";
 
-        HasSpecialText(missionGui[i].headerText, data);
+        SetSpecialText(missionGui[i].headerText, data);
 
         bool isComplete = AllMissionsComplete();
         // missionRenewed limits RenewMissions to one call here; OnEnable clears it for the showing.
@@ -505,7 +505,7 @@ public class EndScreen : MonoBehaviour {
                 if (currentNumber > endNumber) currentNumber = endNumber;
                 // The header shows what is left: goal 500 at 320 shows "180".
                 missionGui[id].headerText.text = prefix + (goal - (int)currentNumber).ToString() + suffix;
-                HasSpecialText(missionGui[id].headerText, mission);
+                SetSpecialText(missionGui[id].headerText, mission);
 
                 realTime = Time.realtimeSinceStartup;
 
@@ -555,7 +555,7 @@ public class EndScreen : MonoBehaviour {
             missionGui[id].headerText.text = prefix + (goal - endNumber).ToString() + suffix;
             missionGui[id].secondaryText.text = ((int)percent).ToString() + (percent >= 100f ? "" : "%");
 
-            HasSpecialText(missionGui[id].headerText, mission);
+            SetSpecialText(missionGui[id].headerText, mission);
             // Renewal waits until the completed missions' final labels are drawn.
             if (isComplete)
             {

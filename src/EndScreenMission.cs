@@ -159,7 +159,7 @@ public class EndScreenMission : MonoBehaviour {
 		}
 	}
 
-	private void HasSpecialText(Text text, MissionDetail mission){
+	private void SetSpecialText(Text text, MissionDetail mission){
 		switch(mission.missionType){
 		case MissionType.Tutorial:
 			text.text = "Finish Tutorial";

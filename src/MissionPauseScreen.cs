@@ -226,7 +226,7 @@ public class MissionPauseScreen : MonoBehaviour {
         InitScreen();
     }
 
-    private void HasSpecialText(UnityEngine.UI.Text text, MissionDetail mission)
+    private void SetSpecialText(UnityEngine.UI.Text text, MissionDetail mission)
     {
         switch (mission.missionType)
         {
@@ -300,7 +300,7 @@ public class MissionPauseScreen : MonoBehaviour {
         }
         // Runs last so that Tutorial and Upgrade missions overwrite the "prefix count suffix"
         // header.
-        HasSpecialText(missionGui[i].headerText, mission);
+        SetSpecialText(missionGui[i].headerText, mission);
     }
 
     void InitScreen()

@@ -19,7 +19,7 @@ public class MissionPauseScreen : MonoBehaviour {
     /// the field it read is zeroed, so a second mission of the same type in the list gets nothing
     /// more from this run.
     /// </summary>
-    public static int GetAddNumber(ScoreTable endScore, MissionDetail mission, MissionType missionType, MissionType_Secondary missionType_second, bool resetScore)
+    public static int GetAddNumber(ScoreTable endScore, MissionDetail mission, MissionType missionType, MissionType_Secondary missionTypeSecondary, bool resetScore)
     {
         int addNumber = 0;
         switch (missionType)
@@ -71,7 +71,7 @@ public class MissionPauseScreen : MonoBehaviour {
                 }
                 break;
             case MissionType.Kill:
-                switch (missionType_second)
+                switch (missionTypeSecondary)
                 {
                     case MissionType_Secondary.Berserker:
                         addNumber += endScore.killCountBerserker;
@@ -165,7 +165,7 @@ public class MissionPauseScreen : MonoBehaviour {
                 }
                 break;
             case MissionType.Upgrade:
-                switch (missionType_second)
+                switch (missionTypeSecondary)
                 {
                     case MissionType_Secondary.BuffMagnet:
                         // Upgrade missions return the current buff level directly instead of a

@@ -41,9 +41,9 @@ public class MapScroller : MonoBehaviour
 
     public void TapOnMap()
     {
-        Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
-        if (Physics.Raycast(r, out hit))
+        if (Physics.Raycast(ray, out hit))
         {
             if (hit.transform.tag == "Map")
             {

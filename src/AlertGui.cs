@@ -19,7 +19,7 @@ public class AlertGui : MonoBehaviour
 
 	private void OnDisable()
 	{
-		AlertGui.current = (AlertGui) null;
+		AlertGui.current = null;
 	}
 
 	public void ChangePrice(int price)

@@ -23,9 +23,9 @@ public class FPSText : MonoBehaviour
 		// game is paused.
 		this.accum += Time.deltaTime > 0f ? Time.timeScale / Time.deltaTime : 0f;
 		this.frames++;
-		if ((double) this.timeleft <= 0.0)
+		if (this.timeleft <= 0f)
 		{
-			string str = ((int) ((double) this.accum / (double) this.frames)).ToString() + "FPS";
+			string fpsText = ((int) (this.accum / this.frames)).ToString() + "FPS";
 			this.timeleft = this.updateInterval;
 			this.accum = 0.0f;
 			this.frames = 0;
@@ -33,7 +33,7 @@ public class FPSText : MonoBehaviour
 			// window.
 			if (!((Object) this.textMesh != (Object) null))
 				return;
-			this.textMesh.text = str;
+			this.textMesh.text = fpsText;
 		}
 	}
 }

@@ -221,13 +221,13 @@ public class HudSystem : MonoBehaviour
 		{
 			// The first call replaces the prefab field with a clone under the grandparent
 			// transform. Later calls reuse that clone.
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(introSplashObject);
-			gameObject.SetActive(false);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.localScale = introSplashObject.transform.localScale;
-			gameObject.transform.localPosition = introSplashObject.transform.localPosition;
-			gameObject.transform.localRotation = introSplashObject.transform.localRotation;
-			introSplashObject = gameObject;
+			GameObject splashClone = UnityEngine.Object.Instantiate(introSplashObject);
+			splashClone.SetActive(false);
+			splashClone.transform.parent = base.transform.parent.parent;
+			splashClone.transform.localScale = introSplashObject.transform.localScale;
+			splashClone.transform.localPosition = introSplashObject.transform.localPosition;
+			splashClone.transform.localRotation = introSplashObject.transform.localRotation;
+			introSplashObject = splashClone;
 			introSplashObjectShown = true;
 		}
 		// Turning the object off and back on restarts its effect each time it is used.
@@ -239,7 +239,7 @@ public class HudSystem : MonoBehaviour
 	{
 		if (bossBattleEffectObject == null)
 		{
-			bossBattleEffectObject = ((GameObject)UnityEngine.Object.Instantiate(bossBattleEffectObjectOriginal.gameObject)).GetComponent<NinpoEffect>();
+			bossBattleEffectObject = UnityEngine.Object.Instantiate(bossBattleEffectObjectOriginal.gameObject).GetComponent<NinpoEffect>();
 			bossBattleEffectObject.transform.parent = base.transform;
 			bossBattleEffectObject.transform.localPosition = bossBattleEffectObjectOriginal.transform.localPosition;
 			bossBattleEffectObject.transform.localRotation = bossBattleEffectObjectOriginal.transform.localRotation;
@@ -279,7 +279,7 @@ public class HudSystem : MonoBehaviour
 	{
 		if (ninpoEffectObject == null)
 		{
-			ninpoEffectObject = ((GameObject)UnityEngine.Object.Instantiate(ninpoEffectObjectOriginal.gameObject)).GetComponent<NinpoEffect>();
+			ninpoEffectObject = UnityEngine.Object.Instantiate(ninpoEffectObjectOriginal.gameObject).GetComponent<NinpoEffect>();
 			ninpoEffectObject.transform.parent = base.transform;
 			ninpoEffectObject.transform.localPosition = ninpoEffectObjectOriginal.transform.localPosition;
 			ninpoEffectObject.transform.localRotation = ninpoEffectObjectOriginal.transform.localRotation;
@@ -306,7 +306,7 @@ public class HudSystem : MonoBehaviour
 	{
 		if (starMissionObject == null)
 		{
-			starMissionObject = ((GameObject)UnityEngine.Object.Instantiate(starMissionObjectOriginal.gameObject)).GetComponent<NinpoEffect>();
+			starMissionObject = UnityEngine.Object.Instantiate(starMissionObjectOriginal.gameObject).GetComponent<NinpoEffect>();
 			starMissionObject.transform.parent = base.transform;
 			starMissionObject.transform.localPosition = starMissionObjectOriginal.transform.localPosition;
 			starMissionObject.transform.localRotation = starMissionObjectOriginal.transform.localRotation;
@@ -606,8 +606,8 @@ public class HudSystem : MonoBehaviour
 			return;
 		}
 		StopPauseScreen();
-		Transform transform = (Transform)UnityEngine.Object.Instantiate(pauseScreen);
-		newPauseScreen = transform.gameObject;
+		Transform screenClone = UnityEngine.Object.Instantiate(pauseScreen);
+		newPauseScreen = screenClone.gameObject;
 		pivot.parent.gameObject.SetActive(false);
 	}
 
@@ -616,8 +616,8 @@ public class HudSystem : MonoBehaviour
 		if (!(newPauseScreen != null) && !RunnerHero.current.isDying && !(Time.timeScale < 0.5f))
 		{
 			StopPauseScreen();
-			Transform transform = (Transform)UnityEngine.Object.Instantiate(pauseMissionScreen);
-			newPauseScreen = transform.gameObject;
+			Transform screenClone = UnityEngine.Object.Instantiate(pauseMissionScreen);
+			newPauseScreen = screenClone.gameObject;
 			pivot.parent.gameObject.SetActive(false);
 		}
 	}
@@ -627,9 +627,9 @@ public class HudSystem : MonoBehaviour
 		StopPauseScreen();
 		// Unlike the pause screens, the end screen opens without the dying or time-scale guards
 		// and replaces any open pause screen.
-		Transform transform = (Transform)UnityEngine.Object.Instantiate(endScreen);
-		transform.gameObject.SetActive(true);
-		newPauseScreen = transform.gameObject;
+		Transform screenClone = UnityEngine.Object.Instantiate(endScreen);
+		screenClone.gameObject.SetActive(true);
+		newPauseScreen = screenClone.gameObject;
 		pivot.parent.gameObject.SetActive(false);
 	}
 

@@ -536,15 +536,13 @@ public class HudSystem : MonoBehaviour
 	public void SwitchToTutorial()
 	{
 		tutorial = true;
-		Transform[] array = tutorialDisable;
-		foreach (Transform transform in array)
+		foreach (Transform levelOnly in tutorialDisable)
 		{
-			transform.gameObject.SetActive(false);
+			levelOnly.gameObject.SetActive(false);
 		}
-		Transform[] array2 = tutorialEnable;
-		foreach (Transform transform2 in array2)
+		foreach (Transform tutorialOnly in tutorialEnable)
 		{
-			transform2.gameObject.SetActive(true);
+			tutorialOnly.gameObject.SetActive(true);
 		}
 	}
 
@@ -555,15 +553,13 @@ public class HudSystem : MonoBehaviour
 			Debug.LogError("SwitchToLevel()");
 		}
 		tutorial = false;
-		Transform[] array = tutorialEnable;
-		foreach (Transform transform in array)
+		foreach (Transform tutorialOnly in tutorialEnable)
 		{
-			transform.gameObject.SetActive(false);
+			tutorialOnly.gameObject.SetActive(false);
 		}
-		Transform[] array2 = tutorialDisable;
-		foreach (Transform transform2 in array2)
+		foreach (Transform levelOnly in tutorialDisable)
 		{
-			transform2.gameObject.SetActive(true);
+			levelOnly.gameObject.SetActive(true);
 		}
 	}
 
@@ -1031,8 +1027,7 @@ public class HudSystem : MonoBehaviour
 	private void InitMission()
 	{
 		currentMissionStar = 0;
-		MissionIcon[] array = missionIcons;
-		foreach (MissionIcon missionIcon in array)
+		foreach (MissionIcon missionIcon in missionIcons)
 		{
 			missionIcon.ChangeIcon(RunnerHero.current.GetMission().GetMissionType(), RunnerHero.current.GetMission().GetMissionTypeSecondary());
 		}
@@ -1552,8 +1547,7 @@ public class HudSystem : MonoBehaviour
 
 	private void UpdateGridAnim()
 	{
-		GridAlert[] array = movementGridsAlert;
-		foreach (GridAlert gridAlert in array)
+		foreach (GridAlert gridAlert in movementGridsAlert)
 		{
 			// The alert icons face the first camera in Camera.allCameras, and their sprites ease
 			// back to the centre.

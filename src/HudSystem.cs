@@ -288,14 +288,14 @@ public class HudSystem : MonoBehaviour
 		ninpoEffectObject.mainText.text = GetNameSkill();
 		// The displayed level is one above the stored buff level. Buffs that are not timed show
 		// "Character Skill" instead of a level.
-		int num = RunnerHero.current.currentBuff.GetBuffLevel() + 1;
+		int displayedLevel = RunnerHero.current.currentBuff.GetBuffLevel() + 1;
 		if (!RunnerHero.current.currentBuff.isTime)
 		{
 			ninpoEffectObject.secondaryText.text = "Character Skill";
 		}
 		else
 		{
-			ninpoEffectObject.secondaryText.text = "LEVEL " + num;
+			ninpoEffectObject.secondaryText.text = "LEVEL " + displayedLevel;
 		}
 		ninpoEffectObject.gameObject.SetActive(false);
 		ninpoEffectObject.gameObject.SetActive(true);
@@ -353,9 +353,9 @@ public class HudSystem : MonoBehaviour
 		{
 			Debug.Log("revive price" + price);
 		}
-		int num = currentScore.sakuraCount;
-		num += ScoreTable.GetOverallScore().sakuraCount;
-		if (price <= num)
+		int totalSakura = currentScore.sakuraCount;
+		totalSakura += ScoreTable.GetOverallScore().sakuraCount;
+		if (price <= totalSakura)
 		{
 			if (RunnerHero.DebugMode)
 			{
@@ -478,9 +478,8 @@ public class HudSystem : MonoBehaviour
 			}
 			else if (buffHudContainer.HasText())
 			{
-				string text = ((int)RunnerHero.current.currentBuff.useLeft).ToString();
-				int num = BuffSkill.GetBuffLevel(RunnerHero.current.currentBuff.skill) + 1;
-				buffHudContainer.SetText("lvl." + num);
+				int displayedLevel = BuffSkill.GetBuffLevel(RunnerHero.current.currentBuff.skill) + 1;
+				buffHudContainer.SetText("lvl." + displayedLevel);
 			}
 		}
 	}
@@ -667,9 +666,9 @@ public class HudSystem : MonoBehaviour
 	public float GetAreaMultiplier()
 	{
 		// The area multiplier is sceneId × 0.5 + 1. Scene 0 gives 1×, and scene 2 gives 2×.
-		float num = RunnerHero.current.tileCanvas.tileSet[RunnerHero.current.tileCanvas.currentTileSet].sceneId;
-		num *= 0.5f;
-		return num + 1f;
+		float multiplier = RunnerHero.current.tileCanvas.tileSet[RunnerHero.current.tileCanvas.currentTileSet].sceneId;
+		multiplier *= 0.5f;
+		return multiplier + 1f;
 	}
 
 	public void AddScore(float i)
@@ -975,8 +974,7 @@ public class HudSystem : MonoBehaviour
 				// With UnlimitedShuriken active, in the tutorial, or at 0, the count does not
 				// change.
 				shurikenCurrent--;
-				int num = (int)shurikenCurrent;
-				shurikenCurrent = num;
+				shurikenCurrent = (int)shurikenCurrent;
 			}
 		}
 	}
@@ -1039,15 +1037,15 @@ public class HudSystem : MonoBehaviour
 		{
 			missionSlidersParent.NoShake();
 		}
-		float num = savedStars;
+		float starsLeft = savedStars;
 		// Stars already earned are dimmed here. savedStars of 2.5 dims the first two icons.
 		for (int j = 0; j < missions.Length; j++)
 		{
-			if (num >= 1f)
+			if (starsLeft >= 1f)
 			{
 				missionShuriken[j].color = Color.white * 0.5f;
 			}
-			num -= 1f;
+			starsLeft -= 1f;
 		}
 		for (int k = 0; k < missionSliders.Length; k++)
 		{
@@ -1210,7 +1208,6 @@ public class HudSystem : MonoBehaviour
 		{
 			return;
 		}
-		int num = grid;
 		if (RunnerHero.current.BackwardScene())
 		{
 		}
@@ -1218,9 +1215,9 @@ public class HudSystem : MonoBehaviour
 		{
 			movementGrids[grid].gameObject.SetActive(true);
 		}
-		if (!movementGridsAlert[num].gameObject.activeSelf)
+		if (!movementGridsAlert[grid].gameObject.activeSelf)
 		{
-			movementGridsAlert[num].gameObject.SetActive(true);
+			movementGridsAlert[grid].gameObject.SetActive(true);
 		}
 		// The alert icons stay visible for four fade passes after an alert before the fade loop is
 		// allowed to hide them.
@@ -1241,7 +1238,6 @@ public class HudSystem : MonoBehaviour
 		{
 			return;
 		}
-		int num = grid;
 		if (RunnerHero.current.BackwardScene())
 		{
 		}
@@ -1291,18 +1287,18 @@ public class HudSystem : MonoBehaviour
 			}
 			else
 			{
-				int num = i;
+				int alertIndex = i;
 				// In backward scenes the outer lanes swap, so the alert icon for lane 0 is icon 2
 				// and the reverse.
 				if (RunnerHero.current.BackwardScene())
 				{
-					if (num == 0)
+					if (alertIndex == 0)
 					{
-						num = 2;
+						alertIndex = 2;
 					}
-					else if (num == 2)
+					else if (alertIndex == 2)
 					{
-						num = 0;
+						alertIndex = 0;
 					}
 				}
 				if (gridUpdated > 0)
@@ -1311,7 +1307,7 @@ public class HudSystem : MonoBehaviour
 				}
 				else
 				{
-					movementGridsAlert[num].gameObject.SetActive(false);
+					movementGridsAlert[alertIndex].gameObject.SetActive(false);
 				}
 				movementGrids[i].gameObject.SetActive(false);
 			}

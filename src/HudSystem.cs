@@ -1365,28 +1365,27 @@ public class HudSystem : MonoBehaviour
 					alertHud.gameObject.SetActive(false);
 				}
 			}
-			float num = currentScore.currentScore;
-			float num3 = ScoreTable.HighScore;
-			if (num > num3)
+			float runScore = currentScore.currentScore;
+			float highScore = ScoreTable.HighScore;
+			if (runScore > highScore)
 			{
 				// Once the stored high score is passed, the run's live score is shown in its
 				// place.
-				leaderHighscore.text = ((int)num).ToString("n0");
+				leaderHighscore.text = ((int)runScore).ToString("n0");
 			}
 			else
 			{
-				int num5 = (int)(num3 - num);
-				leaderHighscore.text = ((int)num3).ToString("n0");
+				leaderHighscore.text = ((int)highScore).ToString("n0");
 			}
 		}
 		else
 		{
-			float num2 = currentScore.currentScore;
+			float runScore = currentScore.currentScore;
 			float leaderScore = currentLeader.score;
 			// When the target leader is passed, the next leader is fetched and the display is
 			// evaluated again straight away. With no leader left, the player's own high score
 			// becomes the target.
-			if (num2 > leaderScore)
+			if (runScore > leaderScore)
 			{
 				BeatLeader();
 				UpdateHighscore();
@@ -1394,8 +1393,8 @@ public class HudSystem : MonoBehaviour
 			else
 			{
 				// Against a leader, the gap is shown without thousands separators.
-				int num4 = (int)(leaderScore - num2);
-				leaderHighscore.text = ((int)(leaderScore - num2)).ToString();
+				int gap = (int)(leaderScore - runScore);
+				leaderHighscore.text = gap.ToString();
 			}
 		}
 	}
@@ -1563,15 +1562,15 @@ public class HudSystem : MonoBehaviour
 	/// </summary>
 	public int GetStarsCompleted()
 	{
-		int num = 0;
+		int completed = 0;
 		for (int i = 0; i <= currentMissionStar; i++)
 		{
 			if (i < missionSliders.Length && (missionSliders[i].progress >= 1f || missionSliders[i].complete))
 			{
-				num++;
+				completed++;
 			}
 		}
-		return num;
+		return completed;
 	}
 
 	/// <summary>
@@ -1580,26 +1579,26 @@ public class HudSystem : MonoBehaviour
 	/// </summary>
 	public float GetStars()
 	{
-		float num = 0f;
+		float stars = 0f;
 		for (int i = 0; i <= currentMissionStar && i < missionSliders.Length; i++)
 		{
 			if (missionSliders[i].progress >= 1f || missionSliders[i].complete)
 			{
-				num += 1f;
+				stars += 1f;
 				continue;
 			}
-			float num2 = missionSliders[i].progress;
-			if (num2 <= 0f)
+			float progress = missionSliders[i].progress;
+			if (progress <= 0f)
 			{
-				num2 = 0f;
+				progress = 0f;
 			}
-			if (num2 >= 1f)
+			if (progress >= 1f)
 			{
-				num2 = 1f;
+				progress = 1f;
 			}
-			num += num2;
+			stars += progress;
 		}
-		return num;
+		return stars;
 	}
 
 	private void UpdateMission()

@@ -1628,28 +1628,28 @@ public class HudSystem : MonoBehaviour
 				return;
 			}
 			MissionDetail missionDetail = missions[currentMissionStar];
-			float num = 0f;
+			float achieved = 0f;
 			if (missionDetail.missionType == MissionType.Multiplier)
 			{
 				// The multiplier progress is the combo minus one, so a 2× combo counts as 1. A
 				// combo of 0 or 1 is used as it is.
-				num = RunnerHero.current.comboCounter;
-				if (num > 1f)
+				achieved = RunnerHero.current.comboCounter;
+				if (achieved > 1f)
 				{
-					num -= 1f;
+					achieved -= 1f;
 				}
 			}
 			else if (missionDetail.missionType == MissionType.SurviveTime)
 			{
-				num += currentScore.time;
+				achieved += currentScore.time;
 			}
 			else
 			{
-				num = MissionPauseScreen.GetAddNumber(currentScore, missionDetail, missionDetail.missionType, missionDetail.missionTypeSecondary, false);
+				achieved = MissionPauseScreen.GetAddNumber(currentScore, missionDetail, missionDetail.missionType, missionDetail.missionTypeSecondary, false);
 			}
 			// Reaching a goal finishes only one star per frame. The next star is checked on the
 			// following Update.
-			if ((float)missionDetail.goalValue <= num)
+			if (missionDetail.goalValue <= achieved)
 			{
 				FinishMission(currentMissionStar);
 				missionSliders[currentMissionStar].ChangeValue(1.1f);
@@ -1672,57 +1672,56 @@ public class HudSystem : MonoBehaviour
 				return;
 			}
 			MeshProgressBar meshProgressBar = missionSliders[currentMissionStar];
-			int num2 = missionDetail.currentValue;
+			int currentValue = missionDetail.currentValue;
 			switch (missionDetail.missionType)
 			{
 			case MissionType.Score:
 			case MissionType.Multiplier:
 			case MissionType.RunWithoutRubies:
-				num2 = 0;
+				currentValue = 0;
 				break;
 			case MissionType.Tutorial:
-				num = 1f;
-				num2 = 1;
+				achieved = 1f;
+				currentValue = 1;
 				break;
 			}
-			float num3 = num;
-			if (lastMissionAddNumber < num)
+			if (lastMissionAddNumber < achieved)
 			{
 				missionSlidersParent.Shake();
 			}
-			lastMissionAddNumber = num;
-			float num4 = 0f;
+			lastMissionAddNumber = achieved;
+			float barProgress = 0f;
 			if (currentMissionStar > 0)
 			{
 				// Each later star's bar measures progress from the previous goal. With goals 10
 				// and 25, a value of 16 gives (16 − 10) / 15 = 0.4.
-				num4 = (num3 - (float)missions[currentMissionStar - 1].goalValue) / ((float)missionDetail.goalValue - (float)missions[currentMissionStar - 1].goalValue);
+				barProgress = (achieved - (float)missions[currentMissionStar - 1].goalValue) / ((float)missionDetail.goalValue - (float)missions[currentMissionStar - 1].goalValue);
 			}
 			else
 			{
-				num4 = num3 / (float)missionDetail.goalValue;
+				barProgress = achieved / missionDetail.goalValue;
 			}
 			// A bar more than 0.1 behind jumps to within 0.1 of the target and then eases the rest
 			// of the way.
-			if (meshProgressBar.progress < num4 - 0.1f)
+			if (meshProgressBar.progress < barProgress - 0.1f)
 			{
-				meshProgressBar.progress = num4 - 0.1f;
+				meshProgressBar.progress = barProgress - 0.1f;
 			}
 			else
 			{
-				meshProgressBar.progress = Mathf.Lerp(meshProgressBar.progress, num4, Time.deltaTime * 8f);
+				meshProgressBar.progress = Mathf.Lerp(meshProgressBar.progress, barProgress, Time.deltaTime * 8f);
 			}
 			if (missionDetail.missionType == MissionType.SurviveTime)
 			{
 				// The time left is shown as minutes and seconds, so 125 seconds left reads 2:05.
-				float num5 = (float)missionDetail.goalValue - num;
-				int num6 = (int)(num5 % 60f);
-				int num7 = (int)(num5 / 60f);
-				missionGoalText.text = num7 + ":" + num6.ToString("00");
+				float secondsLeft = missionDetail.goalValue - achieved;
+				int seconds = (int)(secondsLeft % 60f);
+				int minutes = (int)(secondsLeft / 60f);
+				missionGoalText.text = minutes + ":" + seconds.ToString("00");
 			}
 			else
 			{
-				missionGoalText.text = (missionDetail.goalValue - num).ToString();
+				missionGoalText.text = (missionDetail.goalValue - achieved).ToString();
 			}
 		}
 	}

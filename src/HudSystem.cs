@@ -904,9 +904,9 @@ public class HudSystem : MonoBehaviour
 		}
 		// Health is held between 0 and 1. Values above 1 are clamped to 1 and values below 0 to 0,
 		// so with maxHealth 1 the only values that can be stored are 0 and 1.
-		if (newHealth > 1)
+		if (newHealth > maxHealth)
 		{
-			newHealth = 1;
+			newHealth = maxHealth;
 		}
 		if (newHealth < 0)
 		{
@@ -986,7 +986,7 @@ public class HudSystem : MonoBehaviour
 	public bool ShurikenIsFinished()
 	{
 		// The count is full when it is at the maximum of 3, which is the value Awake sets.
-		return shurikenCurrent >= 3f;
+		return shurikenCurrent >= maxShuriken;
 	}
 
 	public void ChangeBuff(BuffSkills skill)
@@ -1084,8 +1084,8 @@ public class HudSystem : MonoBehaviour
 		DamageHealth();
 		AddHealth();
 		AddHealth();
-		chargeCurrent = 10f;
-		shurikenCurrent = 3f;
+		chargeCurrent = maxCharge;
+		shurikenCurrent = maxShuriken;
 		bonusMultiplierText.text = ScoreTable.GetLevelScoreMultiplier() + "X";
 		playerLevelText.text = (ScoreTable.currentLevel + 1).ToString();
 	}
@@ -1198,7 +1198,7 @@ public class HudSystem : MonoBehaviour
 		{
 			color = originalGridColor;
 		}
-		movementGrids[i].GetComponent<Renderer>().material.SetColor("_Color", new Color(color.r, color.g, color.b, 1f));
+		movementGrids[i].GetComponent<Renderer>().material.SetColor("_Color", new Color(color.r, color.g, color.b, highlightAlpha));
 		movementGrids[i].gameObject.SetActive(true);
 	}
 
@@ -1222,7 +1222,7 @@ public class HudSystem : MonoBehaviour
 		// The alert icons stay visible for four fade passes after an alert before the fade loop is
 		// allowed to hide them.
 		gridUpdated = 4;
-		highlightTime[grid] = 0.1f;
+		highlightTime[grid] = defaultHighlightTime;
 		highlighted[grid] = false;
 		alertTime = time;
 		fadeGridOut = true;

@@ -511,7 +511,7 @@ public class HudSystem : MonoBehaviour
 		}
 		else
 		{
-			AddScoreWithoutBlink((float)RunnerHero.current.comboCounter * distance);
+			AddScoreWithoutBlink(RunnerHero.current.comboCounter * distance);
 		}
 		// Run time only advances on frames with forward movement, so standing still does not count
 		// toward SurviveTime missions.
@@ -657,7 +657,7 @@ public class HudSystem : MonoBehaviour
 
 	public void AlertReached(int points, float add)
 	{
-		if (currentScore.currentScore < points && currentScore.currentScore + add >= (float)points)
+		if (currentScore.currentScore < points && currentScore.currentScore + add >= points)
 		{
 			Alert("<size=40>score reached</size>\n<color=#ffff00>" + points.ToString("n0") + "</color>");
 		}
@@ -671,30 +671,30 @@ public class HudSystem : MonoBehaviour
 		return multiplier + 1f;
 	}
 
-	public void AddScore(float i)
+	public void AddScore(float amount)
 	{
 		BlinkScore();
-		AddScoreWithoutBlink(i);
+		AddScoreWithoutBlink(amount);
 	}
 
-	public void AddScoreWithoutBlink(float i)
+	public void AddScoreWithoutBlink(float amount)
 	{
 		// Zero and negative amounts are dropped before any multiplier or alert runs.
-		if (!(i <= 0f))
+		if (!(amount <= 0f))
 		{
-			i *= ScoreTable.GetLevelScoreMultiplier();
-			i *= GetAreaMultiplier();
+			amount *= ScoreTable.GetLevelScoreMultiplier();
+			amount *= GetAreaMultiplier();
 			// Each threshold is checked against the score before this amount is added, so an alert
 			// fires only on the call that crosses it. For example, at 950, adding 60 crosses 1,000
 			// and a later add does not cross it again.
-			AlertReached(1000, i);
-			AlertReached(2000, i);
-			AlertReached(5000, i);
-			AlertReached(10000, i);
-			AlertReached(20000, i);
-			AlertReached(50000, i);
-			AlertReached(100000, i);
-			currentScore.AddScore(i);
+			AlertReached(1000, amount);
+			AlertReached(2000, amount);
+			AlertReached(5000, amount);
+			AlertReached(10000, amount);
+			AlertReached(20000, amount);
+			AlertReached(50000, amount);
+			AlertReached(100000, amount);
+			currentScore.AddScore(amount);
 		}
 	}
 
@@ -1419,7 +1419,7 @@ public class HudSystem : MonoBehaviour
 		Vector3 localScale = chargeBar.transform.parent.localScale;
 		// The bar scales with the charge ratio: a charge of 3 out of 10 gives a width of 0.3. A
 		// full or over-full charge shows the full sprite at width 1.
-		if (skillCharge >= (float)skillChargeFull)
+		if (skillCharge >= skillChargeFull)
 		{
 			localScale.x = 1f;
 			chargeSpriteFull.SetActive(true);
@@ -1427,7 +1427,7 @@ public class HudSystem : MonoBehaviour
 		}
 		else
 		{
-			localScale.x = skillCharge / (float)skillChargeFull;
+			localScale.x = skillCharge / skillChargeFull;
 			chargeSpriteFull.SetActive(false);
 			chargeSpriteEmpty.SetActive(true);
 		}

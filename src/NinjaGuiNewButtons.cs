@@ -113,7 +113,7 @@ public class NinjaGuiNewButtons : MonoBehaviour
 			Debug.Log("pressed1" + Time.time);
 		}
 		// Holds longer than moveTimeLimit (0.1 s) are not taken as lane taps.
-		if (NinjaGuiNewButtons.holdTime > 0.1f)
+		if (NinjaGuiNewButtons.holdTime > NinjaGuiNewButtons.moveTimeLimit)
 		{
 			return;
 		}

@@ -21,51 +21,51 @@ public class PivotContainer : MonoBehaviour
 	public void Recalculate()
 	{
 		Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
-		List<Transform> list = new List<Transform>();
-		foreach (Transform transform in componentsInChildren)
+		List<Transform> children = new List<Transform>();
+		foreach (Transform child in componentsInChildren)
 		{
-			if (transform != base.transform)
+			if (child != base.transform)
 			{
-				list.Add(transform);
+				children.Add(child);
 			}
 		}
-		if (list.Count == 0)
+		if (children.Count == 0)
 		{
 			return;
 		}
 		int i = 0;
 		Vector3 position = base.transform.position;
-		Transform transform2 = null;
-		float num = 100000f;
-		List<Transform> list2 = new List<Transform>();
+		Transform nearest = null;
+		float nearestDistance = 100000f;
+		List<Transform> sorted = new List<Transform>();
 		int j = 0;
 		// Selection sort by distance from the container's own position. Each full pass moves the
-		// nearest remaining child to list2, then sets j to -1 so the increment restarts at 0.
-		while (j < list.Count)
+		// nearest remaining child to sorted, then sets j to -1 so the increment restarts at 0.
+		while (j < children.Count)
 		{
-			float num2 = Vector3.Distance(position, list[j].position);
-			if (num2 < num)
+			float distance = Vector3.Distance(position, children[j].position);
+			if (distance < nearestDistance)
 			{
-				num = num2;
-				transform2 = list[j];
+				nearestDistance = distance;
+				nearest = children[j];
 			}
 			if (RunnerHero.DebugMode)
 			{
-				Debug.Log("X:" + j + " count:" + list.Count);
+				Debug.Log("X:" + j + " count:" + children.Count);
 			}
-			if (j + 1 >= list.Count)
+			if (j + 1 >= children.Count)
 			{
 				if (RunnerHero.DebugMode)
 				{
 					Debug.Log("Hell");
 				}
-				list2.Add(transform2);
-				list.Remove(transform2);
-				transform2 = null;
-				num = 100000f;
+				sorted.Add(nearest);
+				children.Remove(nearest);
+				nearest = null;
+				nearestDistance = 100000f;
 				j = -1;
 			}
-			else if (list.Count == 0)
+			else if (children.Count == 0)
 			{
 				break;
 			}
@@ -74,14 +74,14 @@ public class PivotContainer : MonoBehaviour
 		this.pivots.Clear();
 		if (RunnerHero.DebugMode)
 		{
-			Debug.Log(list.Count);
+			Debug.Log(children.Count);
 		}
 		// Names are numbered in sorted order, so each index in pivots matches the number in its
 		// name.
-		foreach (Transform transform3 in list2)
+		foreach (Transform pivot in sorted)
 		{
-			transform3.name = this.ChangeNumber(transform3.transform.name, i);
-			this.pivots.Add(transform3);
+			pivot.name = this.ChangeNumber(pivot.transform.name, i);
+			this.pivots.Add(pivot);
 			i++;
 		}
 	}

@@ -30,7 +30,7 @@ public class GuiSlideable : MonoBehaviour
         originalPosition = interfaceGui.localPosition;
     }
 
-    Vector3 UpdateLastPosition()
+    Vector3 GetPointerPosition()
     {
         // The drag is measured at the world point hit under the cursor within 100 units. A miss
         // reuses the previous point, so that frame's delta is zero.
@@ -56,7 +56,7 @@ public class GuiSlideable : MonoBehaviour
     void OnMouseDown()
     {
         touchHeld = true;
-        lastPosition = UpdateLastPosition();
+        lastPosition = GetPointerPosition();
     }
 
     void Update()
@@ -76,7 +76,7 @@ public class GuiSlideable : MonoBehaviour
             return;
         }
 
-        Vector3 currentPosition = UpdateLastPosition();
+        Vector3 currentPosition = GetPointerPosition();
         // The negated speed makes the panel follow the finger. A 2-unit upward drag moves it up 1
         // at speed 0.5.
         Vector3 inputSlider = (lastPosition - currentPosition) * -scrollSpeed;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 
 public class ScorePopup : MonoBehaviour {
-	float timeFromStart;
+	float lastFrameTime;
 	float speed = 20;
 	// Use this for initialization
 	void Start () {
@@ -12,7 +12,7 @@ public class ScorePopup : MonoBehaviour {
 		Destroy(gameObject, 0.2f);
 		transform.rotation = Camera.allCameras[0].transform.rotation;
 		transform.Translate(Camera.allCameras[0].transform.rotation * new Vector3(0,2,0));
-		timeFromStart = Time.realtimeSinceStartup;
+		lastFrameTime = Time.realtimeSinceStartup;
 	}
 	
 	IEnumerator BumpText()
@@ -30,9 +30,9 @@ public class ScorePopup : MonoBehaviour {
 		if(speed > 0)
 		{
 			// Steps use real time, so the rise ignores Time.timeScale.
-			transform.Translate(transform.up * speed * 2.2f * (Time.realtimeSinceStartup - timeFromStart));
-			speed -= (Time.realtimeSinceStartup - timeFromStart) * 100;
+			transform.Translate(transform.up * speed * 2.2f * (Time.realtimeSinceStartup - lastFrameTime));
+			speed -= (Time.realtimeSinceStartup - lastFrameTime) * 100;
 		}
-		timeFromStart = Time.realtimeSinceStartup;
+		lastFrameTime = Time.realtimeSinceStartup;
 	}
 }

@@ -16,13 +16,13 @@ public class TitleScreenMainCameraPivot : MonoBehaviour {
 		current = this;
 	}
 
-	public void ChangePivot(int id,TitleScreenPivot pivotCompo){
+	public void ChangePivot(int id,TitleScreenPivot pivot){
 		// Choosing the current pivot again does nothing, including the character revert.
-		if(currentPivot == pivotCompo){
+		if(currentPivot == pivot){
 			return;
 		}
 		fromDiorama = false;
-		currentPivot = pivotCompo;
+		currentPivot = pivot;
 		currentId = id;
 		
 		TitleScreen.current.RevertCharacterChange();

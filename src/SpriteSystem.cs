@@ -12,7 +12,7 @@ public class SpriteSystem : MonoBehaviour {
 	Sprite[] charToSprite;
 	GameObject imageTemp;
 
-	string temp;
+	string builtText;
 
 	void Start()
 	{
@@ -23,7 +23,7 @@ public class SpriteSystem : MonoBehaviour {
 
 		// Square cells sized to the font, so a font size of 32 gives 32x32 cells.
 		grid.cellSize = new Vector2 (text.fontSize,text.fontSize);
-		temp = text.text;
+		builtText = text.text;
 		Rebuild();
 	}
 
@@ -33,9 +33,9 @@ public class SpriteSystem : MonoBehaviour {
 		{
 			// Any character other than 0-9 shows the 0 sprite, so numbers needs 10 entries in
 			// digit order.
-			int convert = CharToInt( character );
-			GameObject img = (GameObject) Instantiate(imageTemp);
-			img.gameObject.GetComponent<SpriteRenderer>().sprite = numbers[convert];
+			int digit = CharToInt( character );
+			GameObject img = Instantiate(imageTemp);
+			img.gameObject.GetComponent<SpriteRenderer>().sprite = numbers[digit];
 			// Each digit is scaled by the font size, so 48 gives a 48x48 scale.
 			img.transform.localScale = new Vector3(text.fontSize,text.fontSize,1);
 			img.transform.SetParent(transform);
@@ -86,13 +86,13 @@ public class SpriteSystem : MonoBehaviour {
 	{
 		textToChar = text.text.ToCharArray();
 		CharToSprite(textToChar);
-		// temp records the text last built, so Update rebuilds only when the text changes.
-		temp = text.text;
+		// builtText records the text last built, so Update rebuilds only when the text changes.
+		builtText = text.text;
 	}
 
 	void Update()
 	{
-		if(temp!=text.text)
+		if(builtText!=text.text)
 		{
 			DestroyImages( transform );
 			Rebuild();

@@ -113,9 +113,9 @@ public class TitleScreenWeaponPreview : MonoBehaviour {
 		// Clones only the current gear; InitFull fills the other slots later.
 		int i = currentGear;
 		
-		GameObject toRet = GameObject.Instantiate(weaponSetsSource[i].gameObject);
-		toRet.SetActive(false);
-		weaponSets[i] = toRet.GetComponent<WeaponSet>();
+		GameObject clone = GameObject.Instantiate(weaponSetsSource[i].gameObject);
+		clone.SetActive(false);
+		weaponSets[i] = clone.GetComponent<WeaponSet>();
 		
 		if(weaponSets[i].weaponRight != null){
 			Vector3 rightRot = weaponSets[i].weaponRight.transform.localRotation.eulerAngles;
@@ -136,9 +136,9 @@ public class TitleScreenWeaponPreview : MonoBehaviour {
 				continue;
 			}
 			
-			GameObject toRet = GameObject.Instantiate(weaponSetsSource[i].gameObject);
-			toRet.SetActive(false);
-			weaponSets[i] = toRet.GetComponent<WeaponSet>();
+			GameObject clone = GameObject.Instantiate(weaponSetsSource[i].gameObject);
+			clone.SetActive(false);
+			weaponSets[i] = clone.GetComponent<WeaponSet>();
 
 			if(weaponSets[i].weaponRight != null){
 				Vector3 rightRot = weaponSets[i].weaponRight.transform.localRotation.eulerAngles;
@@ -188,16 +188,16 @@ public class TitleScreenWeaponPreview : MonoBehaviour {
 			return;
 		}
 		
-		int i = 0;
+		int gearId = 0;
 		if(preview){
 			// The id chosen here must be a valid weaponSets index.
-			i = GearUseSystem.currentGearId;
+			gearId = GearUseSystem.currentGearId;
 		}else{
-			i = RunnerHero.selectedWeaponSelect;
+			gearId = RunnerHero.selectedWeaponSelect;
 		}
 		
-		if(i != currentGear){
-			ChangePreview(i);
+		if(gearId != currentGear){
+			ChangePreview(gearId);
 		}
 	}
 }

@@ -15,23 +15,23 @@ public class CurrencyText : MonoBehaviour {
 	float pause;
 	float addAmount;
 
-	public void AddAmount(int i)
+	public void AddAmount(int amount)
 	{
-		if (i <= 0)
+		if (amount <= 0)
 			return;
 
 		// A 2 second hold before the shown amount counts down.
 		pause = 2.0f;
-		addAmount = i;
+		addAmount = amount;
 	}
 
 	/// <summary>
 	/// The balance is read again every frame, so the freebie only needs the same flash; the caller
 	/// saves the added amount.
 	/// </summary>
-	public void AddAmountFreebie(int i)
+	public void AddAmountFreebie(int amount)
 	{
-		AddAmount(i);
+		AddAmount(amount);
 	}
 
 	int GetBalance()

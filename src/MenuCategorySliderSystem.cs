@@ -30,22 +30,22 @@ public class MenuCategorySliderSystem : MonoBehaviour {
         }
     }
   
-    public void SetPosition(int i)
+    public void SetPosition(int id)
     {
-        currentSlider = i;
-        sliderButton[i].ChangeToPivot();
+        currentSlider = id;
+        sliderButton[id].ChangeToPivot();
     }
 
     /// <summary>
     /// Steps that would leave the range 0 to Length-1 are ignored, not clamped: on the last of 3
     /// buttons, +1 does nothing.
     /// </summary>
-    public void ChangePosition(int i)
+    public void ChangePosition(int step)
     {
-        if (currentSlider + i >= sliderButton.Length) { return; }
-        if (currentSlider + i < 0) { return; }
+        if (currentSlider + step >= sliderButton.Length) { return; }
+        if (currentSlider + step < 0) { return; }
 
-        currentSlider += i;
+        currentSlider += step;
         current.SetPosition(currentSlider);
     }
 

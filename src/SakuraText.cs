@@ -29,24 +29,24 @@ public class SakuraText : MonoBehaviour
 		score = -1;
 	}
 
-	public void AddAmount(int i)
+	public void AddAmount(int amount)
 	{
-		if (i <= 0)
+		if (amount <= 0)
 			return;
 
 		// A 2 second hold before the shown amount counts down.
 		pause = 2.0f;
-		addAmount = i;
+		addAmount = amount;
 	}
 
-	public void AddAmountFreebie(int i)
+	public void AddAmountFreebie(int amount)
 	{
-		if (i <= 0)
+		if (amount <= 0)
 			return;
 		
 		pause = 2.0f;
-		score += i;
-		addAmount = i;
+		score += amount;
+		addAmount = amount;
 	}
 
 	private void Update()

@@ -12,7 +12,7 @@ public class TransitionAnimation : MonoBehaviour {
     public ReturnToMenuButton returnToMenu;
     TutorialPlay tutorialPlay;
 
-    public void UpdateGameObject(GameObject obj)
+    public void UpdateGameObject(GameObject sender)
     {
         OverlayManager.Instance.Close(OverlayMenu.CurrencyBar);
         OverlayManager.Instance.Close(OverlayMenu.LevelSystem);
@@ -21,7 +21,7 @@ public class TransitionAnimation : MonoBehaviour {
         OverlayManager.Instance.Close(OverlayMenu.GameCenterHub);
         PopupManager.Instance.CloseAllPopupSilent();
         // SendMessageUpwards reads messageObject, so this must be called before it.
-        this.messageObject = obj;
+        this.messageObject = sender;
     }
 
     public void PressMissionPlay(MissionPlay missionPlayNew)
@@ -49,9 +49,9 @@ public class TransitionAnimation : MonoBehaviour {
         gameObject.SetActive(true);
     }
 
-    public void UpdateFunction(string str)
+    public void UpdateFunction(string callbackName)
     {
-        callback = str;
+        callback = callbackName;
     }
 
     public void SendMessageUpwards()

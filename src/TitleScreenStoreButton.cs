@@ -19,21 +19,21 @@ public class TitleScreenStoreButton : MonoBehaviour {
 	public void Open(){
 		missionWindow.gameObject.SetActive(true);
 		menuCategorySliderButton.ChangeToPivot();
-		foreach(GameObject i in immediateEnableObjects){
-			if(i != null){
-				i.SetActive(true);
+		foreach(GameObject target in immediateEnableObjects){
+			if(target != null){
+				target.SetActive(true);
 			}
 		}
 		
-		foreach(GameObject i in disableObjects){
-			if(i != null){
-				i.SetActive(false);
+		foreach(GameObject target in disableObjects){
+			if(target != null){
+				target.SetActive(false);
 			}
 		}
 
-		foreach(GameObject i in enableObjects){
-			if(i != null){
-				i.SetActive(true);
+		foreach(GameObject target in enableObjects){
+			if(target != null){
+				target.SetActive(true);
 			}
 		}
 		
@@ -50,9 +50,9 @@ public class TitleScreenStoreButton : MonoBehaviour {
 		}
 		
 		opened = false;
-		foreach(GameObject i in hackEnableObjects){
-			if(i != null){
-				i.SetActive(true);
+		foreach(GameObject target in hackEnableObjects){
+			if(target != null){
+				target.SetActive(true);
 			}
 		}
 	}

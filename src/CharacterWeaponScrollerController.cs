@@ -138,8 +138,7 @@ public class CharacterWeaponScrollerController : MonoBehaviour, IEnhancedScrolle
         {
             
             // Blank cells need no data, only the spacer prefab.
-            BlankItemCellView cellViewA = scroller.GetCellView(blankItemCellViewPrefab) as BlankItemCellView;
-            return cellViewA;
+            return scroller.GetCellView(blankItemCellViewPrefab) as BlankItemCellView;
         }
         else
         {

@@ -221,13 +221,13 @@ public class HudSystem : MonoBehaviour
 		{
 			// The first call replaces the prefab field with a clone under the grandparent
 			// transform. Later calls reuse that clone.
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(introSplashObject);
-			gameObject.SetActive(false);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.localScale = introSplashObject.transform.localScale;
-			gameObject.transform.localPosition = introSplashObject.transform.localPosition;
-			gameObject.transform.localRotation = introSplashObject.transform.localRotation;
-			introSplashObject = gameObject;
+			GameObject splashClone = UnityEngine.Object.Instantiate(introSplashObject);
+			splashClone.SetActive(false);
+			splashClone.transform.parent = base.transform.parent.parent;
+			splashClone.transform.localScale = introSplashObject.transform.localScale;
+			splashClone.transform.localPosition = introSplashObject.transform.localPosition;
+			splashClone.transform.localRotation = introSplashObject.transform.localRotation;
+			introSplashObject = splashClone;
 			introSplashObjectShown = true;
 		}
 		// Turning the object off and back on restarts its effect each time it is used.
@@ -239,7 +239,7 @@ public class HudSystem : MonoBehaviour
 	{
 		if (bossBattleEffectObject == null)
 		{
-			bossBattleEffectObject = ((GameObject)UnityEngine.Object.Instantiate(bossBattleEffectObjectOriginal.gameObject)).GetComponent<NinpoEffect>();
+			bossBattleEffectObject = UnityEngine.Object.Instantiate(bossBattleEffectObjectOriginal.gameObject).GetComponent<NinpoEffect>();
 			bossBattleEffectObject.transform.parent = base.transform;
 			bossBattleEffectObject.transform.localPosition = bossBattleEffectObjectOriginal.transform.localPosition;
 			bossBattleEffectObject.transform.localRotation = bossBattleEffectObjectOriginal.transform.localRotation;
@@ -279,7 +279,7 @@ public class HudSystem : MonoBehaviour
 	{
 		if (ninpoEffectObject == null)
 		{
-			ninpoEffectObject = ((GameObject)UnityEngine.Object.Instantiate(ninpoEffectObjectOriginal.gameObject)).GetComponent<NinpoEffect>();
+			ninpoEffectObject = UnityEngine.Object.Instantiate(ninpoEffectObjectOriginal.gameObject).GetComponent<NinpoEffect>();
 			ninpoEffectObject.transform.parent = base.transform;
 			ninpoEffectObject.transform.localPosition = ninpoEffectObjectOriginal.transform.localPosition;
 			ninpoEffectObject.transform.localRotation = ninpoEffectObjectOriginal.transform.localRotation;
@@ -288,14 +288,14 @@ public class HudSystem : MonoBehaviour
 		ninpoEffectObject.mainText.text = GetNameSkill();
 		// The displayed level is one above the stored buff level. Buffs that are not timed show
 		// "Character Skill" instead of a level.
-		int num = RunnerHero.current.currentBuff.GetBuffLevel() + 1;
+		int displayedLevel = RunnerHero.current.currentBuff.GetBuffLevel() + 1;
 		if (!RunnerHero.current.currentBuff.isTime)
 		{
 			ninpoEffectObject.secondaryText.text = "Character Skill";
 		}
 		else
 		{
-			ninpoEffectObject.secondaryText.text = "LEVEL " + num;
+			ninpoEffectObject.secondaryText.text = "LEVEL " + displayedLevel;
 		}
 		ninpoEffectObject.gameObject.SetActive(false);
 		ninpoEffectObject.gameObject.SetActive(true);
@@ -306,7 +306,7 @@ public class HudSystem : MonoBehaviour
 	{
 		if (starMissionObject == null)
 		{
-			starMissionObject = ((GameObject)UnityEngine.Object.Instantiate(starMissionObjectOriginal.gameObject)).GetComponent<NinpoEffect>();
+			starMissionObject = UnityEngine.Object.Instantiate(starMissionObjectOriginal.gameObject).GetComponent<NinpoEffect>();
 			starMissionObject.transform.parent = base.transform;
 			starMissionObject.transform.localPosition = starMissionObjectOriginal.transform.localPosition;
 			starMissionObject.transform.localRotation = starMissionObjectOriginal.transform.localRotation;
@@ -353,9 +353,9 @@ public class HudSystem : MonoBehaviour
 		{
 			Debug.Log("revive price" + price);
 		}
-		int num = currentScore.sakuraCount;
-		num += ScoreTable.GetOverallScore().sakuraCount;
-		if (price <= num)
+		int totalSakura = currentScore.sakuraCount;
+		totalSakura += ScoreTable.GetOverallScore().sakuraCount;
+		if (price <= totalSakura)
 		{
 			if (RunnerHero.DebugMode)
 			{
@@ -478,9 +478,8 @@ public class HudSystem : MonoBehaviour
 			}
 			else if (buffHudContainer.HasText())
 			{
-				string text = ((int)RunnerHero.current.currentBuff.useLeft).ToString();
-				int num = BuffSkill.GetBuffLevel(RunnerHero.current.currentBuff.skill) + 1;
-				buffHudContainer.SetText("lvl." + num);
+				int displayedLevel = BuffSkill.GetBuffLevel(RunnerHero.current.currentBuff.skill) + 1;
+				buffHudContainer.SetText("lvl." + displayedLevel);
 			}
 		}
 	}
@@ -512,7 +511,7 @@ public class HudSystem : MonoBehaviour
 		}
 		else
 		{
-			AddScoreWithoutBlink((float)RunnerHero.current.comboCounter * distance);
+			AddScoreWithoutBlink(RunnerHero.current.comboCounter * distance);
 		}
 		// Run time only advances on frames with forward movement, so standing still does not count
 		// toward SurviveTime missions.
@@ -536,15 +535,13 @@ public class HudSystem : MonoBehaviour
 	public void SwitchToTutorial()
 	{
 		tutorial = true;
-		Transform[] array = tutorialDisable;
-		foreach (Transform transform in array)
+		foreach (Transform levelOnly in tutorialDisable)
 		{
-			transform.gameObject.SetActive(false);
+			levelOnly.gameObject.SetActive(false);
 		}
-		Transform[] array2 = tutorialEnable;
-		foreach (Transform transform2 in array2)
+		foreach (Transform tutorialOnly in tutorialEnable)
 		{
-			transform2.gameObject.SetActive(true);
+			tutorialOnly.gameObject.SetActive(true);
 		}
 	}
 
@@ -555,15 +552,13 @@ public class HudSystem : MonoBehaviour
 			Debug.LogError("SwitchToLevel()");
 		}
 		tutorial = false;
-		Transform[] array = tutorialEnable;
-		foreach (Transform transform in array)
+		foreach (Transform tutorialOnly in tutorialEnable)
 		{
-			transform.gameObject.SetActive(false);
+			tutorialOnly.gameObject.SetActive(false);
 		}
-		Transform[] array2 = tutorialDisable;
-		foreach (Transform transform2 in array2)
+		foreach (Transform levelOnly in tutorialDisable)
 		{
-			transform2.gameObject.SetActive(true);
+			levelOnly.gameObject.SetActive(true);
 		}
 	}
 
@@ -606,8 +601,8 @@ public class HudSystem : MonoBehaviour
 			return;
 		}
 		StopPauseScreen();
-		Transform transform = (Transform)UnityEngine.Object.Instantiate(pauseScreen);
-		newPauseScreen = transform.gameObject;
+		Transform screenClone = UnityEngine.Object.Instantiate(pauseScreen);
+		newPauseScreen = screenClone.gameObject;
 		pivot.parent.gameObject.SetActive(false);
 	}
 
@@ -616,8 +611,8 @@ public class HudSystem : MonoBehaviour
 		if (!(newPauseScreen != null) && !RunnerHero.current.isDying && !(Time.timeScale < 0.5f))
 		{
 			StopPauseScreen();
-			Transform transform = (Transform)UnityEngine.Object.Instantiate(pauseMissionScreen);
-			newPauseScreen = transform.gameObject;
+			Transform screenClone = UnityEngine.Object.Instantiate(pauseMissionScreen);
+			newPauseScreen = screenClone.gameObject;
 			pivot.parent.gameObject.SetActive(false);
 		}
 	}
@@ -627,9 +622,9 @@ public class HudSystem : MonoBehaviour
 		StopPauseScreen();
 		// Unlike the pause screens, the end screen opens without the dying or time-scale guards
 		// and replaces any open pause screen.
-		Transform transform = (Transform)UnityEngine.Object.Instantiate(endScreen);
-		transform.gameObject.SetActive(true);
-		newPauseScreen = transform.gameObject;
+		Transform screenClone = UnityEngine.Object.Instantiate(endScreen);
+		screenClone.gameObject.SetActive(true);
+		newPauseScreen = screenClone.gameObject;
 		pivot.parent.gameObject.SetActive(false);
 	}
 
@@ -662,7 +657,7 @@ public class HudSystem : MonoBehaviour
 
 	public void AlertReached(int points, float add)
 	{
-		if (currentScore.currentScore < points && currentScore.currentScore + add >= (float)points)
+		if (currentScore.currentScore < points && currentScore.currentScore + add >= points)
 		{
 			Alert("<size=40>score reached</size>\n<color=#ffff00>" + points.ToString("n0") + "</color>");
 		}
@@ -671,35 +666,35 @@ public class HudSystem : MonoBehaviour
 	public float GetAreaMultiplier()
 	{
 		// The area multiplier is sceneId × 0.5 + 1. Scene 0 gives 1×, and scene 2 gives 2×.
-		float num = RunnerHero.current.tileCanvas.tileSet[RunnerHero.current.tileCanvas.currentTileSet].sceneId;
-		num *= 0.5f;
-		return num + 1f;
+		float multiplier = RunnerHero.current.tileCanvas.tileSet[RunnerHero.current.tileCanvas.currentTileSet].sceneId;
+		multiplier *= 0.5f;
+		return multiplier + 1f;
 	}
 
-	public void AddScore(float i)
+	public void AddScore(float amount)
 	{
 		BlinkScore();
-		AddScoreWithoutBlink(i);
+		AddScoreWithoutBlink(amount);
 	}
 
-	public void AddScoreWithoutBlink(float i)
+	public void AddScoreWithoutBlink(float amount)
 	{
 		// Zero and negative amounts are dropped before any multiplier or alert runs.
-		if (!(i <= 0f))
+		if (!(amount <= 0f))
 		{
-			i *= ScoreTable.GetLevelScoreMultiplier();
-			i *= GetAreaMultiplier();
+			amount *= ScoreTable.GetLevelScoreMultiplier();
+			amount *= GetAreaMultiplier();
 			// Each threshold is checked against the score before this amount is added, so an alert
 			// fires only on the call that crosses it. For example, at 950, adding 60 crosses 1,000
 			// and a later add does not cross it again.
-			AlertReached(1000, i);
-			AlertReached(2000, i);
-			AlertReached(5000, i);
-			AlertReached(10000, i);
-			AlertReached(20000, i);
-			AlertReached(50000, i);
-			AlertReached(100000, i);
-			currentScore.AddScore(i);
+			AlertReached(1000, amount);
+			AlertReached(2000, amount);
+			AlertReached(5000, amount);
+			AlertReached(10000, amount);
+			AlertReached(20000, amount);
+			AlertReached(50000, amount);
+			AlertReached(100000, amount);
+			currentScore.AddScore(amount);
 		}
 	}
 
@@ -909,9 +904,9 @@ public class HudSystem : MonoBehaviour
 		}
 		// Health is held between 0 and 1. Values above 1 are clamped to 1 and values below 0 to 0,
 		// so with maxHealth 1 the only values that can be stored are 0 and 1.
-		if (newHealth > 1)
+		if (newHealth > maxHealth)
 		{
-			newHealth = 1;
+			newHealth = maxHealth;
 		}
 		if (newHealth < 0)
 		{
@@ -979,8 +974,7 @@ public class HudSystem : MonoBehaviour
 				// With UnlimitedShuriken active, in the tutorial, or at 0, the count does not
 				// change.
 				shurikenCurrent--;
-				int num = (int)shurikenCurrent;
-				shurikenCurrent = num;
+				shurikenCurrent = (int)shurikenCurrent;
 			}
 		}
 	}
@@ -992,7 +986,7 @@ public class HudSystem : MonoBehaviour
 	public bool ShurikenIsFinished()
 	{
 		// The count is full when it is at the maximum of 3, which is the value Awake sets.
-		return shurikenCurrent >= 3f;
+		return shurikenCurrent >= maxShuriken;
 	}
 
 	public void ChangeBuff(BuffSkills skill)
@@ -1031,8 +1025,7 @@ public class HudSystem : MonoBehaviour
 	private void InitMission()
 	{
 		currentMissionStar = 0;
-		MissionIcon[] array = missionIcons;
-		foreach (MissionIcon missionIcon in array)
+		foreach (MissionIcon missionIcon in missionIcons)
 		{
 			missionIcon.ChangeIcon(RunnerHero.current.GetMission().GetMissionType(), RunnerHero.current.GetMission().GetMissionTypeSecondary());
 		}
@@ -1044,15 +1037,15 @@ public class HudSystem : MonoBehaviour
 		{
 			missionSlidersParent.NoShake();
 		}
-		float num = savedStars;
+		float starsLeft = savedStars;
 		// Stars already earned are dimmed here. savedStars of 2.5 dims the first two icons.
 		for (int j = 0; j < missions.Length; j++)
 		{
-			if (num >= 1f)
+			if (starsLeft >= 1f)
 			{
 				missionShuriken[j].color = Color.white * 0.5f;
 			}
-			num -= 1f;
+			starsLeft -= 1f;
 		}
 		for (int k = 0; k < missionSliders.Length; k++)
 		{
@@ -1091,8 +1084,8 @@ public class HudSystem : MonoBehaviour
 		DamageHealth();
 		AddHealth();
 		AddHealth();
-		chargeCurrent = 10f;
-		shurikenCurrent = 3f;
+		chargeCurrent = maxCharge;
+		shurikenCurrent = maxShuriken;
 		bonusMultiplierText.text = ScoreTable.GetLevelScoreMultiplier() + "X";
 		playerLevelText.text = (ScoreTable.currentLevel + 1).ToString();
 	}
@@ -1205,7 +1198,7 @@ public class HudSystem : MonoBehaviour
 		{
 			color = originalGridColor;
 		}
-		movementGrids[i].GetComponent<Renderer>().material.SetColor("_Color", new Color(color.r, color.g, color.b, 1f));
+		movementGrids[i].GetComponent<Renderer>().material.SetColor("_Color", new Color(color.r, color.g, color.b, highlightAlpha));
 		movementGrids[i].gameObject.SetActive(true);
 	}
 
@@ -1215,7 +1208,6 @@ public class HudSystem : MonoBehaviour
 		{
 			return;
 		}
-		int num = grid;
 		if (RunnerHero.current.BackwardScene())
 		{
 		}
@@ -1223,14 +1215,14 @@ public class HudSystem : MonoBehaviour
 		{
 			movementGrids[grid].gameObject.SetActive(true);
 		}
-		if (!movementGridsAlert[num].gameObject.activeSelf)
+		if (!movementGridsAlert[grid].gameObject.activeSelf)
 		{
-			movementGridsAlert[num].gameObject.SetActive(true);
+			movementGridsAlert[grid].gameObject.SetActive(true);
 		}
 		// The alert icons stay visible for four fade passes after an alert before the fade loop is
 		// allowed to hide them.
 		gridUpdated = 4;
-		highlightTime[grid] = 0.1f;
+		highlightTime[grid] = defaultHighlightTime;
 		highlighted[grid] = false;
 		alertTime = time;
 		fadeGridOut = true;
@@ -1246,7 +1238,6 @@ public class HudSystem : MonoBehaviour
 		{
 			return;
 		}
-		int num = grid;
 		if (RunnerHero.current.BackwardScene())
 		{
 		}
@@ -1296,18 +1287,18 @@ public class HudSystem : MonoBehaviour
 			}
 			else
 			{
-				int num = i;
+				int alertIndex = i;
 				// In backward scenes the outer lanes swap, so the alert icon for lane 0 is icon 2
 				// and the reverse.
 				if (RunnerHero.current.BackwardScene())
 				{
-					if (num == 0)
+					if (alertIndex == 0)
 					{
-						num = 2;
+						alertIndex = 2;
 					}
-					else if (num == 2)
+					else if (alertIndex == 2)
 					{
-						num = 0;
+						alertIndex = 0;
 					}
 				}
 				if (gridUpdated > 0)
@@ -1316,7 +1307,7 @@ public class HudSystem : MonoBehaviour
 				}
 				else
 				{
-					movementGridsAlert[num].gameObject.SetActive(false);
+					movementGridsAlert[alertIndex].gameObject.SetActive(false);
 				}
 				movementGrids[i].gameObject.SetActive(false);
 			}
@@ -1374,28 +1365,27 @@ public class HudSystem : MonoBehaviour
 					alertHud.gameObject.SetActive(false);
 				}
 			}
-			float num = currentScore.currentScore;
-			float num3 = ScoreTable.HighScore;
-			if (num > num3)
+			float runScore = currentScore.currentScore;
+			float highScore = ScoreTable.HighScore;
+			if (runScore > highScore)
 			{
 				// Once the stored high score is passed, the run's live score is shown in its
 				// place.
-				leaderHighscore.text = ((int)num).ToString("n0");
+				leaderHighscore.text = ((int)runScore).ToString("n0");
 			}
 			else
 			{
-				int num5 = (int)(num3 - num);
-				leaderHighscore.text = ((int)num3).ToString("n0");
+				leaderHighscore.text = ((int)highScore).ToString("n0");
 			}
 		}
 		else
 		{
-			float num2 = currentScore.currentScore;
+			float runScore = currentScore.currentScore;
 			float leaderScore = currentLeader.score;
 			// When the target leader is passed, the next leader is fetched and the display is
 			// evaluated again straight away. With no leader left, the player's own high score
 			// becomes the target.
-			if (num2 > leaderScore)
+			if (runScore > leaderScore)
 			{
 				BeatLeader();
 				UpdateHighscore();
@@ -1403,8 +1393,8 @@ public class HudSystem : MonoBehaviour
 			else
 			{
 				// Against a leader, the gap is shown without thousands separators.
-				int num4 = (int)(leaderScore - num2);
-				leaderHighscore.text = ((int)(leaderScore - num2)).ToString();
+				int gap = (int)(leaderScore - runScore);
+				leaderHighscore.text = gap.ToString();
 			}
 		}
 	}
@@ -1429,7 +1419,7 @@ public class HudSystem : MonoBehaviour
 		Vector3 localScale = chargeBar.transform.parent.localScale;
 		// The bar scales with the charge ratio: a charge of 3 out of 10 gives a width of 0.3. A
 		// full or over-full charge shows the full sprite at width 1.
-		if (skillCharge >= (float)skillChargeFull)
+		if (skillCharge >= skillChargeFull)
 		{
 			localScale.x = 1f;
 			chargeSpriteFull.SetActive(true);
@@ -1437,7 +1427,7 @@ public class HudSystem : MonoBehaviour
 		}
 		else
 		{
-			localScale.x = skillCharge / (float)skillChargeFull;
+			localScale.x = skillCharge / skillChargeFull;
 			chargeSpriteFull.SetActive(false);
 			chargeSpriteEmpty.SetActive(true);
 		}
@@ -1552,8 +1542,7 @@ public class HudSystem : MonoBehaviour
 
 	private void UpdateGridAnim()
 	{
-		GridAlert[] array = movementGridsAlert;
-		foreach (GridAlert gridAlert in array)
+		foreach (GridAlert gridAlert in movementGridsAlert)
 		{
 			// The alert icons face the first camera in Camera.allCameras, and their sprites ease
 			// back to the centre.
@@ -1573,15 +1562,15 @@ public class HudSystem : MonoBehaviour
 	/// </summary>
 	public int GetStarsCompleted()
 	{
-		int num = 0;
+		int completed = 0;
 		for (int i = 0; i <= currentMissionStar; i++)
 		{
 			if (i < missionSliders.Length && (missionSliders[i].progress >= 1f || missionSliders[i].complete))
 			{
-				num++;
+				completed++;
 			}
 		}
-		return num;
+		return completed;
 	}
 
 	/// <summary>
@@ -1590,26 +1579,26 @@ public class HudSystem : MonoBehaviour
 	/// </summary>
 	public float GetStars()
 	{
-		float num = 0f;
+		float stars = 0f;
 		for (int i = 0; i <= currentMissionStar && i < missionSliders.Length; i++)
 		{
 			if (missionSliders[i].progress >= 1f || missionSliders[i].complete)
 			{
-				num += 1f;
+				stars += 1f;
 				continue;
 			}
-			float num2 = missionSliders[i].progress;
-			if (num2 <= 0f)
+			float progress = missionSliders[i].progress;
+			if (progress <= 0f)
 			{
-				num2 = 0f;
+				progress = 0f;
 			}
-			if (num2 >= 1f)
+			if (progress >= 1f)
 			{
-				num2 = 1f;
+				progress = 1f;
 			}
-			num += num2;
+			stars += progress;
 		}
-		return num;
+		return stars;
 	}
 
 	private void UpdateMission()
@@ -1639,28 +1628,28 @@ public class HudSystem : MonoBehaviour
 				return;
 			}
 			MissionDetail missionDetail = missions[currentMissionStar];
-			float num = 0f;
+			float achieved = 0f;
 			if (missionDetail.missionType == MissionType.Multiplier)
 			{
 				// The multiplier progress is the combo minus one, so a 2× combo counts as 1. A
 				// combo of 0 or 1 is used as it is.
-				num = RunnerHero.current.comboCounter;
-				if (num > 1f)
+				achieved = RunnerHero.current.comboCounter;
+				if (achieved > 1f)
 				{
-					num -= 1f;
+					achieved -= 1f;
 				}
 			}
 			else if (missionDetail.missionType == MissionType.SurviveTime)
 			{
-				num += currentScore.time;
+				achieved += currentScore.time;
 			}
 			else
 			{
-				num = MissionPauseScreen.GetAddNumber(currentScore, missionDetail, missionDetail.missionType, missionDetail.missionTypeSecondary, false);
+				achieved = MissionPauseScreen.GetAddNumber(currentScore, missionDetail, missionDetail.missionType, missionDetail.missionTypeSecondary, false);
 			}
 			// Reaching a goal finishes only one star per frame. The next star is checked on the
 			// following Update.
-			if ((float)missionDetail.goalValue <= num)
+			if (missionDetail.goalValue <= achieved)
 			{
 				FinishMission(currentMissionStar);
 				missionSliders[currentMissionStar].ChangeValue(1.1f);
@@ -1683,57 +1672,56 @@ public class HudSystem : MonoBehaviour
 				return;
 			}
 			MeshProgressBar meshProgressBar = missionSliders[currentMissionStar];
-			int num2 = missionDetail.currentValue;
+			int currentValue = missionDetail.currentValue;
 			switch (missionDetail.missionType)
 			{
 			case MissionType.Score:
 			case MissionType.Multiplier:
 			case MissionType.RunWithoutRubies:
-				num2 = 0;
+				currentValue = 0;
 				break;
 			case MissionType.Tutorial:
-				num = 1f;
-				num2 = 1;
+				achieved = 1f;
+				currentValue = 1;
 				break;
 			}
-			float num3 = num;
-			if (lastMissionAddNumber < num)
+			if (lastMissionAddNumber < achieved)
 			{
 				missionSlidersParent.Shake();
 			}
-			lastMissionAddNumber = num;
-			float num4 = 0f;
+			lastMissionAddNumber = achieved;
+			float barProgress = 0f;
 			if (currentMissionStar > 0)
 			{
 				// Each later star's bar measures progress from the previous goal. With goals 10
 				// and 25, a value of 16 gives (16 − 10) / 15 = 0.4.
-				num4 = (num3 - (float)missions[currentMissionStar - 1].goalValue) / ((float)missionDetail.goalValue - (float)missions[currentMissionStar - 1].goalValue);
+				barProgress = (achieved - (float)missions[currentMissionStar - 1].goalValue) / ((float)missionDetail.goalValue - (float)missions[currentMissionStar - 1].goalValue);
 			}
 			else
 			{
-				num4 = num3 / (float)missionDetail.goalValue;
+				barProgress = achieved / missionDetail.goalValue;
 			}
 			// A bar more than 0.1 behind jumps to within 0.1 of the target and then eases the rest
 			// of the way.
-			if (meshProgressBar.progress < num4 - 0.1f)
+			if (meshProgressBar.progress < barProgress - 0.1f)
 			{
-				meshProgressBar.progress = num4 - 0.1f;
+				meshProgressBar.progress = barProgress - 0.1f;
 			}
 			else
 			{
-				meshProgressBar.progress = Mathf.Lerp(meshProgressBar.progress, num4, Time.deltaTime * 8f);
+				meshProgressBar.progress = Mathf.Lerp(meshProgressBar.progress, barProgress, Time.deltaTime * 8f);
 			}
 			if (missionDetail.missionType == MissionType.SurviveTime)
 			{
 				// The time left is shown as minutes and seconds, so 125 seconds left reads 2:05.
-				float num5 = (float)missionDetail.goalValue - num;
-				int num6 = (int)(num5 % 60f);
-				int num7 = (int)(num5 / 60f);
-				missionGoalText.text = num7 + ":" + num6.ToString("00");
+				float secondsLeft = missionDetail.goalValue - achieved;
+				int seconds = (int)(secondsLeft % 60f);
+				int minutes = (int)(secondsLeft / 60f);
+				missionGoalText.text = minutes + ":" + seconds.ToString("00");
 			}
 			else
 			{
-				missionGoalText.text = (missionDetail.goalValue - num).ToString();
+				missionGoalText.text = (missionDetail.goalValue - achieved).ToString();
 			}
 		}
 	}

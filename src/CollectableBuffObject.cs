@@ -9,7 +9,7 @@ public class CollectableBuffObject : MonoBehaviour {
     {
         // The copy is parented briefly so it takes deathObject's local pose relative to this
         // pickup. It is then detached so that hiding the pickup leaves it alive.
-        Transform copy = (Transform)Instantiate(deathObject);
+        Transform copy = Instantiate(deathObject);
         copy.transform.parent = transform;
         copy.transform.localPosition = deathObject.transform.localPosition;
         copy.transform.localRotation = deathObject.transform.localRotation;

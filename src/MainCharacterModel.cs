@@ -29,10 +29,10 @@ public class MainCharacterModel : MonoBehaviour {
 		if(special != null && special.forcedCharacter != null){
 			source = special.forcedCharacter;
 		}
-		costume = ((GameObject)Instantiate(source.gameObject, transform, false)).GetComponent<PlayerCostume>();
+		costume = Instantiate(source.gameObject, transform, false).GetComponent<PlayerCostume>();
 		costume.gameObject.SetActive(true);
 		if(RunnerHero.selectedWeaponSelect >= 0 && RunnerHero.selectedWeaponSelect < weapons.Length){
-			GameObject weapon = (GameObject)Instantiate(weapons[RunnerHero.selectedWeaponSelect]);
+			GameObject weapon = Instantiate(weapons[RunnerHero.selectedWeaponSelect]);
 			CharacterEquipments.EquipToPlayer(weapon, costume.characterUpperBody);
 		}
 	}

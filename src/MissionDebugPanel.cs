@@ -12,7 +12,7 @@ public class MissionDebugPanel : MonoBehaviour {
         {
             // One clone of the template per entry; settings are set before Initialize so it can
             // read them.
-            var newMission = Instantiate(missionLevelIcon.gameObject) as GameObject;
+            var newMission = Instantiate(missionLevelIcon.gameObject);
             newMission.transform.parent = missionLevelIcon.transform.parent;
             var missionScript = newMission.GetComponent<MissionLevelIcon>();
             missionScript.missionSettings = missions[i];

@@ -669,7 +669,7 @@ public class RunnerHero : MonoBehaviour {
 	public void GenerateLaneParticle(LanePosition position, GameObject particle){
 		for(int i = 0; i < 3; i++){
 			if(LaneIn(i, position)){
-				GameObject effect = (GameObject)Instantiate(particle, GetLanePosition(i), transform.rotation);
+				GameObject effect = Instantiate(particle, GetLanePosition(i), transform.rotation);
 				effect.SetActive(true);
 				Destroy(effect, 2f);
 			}
@@ -938,7 +938,7 @@ public class RunnerHero : MonoBehaviour {
 		if(HasTutorial()){
 			return;
 		}
-		ScorePopup popup = (ScorePopup)Instantiate(scorePopup, position, Quaternion.identity);
+		ScorePopup popup = Instantiate(scorePopup, position, Quaternion.identity);
 		popup.GetComponent<TextMesh>().text = "+" + points;
 		popup.gameObject.SetActive(true);
 	}

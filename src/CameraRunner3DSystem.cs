@@ -51,7 +51,7 @@ public class CameraRunner3DSystem : MonoBehaviour
 		if (this.currentElevation > 0.1f)
 			this.currentElevation = 0.1f;
 		if (this.currentElevation < -0.1f)
-			this.currentElevation = 0.1f * -1f;
+			this.currentElevation = -0.1f;
 		euler.y = RunnerHero.current.playerModel.transform.localPosition.x * yawScale;
 		euler.z = RunnerHero.current.playerModel.transform.localPosition.x * 0.5f;
 		euler.z = euler.z + RunnerHero.current.tiltRotation * 1f;
